@@ -1,0 +1,86 @@
+using System.Xml.XPath;
+using System.Xml.Serialization;
+
+
+namespace caldeRa
+{
+    internal partial class ConfigItem
+    {
+        /// <summary>
+        /// Holds one setting as a key, a value and a tag.
+        /// </summary>
+        private string itemKey;
+        private object itemValue;
+        private object itemTag;
+
+        internal string Key
+        {
+            get
+            {
+                return itemKey;
+            }
+            set
+            {
+                itemKey = value;
+            }
+        }
+
+        internal object Value
+        {
+            get
+            {
+                return itemValue;
+            }
+            set
+            {
+                itemValue = value;
+            }
+        }
+
+        internal object Tag
+        {
+            get
+            {
+                return itemTag;
+            }
+            set
+            {
+                itemTag = value;
+            }
+        }
+
+        internal ConfigItem()
+        {
+            PrepareState();
+            InitializeInstance(this);
+        }
+
+        /// <summary>
+        /// No argument is checked, so Key may be null or repeated across items. Value and Tag
+        /// accept any object.
+        /// </summary>
+        internal ConfigItem(string key, object value, object tag)
+        {
+            PrepareState();
+            InitializeInstance(this);
+            Key = key;
+            Value = value;
+            Tag = tag;
+        }
+
+        static ConfigItem()
+        {
+            InitializeLookup();
+        }
+
+        internal static void PrepareState()
+        {
+            ComponentLoader.ClientBootstrap.JYire4RzC9eHF();
+        }
+
+        internal static void InitializeLookup()
+        {
+            NativeLoader.AppInitializer.kLjw4iIsCLsZtxc4lksN0j();
+        }
+    }
+}

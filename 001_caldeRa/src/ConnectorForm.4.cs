@@ -1,0 +1,4 @@
+namespace caldeRa {
+    internal partial class ConnectorForm : System.Windows.Forms.Form {
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+
+namespace caldeRa
+{
+    public partial class caldeRa
+    {
+        /// <summary>
+        /// Keeping this method from being inlined ensures it gets its own stack frame. The same
+        /// attribute is on all three wizard launchers.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public object RunWizardAccounts(List<string> lstInit)
+        {
+            // Holding Ctrl while launching sets IsRunning before the dialog opens. Without Ctrl,
+            // IsRunning is left unchanged, not cleared.
+            if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+            {
+                IsRunning = true;
+            }
+            try
+            {
+                // FilterVariables runs before the form is built, so the constructor sees its
+                // result.
+                FilterVariables();
+                ConnectorSettingsForm fWizard = new ConnectorSettingsForm(this, lstInit);
+                fWizard.SetProMode(ProMode);
+                // Only an OK result returns the built formula. Cancel or any other close result
+                // gives null.
+                if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    return fWizard.GetFunction();
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Every failure, whether in FilterVariables, form construction or ShowDialog, is
+                // shown to the user as a message and returns null, like a cancel. The exception
+                // does not reach the caller.
+                System.Windows.Forms.MessageBox.Show("Launcher error: " + ex.Message);
+                return null;
+            }
+        }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public object RunWizardCoreReports(List<string> lstInit)
+        {
+            if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+            {
+                IsRunning = true;
+            }
+            try
+            {
+                FilterVariables();
+                // Same steps as RunWizardAccounts, with a different form.
+                ConnectorForm fWizard = new ConnectorForm(this, lstInit);
+                fWizard.SetProMode(ProMode);
+                if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    return fWizard.GetFunction();
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Launcher error: " + ex.Message);
+                return null;
+            }
+        }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public object RunWizardConvertEA(List<string> lstInit)
+        {
+            if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
+            {
+                IsRunning = true;
+            }
+            try
+            {
+                FilterVariables();
+                ConfigurationForm fWizard = new ConfigurationForm(this, lstInit);
+                fWizard.SetProMode(ProMode);
+                if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    return fWizard.GetFunction();
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Launcher error: " + ex.Message);
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,567 @@
+using System;
+using System.Collections.Generic;
+
+namespace galneLorSocialSharesFree
+{
+    internal partial class DataTable
+    {
+        internal Dictionary<int, string[]> TextColumns;
+        internal Dictionary<int, double?[]> NumberColumns;
+        internal Dictionary<int, DateTime?[]> DateColumns;
+        internal Dictionary<int, string> Aliases;
+        internal Dictionary<int, string> Captions;
+        internal Dictionary<int, int> ColumnKinds;
+        private int textColumnCount;
+        private int numberColumnCount;
+        private int dateColumnCount;
+        private int columnCount;
+        private int rowCount;
+
+        static DataTable()
+        {
+            DataTable.InitializeStatics();
+        }
+
+        internal DataTable()
+        {
+            DataTable.InitializeExternal();
+            y4lDMJR5WT4p9sQahNS(this);
+            this.TextColumns = new Dictionary<int, string[]>();
+            this.NumberColumns = new Dictionary<int, double?[]>();
+            this.DateColumns = new Dictionary<int, DateTime?[]>();
+            this.Aliases = new Dictionary<int, string>();
+            this.Captions = new Dictionary<int, string>();
+            this.ColumnKinds = new Dictionary<int, int>();
+            this.textColumnCount = 0;
+            this.numberColumnCount = 0;
+            this.dateColumnCount = 0;
+            this.columnCount = 0;
+            this.rowCount = 0;
+        }
+
+        /// <summary>
+        /// Returns every row of a column as text. Number and date columns are converted on each
+        /// call into a new array; a text column returns its stored array, so changes to it reach
+        /// the table.
+        /// </summary>
+        internal string[] GetColumnText(int columnIndex)
+        {
+            int kind = this.ColumnKinds[columnIndex];
+            if (kind == 1)
+            {
+                string[] strArray;
+                if (!this.TextColumns.TryGetValue(columnIndex, out strArray))
+                {
+                    // A text column without a stored array is read as all-null rows of the current
+                    // row count.
+                    return new string[this.rowCount];
+                }
+
+                return strArray;
+            }
+
+            if (kind == 2)
+            {
+                return Array.ConvertAll<double?, string>(this.NumberColumns[columnIndex], FormatNumber);
+            }
+
+            if (kind == 3)
+            {
+                return Array.ConvertAll<DateTime?, string>(this.DateColumns[columnIndex], FormatDate);
+            }
+
+            // Blank columns, kind 0, read as all-null text.
+            return new string[this.rowCount];
+        }
+
+        /// <summary>
+        /// Exposes the live dictionaries without copying; index order is kinds, captions, text,
+        /// numbers, dates.
+        /// </summary>
+        internal object[] objects()
+        {
+            object[] objArray = new object[5];
+            objArray[0] = (object)this.ColumnKinds;
+            objArray[1] = (object)this.Captions;
+            objArray[2] = (object)this.TextColumns;
+            objArray[3] = (object)this.NumberColumns;
+            objArray[4] = (object)this.DateColumns;
+            return objArray;
+        }
+
+        internal int GetRowCount()
+        {
+            return this.rowCount;
+        }
+
+        /// <summary>
+        /// Retypes or replaces a column as text. Fails without change when the index is outside the
+        /// existing columns or the array length differs from the row count.
+        /// </summary>
+        internal bool SetTextColumn(int columnIndex, string[] values, string caption)
+        {
+            if (columnIndex < 0 || columnIndex >= this.columnCount)
+            {
+                return false;
+            }
+
+            if (values.Length != this.rowCount)
+            {
+                return false;
+            }
+
+            int kind = this.ColumnKinds[columnIndex];
+            if (kind == 1)
+            {
+                // Same kind: the array is swapped and the caption is left as it was.
+                this.TextColumns[columnIndex] = values;
+                return true;
+            }
+
+            // Adds the array before dropping the old storage; a column that already has text
+            // storage under a different recorded kind would make Add throw.
+            this.TextColumns.Add(columnIndex, values);
+            if (kind == 2)
+            {
+                this.NumberColumns.Remove(columnIndex);
+            }
+            else if (kind == 3)
+            {
+                this.DateColumns.Remove(columnIndex);
+            }
+
+            // Kind codes used throughout: 0 blank, 1 text, 2 number, 3 date.
+            this.ColumnKinds[columnIndex] = 1;
+            // A null caption keeps the current caption.
+            if (caption != null)
+            {
+                this.Captions[columnIndex] = caption;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Same rules as the text setter, retyping the column to date storage.
+        /// </summary>
+        internal bool SetDateColumn(int columnIndex, DateTime?[] values, string caption)
+        {
+            if (columnIndex < 0 || columnIndex >= this.columnCount)
+            {
+                return false;
+            }
+
+            if (values.Length != this.rowCount)
+            {
+                return false;
+            }
+
+            int kind = this.ColumnKinds[columnIndex];
+            if (kind == 3)
+            {
+                this.DateColumns[columnIndex] = values;
+                return true;
+            }
+
+            this.DateColumns.Add(columnIndex, values);
+            if (kind == 2)
+            {
+                this.NumberColumns.Remove(columnIndex);
+            }
+            else if (kind == 1)
+            {
+                this.TextColumns.Remove(columnIndex);
+            }
+
+            this.ColumnKinds[columnIndex] = 3;
+            if (caption != null)
+            {
+                this.Captions[columnIndex] = caption;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Same rules as the text setter, retyping the column to number storage.
+        /// </summary>
+        internal bool _64(int columnIndex, double?[] values, string caption)
+        {
+            if (columnIndex < 0 || columnIndex >= this.columnCount)
+            {
+                return false;
+            }
+
+            if (values.Length != this.rowCount)
+            {
+                return false;
+            }
+
+            int kind = this.ColumnKinds[columnIndex];
+            if (kind == 2)
+            {
+                this.NumberColumns[columnIndex] = values;
+                return true;
+            }
+
+            this.NumberColumns.Add(columnIndex, values);
+            if (kind == 1)
+            {
+                this.TextColumns.Remove(columnIndex);
+            }
+            else if (kind == 3)
+            {
+                this.DateColumns.Remove(columnIndex);
+            }
+
+            this.ColumnKinds[columnIndex] = 2;
+            if (caption != null)
+            {
+                this.Captions[columnIndex] = caption;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Builds a new table holding this table's rows followed by the other table's rows,
+        /// matching columns by caption. When the other table has no rows, this same instance is
+        /// returned rather than the new one, so callers may receive a shared reference.
+        /// </summary>
+        internal DataTable Clone(DataTable other)
+        {
+            DataTable result = new DataTable();
+            int otherRowCount = other.rowCount;
+            if (otherRowCount == 0)
+            {
+                return this;
+            }
+
+            // For example, 3 rows here and 2 in the other give 5 rows; the other's rows land at
+            // indexes 3 and 4 of every merged column.
+            int totalRowCount = this.rowCount + otherRowCount;
+            // Copy this table's columns first so that column indexes in the result equal the
+            // indexes here; the caption lookup below relies on that.
+            for (int column = 0; column < this.columnCount; column++)
+            {
+                int kind = this.ColumnKinds[column];
+                if (kind == 1)
+                {
+                    string[] source = this.TextColumns[column];
+                    string[] values = new string[totalRowCount];
+                    for (int row = 0; row < this.rowCount; row++)
+                    {
+                        values[row] = source[row];
+                    }
+
+                    InvokeAddTextColumn(result, values, this.Captions[column]);
+                }
+                else if (kind == 2)
+                {
+                    double?[] source = this.NumberColumns[column];
+                    double?[] values = new double?[totalRowCount];
+                    for (int row = 0; row < this.rowCount; row++)
+                    {
+                        values[row] = source[row];
+                    }
+
+                    InvokeAddNumberColumn(result, values, this.Captions[column]);
+                }
+                else if (kind == 3)
+                {
+                    DateTime?[] source = this.DateColumns[column];
+                    DateTime?[] values = new DateTime?[totalRowCount];
+                    for (int row = 0; row < this.rowCount; row++)
+                    {
+                        values[row] = source[row];
+                    }
+
+                    InvokeAddDateColumn(result, values, this.Captions[column]);
+                }
+                else
+                {
+                    InvokeAddBlankColumn(result, this.Captions[column]);
+                }
+            }
+
+            // Each column of the other table either joins the first result column with an equal
+            // caption or is appended as a new column.
+            for (int otherColumn = 0; otherColumn < other.columnCount; otherColumn++)
+            {
+                string caption = other.Captions[otherColumn];
+                int kind = other.ColumnKinds[otherColumn];
+                int target = -1;
+                for (int column = 0; column < this.columnCount; column++)
+                {
+                    // Captions compare by ordinal string equality, so case or spacing differences
+                    // create a separate column.
+                    if (!TextEquals(caption, this.Captions[column]))
+                    {
+                        continue;
+                    }
+
+                    if (kind == this.ColumnKinds[column])
+                    {
+                        target = column;
+                        break;
+                    }
+
+                    // Both sides are typed but differ, so both are converted to text before the
+                    // rows are copied. This also retypes the column in the other table passed in,
+                    // not only in the result.
+                    if (this.ColumnKinds[column] > 0)
+                    {
+                        kind = 1;
+                        string[] resultText = (string[])InvokeGetColumnText(result, column);
+                        InvokeSetTextColumn(result, column, resultText, caption);
+                        string[] otherText = (string[])InvokeGetColumnText(other, otherColumn);
+                        InvokeSetTextColumn(other, otherColumn, otherText, caption);
+                        target = column;
+                        break;
+                    }
+
+                    // The matched result column is blank, so it takes the incoming type with a
+                    // fresh array sized to the merged row count; rows from this table stay null.
+                    if (kind == 1)
+                    {
+                        InvokeSetTextColumn(result, column, new string[totalRowCount], caption);
+                        target = column;
+                        break;
+                    }
+
+                    if (kind == 2)
+                    {
+                        InvokeSetNumberColumn(result, column, new double?[totalRowCount], caption);
+                        target = column;
+                        break;
+                    }
+
+                    if (kind == 3)
+                    {
+                        InvokeSetDateColumn(result, column, new DateTime?[totalRowCount], caption);
+                        target = column;
+                        break;
+                    }
+                }
+
+                // No caption matched: the new column leaves rows from this table null and fills
+                // only the trailing rows.
+                if (target == -1)
+                {
+                    if (kind == 1)
+                    {
+                        string[] source = other.TextColumns[otherColumn];
+                        string[] values = new string[totalRowCount];
+                        for (int row = 0; row < otherRowCount; row++)
+                        {
+                            values[row + this.rowCount] = source[row];
+                        }
+
+                        InvokeAddTextColumn(result, values, caption);
+                    }
+                    else if (kind == 2)
+                    {
+                        double?[] source = other.NumberColumns[otherColumn];
+                        double?[] values = new double?[totalRowCount];
+                        for (int row = 0; row < otherRowCount; row++)
+                        {
+                            values[row + this.rowCount] = source[row];
+                        }
+
+                        InvokeAddNumberColumn(result, values, caption);
+                    }
+                    else if (kind == 3)
+                    {
+                        DateTime?[] source = other.DateColumns[otherColumn];
+                        DateTime?[] values = new DateTime?[totalRowCount];
+                        for (int row = 0; row < otherRowCount; row++)
+                        {
+                            values[row + this.rowCount] = source[row];
+                        }
+
+                        InvokeAddDateColumn(result, values, caption);
+                    }
+                    else
+                    {
+                        // A blank column gets no array, so its rows stay empty.
+                        InvokeAddBlankColumn(result, caption);
+                    }
+                }
+                else if (kind == 1)
+                {
+                    // The array is the one already stored in the result, so writing into it fills
+                    // the merged column in place.
+                    string[] values = result.TextColumns[target];
+                    string[] source = other.TextColumns[otherColumn];
+                    for (int row = 0; row < otherRowCount; row++)
+                    {
+                        values[row + this.rowCount] = source[row];
+                    }
+                }
+                else if (kind == 2)
+                {
+                    double?[] values = result.NumberColumns[target];
+                    double?[] source = other.NumberColumns[otherColumn];
+                    for (int row = 0; row < otherRowCount; row++)
+                    {
+                        values[row + this.rowCount] = source[row];
+                    }
+                }
+                else if (kind == 3)
+                {
+                    DateTime?[] values = result.DateColumns[target];
+                    DateTime?[] source = other.DateColumns[otherColumn];
+                    for (int row = 0; row < otherRowCount; row++)
+                    {
+                        values[row + this.rowCount] = source[row];
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Appends a text column at the next index. The row count grows to the longest column
+        /// added; shorter arrays are not padded, so later reads past their end would throw.
+        /// </summary>
+        internal void addColumn(string[] values, string caption)
+        {
+            this.TextColumns.Add(this.columnCount, values);
+            this.Captions.Add(this.columnCount, caption);
+            this.ColumnKinds.Add(this.columnCount, 1);
+            this.textColumnCount++;
+            this.columnCount++;
+            if (values.Length > this.rowCount)
+            {
+                this.rowCount = values.Length;
+            }
+        }
+
+        /// <summary>
+        /// Appends a number column under the same row-count rule as the text overload.
+        /// </summary>
+        internal void addColumn(double?[] values, string caption)
+        {
+            this.NumberColumns.Add(this.columnCount, values);
+            this.Captions.Add(this.columnCount, caption);
+            this.ColumnKinds.Add(this.columnCount, 2);
+            this.numberColumnCount++;
+            this.columnCount++;
+            if (values.Length > this.rowCount)
+            {
+                this.rowCount = values.Length;
+            }
+        }
+
+        /// <summary>
+        /// Appends a date column under the same row-count rule as the text overload.
+        /// </summary>
+        internal void addColumn(DateTime?[] values, string caption)
+        {
+            this.DateColumns.Add(this.columnCount, values);
+            this.Captions.Add(this.columnCount, caption);
+            this.ColumnKinds.Add(this.columnCount, 3);
+            this.dateColumnCount++;
+            this.columnCount++;
+            if (values.Length > this.rowCount)
+            {
+                this.rowCount = values.Length;
+            }
+        }
+
+        /// <summary>
+        /// A blank column has a caption and kind 0 but no storage, and it does not change the row
+        /// count.
+        /// </summary>
+        internal void AddBlankColumn(string caption)
+        {
+            this.Captions.Add(this.columnCount, caption);
+            this.ColumnKinds.Add(this.columnCount, 0);
+            this.columnCount++;
+        }
+
+        /// <summary>
+        /// Null cells become empty text; other values use the current culture's default formatting.
+        /// </summary>
+        private static string FormatNumber(double? o)
+        {
+            if (!o.HasValue)
+                return string.Empty;
+            return o.ToString();
+        }
+
+        /// <summary>
+        /// Null cells become empty text; the format follows the current culture, so results differ
+        /// between machines.
+        /// </summary>
+        private static string FormatDate(DateTime? o)
+        {
+            if (!o.HasValue)
+                return string.Empty;
+            return o.ToString();
+        }
+
+        internal static void InitializeExternal()
+        {
+            App.Startup.Bootstrapper.DoNothing();
+        }
+
+        /// <summary>
+        /// The following static wrappers take untyped arguments and cast them; a wrong type throws
+        /// InvalidCastException.
+        /// </summary>
+        internal static void InvokeAddTextColumn(object c, object e, object o)
+        {
+            ((DataTable)c).addColumn((string[])e, (string)o);
+        }
+
+        internal static void InvokeAddNumberColumn(object c, object e, object o)
+        {
+            ((DataTable)c).addColumn((double?[])e, (string)o);
+        }
+
+        internal static void InvokeAddDateColumn(object c, object e, object o)
+        {
+            ((DataTable)c).addColumn((DateTime?[])e, (string)o);
+        }
+
+        internal static void InvokeAddBlankColumn(object c, object e)
+        {
+            ((DataTable)c).AddBlankColumn((string)e);
+        }
+
+        /// <summary>
+        /// A null on both sides counts as equal.
+        /// </summary>
+        internal static bool TextEquals(object c, object e)
+        {
+            return (string)c == (string)e;
+        }
+
+        internal static object InvokeGetColumnText(object c, int columnIndex)
+        {
+            return ((DataTable)c).GetColumnText(columnIndex);
+        }
+
+        internal static bool InvokeSetTextColumn(object c, int columnIndex, object e, object o)
+        {
+            return ((DataTable)c).SetTextColumn(columnIndex, (string[])e, (string)o);
+        }
+
+        internal static bool InvokeSetNumberColumn(object c, int columnIndex, object e, object o)
+        {
+            return ((DataTable)c)._64(columnIndex, (double?[])e, (string)o);
+        }
+
+        internal static bool InvokeSetDateColumn(object c, int columnIndex, object e, object o)
+        {
+            return ((DataTable)c).SetDateColumn(columnIndex, (DateTime?[])e, (string)o);
+        }
+
+        internal static void InitializeStatics()
+        {
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
+        }
+    }
+}
