@@ -69,7 +69,6 @@ namespace caldeRa
             // The constructor body assigns no field itself, so every field keeps whatever this
             // call leaves; callers that read the lists or strings straight after construction
             // should be ready for null.
-            Rsd3VMWQAMkMj9tNF2(this);
         }
     }
 }

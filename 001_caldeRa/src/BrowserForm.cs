@@ -24,7 +24,6 @@ namespace caldeRa
         {
             PrepareRuntime();
             url = GetResourceString(0);
-            InitializeInstance(this);
             InitializeComponent();
             // A null or empty topic adds nothing, so the URL becomes the base string plus the
             // suffix.
@@ -101,7 +100,7 @@ namespace caldeRa
 
         internal static void PrepareRuntime()
         {
-            ComponentLoader.ClientBootstrap.JYire4RzC9eHF();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
 
         internal static object GetResourceString(int b)
@@ -243,7 +242,7 @@ namespace caldeRa
 
         internal static void InitializeStatics()
         {
-            NativeLoader.AppInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
     }
 }

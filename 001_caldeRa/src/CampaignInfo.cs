@@ -80,7 +80,6 @@ namespace caldeRa
         {
             // The constructor body assigns nothing, so Source, Medium, Term and Content keep only
             // what this call sets and may be null.
-            jlyqQ8XyorlRygpC8A(this);
         }
     }
 }

@@ -52,7 +52,6 @@ namespace caldeRa
         internal ConfigItem()
         {
             PrepareState();
-            InitializeInstance(this);
         }
 
         /// <summary>
@@ -62,7 +61,6 @@ namespace caldeRa
         internal ConfigItem(string key, object value, object tag)
         {
             PrepareState();
-            InitializeInstance(this);
             Key = key;
             Value = value;
             Tag = tag;
@@ -75,12 +73,12 @@ namespace caldeRa
 
         internal static void PrepareState()
         {
-            ComponentLoader.ClientBootstrap.JYire4RzC9eHF();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
 
         internal static void InitializeLookup()
         {
-            NativeLoader.AppInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
     }
 }

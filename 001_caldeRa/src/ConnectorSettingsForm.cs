@@ -86,7 +86,6 @@ namespace caldeRa
 
         internal ConnectorSettingsForm(caldeRa ae)
         {
-            jGNxTUpqPmu5nJjsU8O(this);
 
             connector = ae;
 

@@ -658,7 +658,7 @@ namespace caldeRa {
         }
 
         internal static void InitializeLibrary() {
-            NativeLoader.AppInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
     }
 }

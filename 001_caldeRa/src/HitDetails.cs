@@ -204,7 +204,6 @@ namespace caldeRa
         {
             // No field is set in this constructor body, so every hit detail starts as this call
             // leaves it, and readers should allow for null on any of them.
-            zdiMvAFrIHeptGZXvt(this);
         }
     }
 }

@@ -64,7 +64,6 @@ namespace caldeRa
         {
             // The constructor body sets nothing itself, so Id, Name and Code stay as this call
             // leaves them.
-            oTaC9V99uJ76ENx9RY(this);
         }
     }
 }

@@ -166,7 +166,6 @@ namespace caldeRa
         {
             // The constructor body assigns no field, so Tags may be null until set; check before
             // adding tags or counting them.
-            H6wBinkFF9Pe8HZuCh(this);
         }
     }
 }

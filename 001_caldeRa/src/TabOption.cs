@@ -58,7 +58,6 @@ namespace caldeRa
         internal TabOption()
         {
             PrepareBase();
-            InitializeInstance(this);
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace caldeRa
         /// </summary>
         internal TabOption(RadioButton radio, TabPage tab, List<ConfigItem> items)
         {
-            ComponentLoader.ClientBootstrap.JYire4RzC9eHF();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
             Radio = radio;
             Page = tab;
             Items = items;
@@ -79,12 +78,12 @@ namespace caldeRa
 
         internal static void PrepareBase()
         {
-            ComponentLoader.ClientBootstrap.JYire4RzC9eHF();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
 
         internal static void InitializeTypes()
         {
-            NativeLoader.AppInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
     }
 }

@@ -116,7 +116,6 @@ namespace caldeRa
         {
             // No field is assigned in this constructor body; Profiles and the strings hold only
             // what this call sets, so a null check is needed before enumerating Profiles.
-            SJ2FmlsOMQTXPSqjff(this);
         }
     }
 }

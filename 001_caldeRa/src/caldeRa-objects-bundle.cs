@@ -38,7 +38,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         static caldeRa()
         {
-            InitializeHost();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
             RunStartup();
             CommentPrefix = (string)LoadString(33136);
             DefaultSheet2 = (string)LoadString(33142);
@@ -612,7 +612,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  void RunStartup()
         {
-            ComponentLoader.ClientBootstrap.Initialize();
+            ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  object GetExcelApplication()

@@ -242,9 +242,6 @@ namespace caldeRa
             this.Rows = new List<List<string>>();
             this.ColumnIndexes = new Dictionary<string, List<int>>();
             this.RowIndexes = new List<int>();
-            // Runs after every collection and path above has been set up, and before the settings
-            // import below.
-            this._164();
             // The import runs only when this file exists. It is deleted at the end, so each import
             // file is applied once per load.
             importPath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1648>");

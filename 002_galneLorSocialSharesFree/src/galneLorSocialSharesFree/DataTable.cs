@@ -25,7 +25,6 @@ namespace galneLorSocialSharesFree
         internal DataTable()
         {
             DataTable.InitializeExternal();
-            y4lDMJR5WT4p9sQahNS(this);
             this.TextColumns = new Dictionary<int, string[]>();
             this.NumberColumns = new Dictionary<int, double?[]>();
             this.DateColumns = new Dictionary<int, DateTime?[]>();

@@ -26,7 +26,6 @@ namespace galneLorSocialSharesFree
             // Runs before InitializeComponent, so any startup work is done before the child
             // controls exist.
             RunStartupCheck();
-            v3dpF8Fv2MTGoXfkY0n(this);
             InitializeComponent();
         }
 

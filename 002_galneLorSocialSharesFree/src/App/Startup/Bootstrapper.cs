@@ -23,8 +23,6 @@ namespace App.Startup
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public Bootstrapper()
 		{
-			// InitializeInstance is declared in another part of this partial class.
-			Bootstrapper.InitializeInstance(this);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,0 +1,6 @@
+namespace caldeRa
+{
+    internal class ConnectorOptions
+    {
+    }
+}
