@@ -53,6 +53,15 @@ static class Program
                 shares._variables = new Dictionary<string, object>();
                 result = shares.RunWizardUrlShares(lines);
                 break;
+            case "accounts":
+            case "reports":
+            case "convert":
+                var connector = new caldeRa.caldeRa();
+                connector._variables = new Dictionary<string, object>();
+                if (args[0] == "accounts") result = connector.RunWizardAccounts(lines);
+                else if (args[0] == "reports") result = connector.RunWizardCoreReports(lines);
+                else result = connector.RunWizardConvertEA(lines);
+                break;
             default:
                 Console.Error.WriteLine("unknown wizard: " + args[0]);
                 return 2;

@@ -19,7 +19,7 @@ namespace caldeRa
         /// </summary>
         private IContainer components;
         private TabControl tabControl;
-        private Control control1;
+        private TabPage control1;
         private Control control2;
         private Control control3;
         private Control control4;
@@ -116,28 +116,28 @@ namespace caldeRa
         private Control dimensionBox;
         private Control metricBox;
         private Control control49;
-        private Control statusControl;
-        private Control advancedPanel;
-        private Control enableOptionTwoBox;
-        private Control enableOptionThreeBox;
+        private ComboBox statusControl;
+        private CheckBox advancedPanel;
+        private CheckBox enableOptionTwoBox;
+        private CheckBox enableOptionThreeBox;
         private Control enableOptionFourBox;
         private Control control50;
-        private Control checkBoxOne;
-        private Control checkBoxTwo;
-        private Control checkBoxThree;
+        private CheckBox checkBoxOne;
+        private CheckBox checkBoxTwo;
+        private CheckBox checkBoxThree;
         private Control notesBox;
         private Control hostnameBox;
         private Control timeoutBox;
         private Control enableOptionFiveBox;
         private Control control51;
-        private Control checkBoxFour;
-        private Control advancedTab;
-        private Control checkBoxSix;
+        private CheckBox checkBoxFour;
+        private CheckBox advancedTab;
+        private CheckBox checkBoxSix;
         private Control scriptUrlBox;
         private Control pathBox;
         private Control retryBox;
         private Control enableNoticeBox;
-        private Control fieldSelectorBox;
+        private ComboBox fieldSelectorBox;
         private Control portBox;
         private Control queueBox;
         private Control control52;
@@ -229,6 +229,21 @@ namespace caldeRa
         /// </summary>
         internal void SetProMode(bool bret) {
   
+        }
+
+        /// <summary>
+        /// Loads the saved settings in the owner's _variables, each stored under its control's
+        /// name, into the mode combo and the option boxes. A missing or empty value leaves the
+        /// control as it is; the restore helpers only ever tick a box.
+        /// </summary>
+        private void ApplySettings()
+        {
+            owner.RestoreComboSelection(statusControl.Name, statusControl);
+            owner.RestoreComboSelection(fieldSelectorBox.Name, fieldSelectorBox);
+            foreach (CheckBox box in new CheckBox[] { enableOptionTwoBox, enableOptionThreeBox, advancedPanel,
+                (CheckBox)enableOptionFourBox, (CheckBox)enableOptionFiveBox, (CheckBox)enableNoticeBox,
+                checkBoxOne, checkBoxTwo, checkBoxThree, checkBoxFour, advancedTab, checkBoxSix })
+                owner.RestoreCheckBoxState(box.Name, box);
         }
     }
 }

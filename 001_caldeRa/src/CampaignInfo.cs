@@ -3,6 +3,9 @@ namespace caldeRa
     internal partial class CampaignInfo
     {
         // Fields
+        private string id;
+        private string name;
+        private string kind;
         private string source;
         /// <summary>
         /// Values are held exactly as received, with no change of case, so two spellings of the
@@ -17,6 +20,48 @@ namespace caldeRa
         private string content;
 
         // Properties
+        internal string Id
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.id;
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.id = value;
+            }
+        }
+        internal string Name
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.name;
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.name = value;
+            }
+        }
+        internal string Kind
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.kind;
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.kind = value;
+            }
+        }
         internal string Source
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -122,7 +122,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetNodeParent(object property)
-            => ((WebProperty)property).Status;
+            => ((WebProperty)property).WebsiteUrl;
 
         /// <summary>
         /// Null elements count as empty strings, but a null array throws ArgumentNullException.
@@ -406,11 +406,11 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetNodeChildren(object property)
-            => ((WebProperty)property).Description;
+            => ((WebProperty)property).Level;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetElementOwner(object profile)
-            => ((ProfileSummary)profile).Code;
+            => ((ProfileSummary)profile).Type;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallGetItemByName(object connector, object name)
@@ -497,7 +497,7 @@ namespace caldeRa
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDeleteIconImage()
-            => Resources.delete_icon_16;
+            => Properties.Resources.delete_icon_16;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlBackgroundImage(object control, object image)
@@ -573,5 +573,13 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AttachSelectedIndexChangedHandler(object listBox, object handler)
             => ((ListBox)listBox).SelectedIndexChanged += (EventHandler)handler;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string GetString(int id)
+            => LiteralTable.StringResources.GetString(id);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string LookupString(int id)
+            => LiteralTable.StringResources.GetString(id);
     }
 }

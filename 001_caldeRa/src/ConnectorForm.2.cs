@@ -10,26 +10,26 @@ namespace caldeRa
     {
       bool canSave;
       // Incomplete settings or an empty account list rule out saving, whatever is selected.
-      if (IsIncomplete(this.accountSettings) || GetCount(GetItems(this.accountList)) == 0)
+      if (caldeRa.IsNullOrEmpty(this.accountSettings) || caldeRa.GetObjectCount(caldeRa.GetListBoxItems(this.accountList)) == 0)
         canSave = false;
-      else if (IsActive(this.isViewSelected))
+      else if (caldeRa.IsCheckBoxChecked(this.isViewSelected))
         canSave = true;
-      else if (IsActive(this.addButton))
-        canSave = IsActive(this.isProfileSelected) || IsActive(this.eventCheckBox);
+      else if (caldeRa.IsCheckBoxChecked(this.addButton))
+        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
       else
-        canSave = IsActive(this.isProfileSelected) && IsActive(this.eventCheckBox);
+        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);
 
       if (canSave)
       {
-        SetEnabled(this.cancelButton, false);
-        SetEnabled(this.saveButton2, true);
-        SetAcceptButton((Control) this, this.saveButton2);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, false);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, true);
+        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.saveButton2);
       }
       else
       {
-        SetEnabled(this.cancelButton, true);
-        SetEnabled(this.saveButton2, false);
-        SetAcceptButton((Control) this, this.cancelButton);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, true);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, false);
+        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.cancelButton);
       }
     }
   }

@@ -15,25 +15,25 @@ internal partial class ConnectorForm : Form
         connector.Columns2.Clear();
         connector.Columns2.Add(GetString(53496));
 
-        if (IsBlank(GetText(itemKeys)))
+        if (caldeRa.IsNullOrEmpty(caldeRa.GetControlText(itemKeys)))
         {
-            if (SameText(GetText(comboBox), GetString(654)))
+            if (caldeRa.StringEquals(caldeRa.GetControlText(comboBox), GetString(654)))
                 connector.Columns2.Add(GetString(53596));
             else
-                connector.Columns2.Add(GetString(46570) + GetDefaultId(connector));
+                connector.Columns2.Add(GetString(46570) + connector.AccountId);
         }
         else
         {
             connector.Columns2.Add(GetString(53540));
-            connector.Columns2.Add(GetString(46570) + LookupName(connector, GetText(itemKeys)));
+            connector.Columns2.Add(GetString(46570) + CallGetItemByName(connector, caldeRa.GetControlText(itemKeys)));
         }
 
-        if (!IsBlank(GetText(keyNames)))
+        if (!caldeRa.IsNullOrEmpty(caldeRa.GetControlText(keyNames)))
         {
-            string keyName = (string)LookupName(connector, GetText(keyNames));
+            string keyName = (string)CallGetItemByName(connector, caldeRa.GetControlText(keyNames));
             // A key name equal to this value loses its first three characters before it is
             // written.
-            if (SameText(keyName, GetString(13064)))
+            if (caldeRa.StringEquals(keyName, GetString(13064)))
                 keyName = keyName.Substring(3);
 
             connector.Columns2.Add(GetString(53626));
@@ -42,7 +42,7 @@ internal partial class ConnectorForm : Form
         }
         else
         {
-            if (SameText(firstPart, GetString(654)))
+            if (caldeRa.StringEquals(firstPart, GetString(654)))
             {
                 connector.Columns2.Add(GetString(53724));
             }
@@ -52,7 +52,7 @@ internal partial class ConnectorForm : Form
                 connector.Columns2.Add(GetString(46660) + firstPart);
             }
 
-            if (SameText(secondPart, GetString(654)))
+            if (caldeRa.StringEquals(secondPart, GetString(654)))
             {
                 connector.Columns2.Add(GetString(53810));
             }
@@ -63,7 +63,7 @@ internal partial class ConnectorForm : Form
                 connector.Columns2.Add(GetString(53676) + sectionType);
             }
 
-            if (SameText(accountSettings, GetString(654)))
+            if (caldeRa.StringEquals(accountSettings, GetString(654)))
             {
                 connector.Columns2.Add(GetString(53900));
             }
@@ -86,7 +86,7 @@ internal partial class ConnectorForm : Form
             skipKey = selectedEntry.Key;
         }
 
-        if (SameText(skipKey, GetString(654)))
+        if (caldeRa.StringEquals(skipKey, GetString(654)))
         {
             connector.Columns2.Add(GetString(53974));
         }
@@ -119,9 +119,9 @@ internal partial class ConnectorForm : Form
             for (int index = 0; index < details.Length; index++)
             {
                 HitDetails detail = details[index];
-                if (!NamesMatch(GetName(detail), entry.Key))
+                if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!SameText(GetGroup(detail), GetString(54072)))
+                if (!caldeRa.StringEquals(GetGroup(detail), GetString(54072)))
                     continue;
 
                 // The separator goes in only before the second and later keys, so "a" then "b"
@@ -166,9 +166,9 @@ internal partial class ConnectorForm : Form
             for (int index = 0; index < details.Length; index++)
             {
                 HitDetails detail = details[index];
-                if (!NamesMatch(GetName(detail), entry.Key))
+                if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!SameText(GetGroup(detail), GetString(1214)))
+                if (!caldeRa.StringEquals(GetGroup(detail), GetString(1214)))
                     continue;
 
                 if (aliasKeys.Length > 0)
@@ -201,50 +201,50 @@ internal partial class ConnectorForm : Form
         // the list after it is empty.
         connector.Columns2.Add(GetString(47032) + aliasKeys.ToString());
 
-        if (IsChecked(isViewSelected))
-            connector.Columns2.Add(GetString(54136) + GetText(segmentBox));
+        if (caldeRa.IsCheckBoxChecked(isViewSelected))
+            connector.Columns2.Add(GetString(54136) + caldeRa.GetControlText(segmentBox));
 
-        if (IsChecked(eventCheckBox))
+        if (caldeRa.IsCheckBoxChecked(eventCheckBox))
         {
-            if (IsSelected(hintLabelThree))
+            if (caldeRa.IsRadioChecked(hintLabelThree))
                 SaveOption(connector, GetString(660), optionValueOne);
-            else if (IsSelected(hintLabelTwo))
+            else if (caldeRa.IsRadioChecked(hintLabelTwo))
                 SaveFlag(connector, GetString(682), flagValueOne);
-            else if (IsSelected(hintLabelOne))
+            else if (caldeRa.IsRadioChecked(hintLabelOne))
                 SaveCheck(connector, GetString(700), checkValueOne);
         }
 
-        if (IsChecked(isProfileSelected))
+        if (caldeRa.IsCheckBoxChecked(isProfileSelected))
         {
             SaveCheck(connector, GetString(1144), logCheckBox);
             SaveFlag(connector, GetString(1176), trackCheckBox);
         }
 
-        if (IsChecked(addButton))
+        if (caldeRa.IsCheckBoxChecked(addButton))
         {
-            if (IsSelected(hintLabelSix))
+            if (caldeRa.IsRadioChecked(hintLabelSix))
                 SaveOption(connector, GetString(1074), optionValueTwo);
-            else if (IsSelected(hintLabelFive))
+            else if (caldeRa.IsRadioChecked(hintLabelFive))
                 SaveFlag(connector, GetString(1092), flagValueTwo);
-            else if (IsSelected(hintLabelFour))
+            else if (caldeRa.IsRadioChecked(hintLabelFour))
                 SaveCheck(connector, GetString(1106), checkValueTwo);
         }
 
-        if (IsBlank(GetText(pendingQueue2)))
+        if (caldeRa.IsNullOrEmpty(caldeRa.GetControlText(pendingQueue2)))
         {
             SaveList(connector, GetString(2954), itemsList);
         }
         else
         {
-            string pendingName = (string)LookupName(connector, GetText(pendingQueue2));
+            string pendingName = (string)CallGetItemByName(connector, caldeRa.GetControlText(pendingQueue2));
             connector.Columns2.Add(GetString(54162) + pendingName);
         }
 
         // Only the text after the first marker is compared, so an entry of "label" + marker +
         // "value" is checked as "value"; entries without the marker are compared whole.
-        for (int listIndex = 0; listIndex < GetItemCount(GetItems(extraList)); listIndex++)
+        for (int listIndex = 0; listIndex < caldeRa.GetObjectCount(caldeRa.GetListBoxItems(extraList)); listIndex++)
         {
-            string listItem = GetItemAt(GetItems(extraList), listIndex) as string;
+            string listItem = caldeRa.GetListItem(caldeRa.GetListBoxItems(extraList), listIndex) as string;
             if (listItem != null && listItem.Contains(GetString(608)))
                 listItem = listItem.Substring(listItem.IndexOf(GetString(608)) + 1);
 
@@ -252,7 +252,7 @@ internal partial class ConnectorForm : Form
             // DialogResult is set, so the dialog stays open and Columns2 stays partial.
             if (!knownValues.Contains(listItem))
             {
-                ShowMessage(GetString(54208) + listItem);
+                caldeRa.ShowMessage(GetString(54208) + listItem, "");
                 return;
             }
         }
@@ -260,8 +260,8 @@ internal partial class ConnectorForm : Form
         // The extra list is saved only once every entry has passed the check above.
         SaveList(connector, GetString(2970), extraList);
 
-        if (CompareText(GetText(limitBox), GetString(13134)))
-            connector.Columns2.Add(GetString(48216) + GetText(limitBox));
+        if (caldeRa.IsStringNotEqual(caldeRa.GetControlText(limitBox), GetString(13134)))
+            connector.Columns2.Add(GetString(48216) + caldeRa.GetControlText(limitBox));
 
         SavePair(connector, GetString(2986), rangeStartSeven, rangeEndSeven);
         SavePair(connector, GetString(3020), rangeStartTwo, rangeEndTwo);

@@ -28,9 +28,9 @@ namespace caldeRa
                 // twice in the array adds the group twice.
                 foreach (HitDetails hit in (HitDetails[])cachedArray)
                 {
-                    if (hit.Name == groupKey)
+                    if (hit.HostName == groupKey)
                     {
-                        if (hit.Category == "Metric")
+                        if (hit.PagePath == "Metric")
                         {
                             // This caps the metrics list at 7 entries. An eighth selection shows
                             // the message and the item is skipped, but the loop goes on to the
@@ -371,7 +371,7 @@ namespace caldeRa
 
         private void CommitSettings()
         {
-            ((caldeRa)connector).ResetCandidates();
+            ((caldeRa)connector).BuildIndexes();
 
             //- collect the keys of both lists
             var included = new List<string>();

@@ -11,20 +11,20 @@ namespace caldeRa
 		{
 			keys.Clear();
 			sortedParameters.Clear();
-			cachedArray = connector.GetHitDetails();
+			cachedArray = connector.BuildRows();
 
 			HitDetails[] details = (HitDetails[]) cachedArray;
 			for (int index = 0; index < details.Length; index++) {
 				HitDetails detail = details[index];
-				if (detail.Kind == LiteralTable.StringResources.GetString(13346) || detail.Kind == LiteralTable.StringResources.GetString(13074)) {
-					if (!keys.Contains(detail.Name)) {
-						keys.Add(detail.Name);
+				if (detail.Language == LiteralTable.StringResources.GetString(13346) || detail.Language == LiteralTable.StringResources.GetString(13074)) {
+					if (!keys.Contains(detail.Referrer)) {
+						keys.Add(detail.Referrer);
 					}
 					// Empty values are not stored. Name and Key may differ, so the combo lists
 					// names while the dictionary is keyed by Key.
-					if (!string.IsNullOrEmpty(detail.Value)) {
+					if (!string.IsNullOrEmpty(detail.UserAgent)) {
 						// Dictionary.Add throws if the same Key appears twice in the hit details.
-						sortedParameters.Add(detail.Key, detail.Value);
+						sortedParameters.Add(detail.HostName, detail.UserAgent);
 					}
 				}
 			}
@@ -89,8 +89,8 @@ namespace caldeRa
 			ColumnTable table = new ColumnTable();
 			// Errors are reported as a single one-cell row so the caller can return them like
 			// normal table data.
-			table.AddRow(new string[] {err}, "");
-			return (object[]) table.ToArray();
+			table.addColumn(new string[] {err}, "");
+			return (object[]) table.objects();
 		}
 
 		private void OnNoOpEvent (object sender, System.EventArgs e)
@@ -116,17 +116,17 @@ namespace caldeRa
 			if (comboBox.SelectedItem != null) {
 				profile = comboBox.SelectedItem.ToString();
 				if (profile.StartsWith ("/")) {
-					profile = connector.GetDefaultProfile();
+					profile = connector.ReadEntry();
 				}
 
-				connector.SelectProfile(profile);
-				connector.ReadPreferences();
+				connector.AccountId = profile;
+				connector.BuildHitGroups();
 
 				firstPart = string.Empty;
 				secondPart = string.Empty;
 				accountSettings = string.Empty;
 
-				setting = connector.ReadSetting(profile + "/_WebServiceReport_UserCount.html");
+				setting = connector.GetValue(profile + "/_WebServiceReport_UserCount.html");
 				if (setting.Contains(LiteralTable.StringResources.GetString(2656))) {
 					parts = setting.Split('.');
 					// The setting is only accepted when it splits into exactly three dot-separated
@@ -264,7 +264,7 @@ namespace caldeRa
 
 			UseWaitCursor = true;
 			Application.DoEvents();
-			result = connector.RefreshData();
+			result = connector.RunHitExport();
 			UseWaitCursor = false;
 
 			if (string.IsNullOrEmpty(result)) {
@@ -279,23 +279,23 @@ namespace caldeRa
 		{
 			// The preferences are only re-read and the session restarted when the workbook
 			// selection has changed since the last load.
-			if (lastSelection != connector.GetSelection()) {
+			if (lastSelection != connector.AccountId) {
 				isLoaded = true;
 
 				MessageDialog dialog = new MessageDialog();
 				dialog.Text = "";
-				dialog.Append("Reading preferences from Excel...");
+				dialog.SetMessage("Reading preferences from Excel...");
 				dialog.Show();
 				Refresh();
 				Application.DoEvents();
 
-				connector.ReadPreferences();
+				connector.BuildHitGroups();
 
-				dialog.Append("Processing user input... ");
+				dialog.SetMessage("Processing user input... ");
 				Refresh();
 				Application.DoEvents();
 
-				currentSession = connector.StartSession();
+				currentSession = connector.BuildParameters();
 				dialog.Close();
 
 				// isLoaded is cleared here and again at the end. This holds whichever branch runs.
@@ -304,7 +304,7 @@ namespace caldeRa
 				Application.DoEvents();
 			}
 
-			lastSelection = connector.GetSelection();
+			lastSelection = connector.AccountId;
 			RefreshPropertyList();
 			BuildExportText();
 

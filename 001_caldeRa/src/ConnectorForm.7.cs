@@ -146,12 +146,12 @@ namespace caldeRa
                 HitDetails detail = details[i];
                 // Only entries with the first status pass, plus entries with the second status
                 // when the checkbox is ticked.
-                if (detail.Status != GetString(13346)
-                    && !(detail.Status == GetString(13074) && ((CheckBox)enabledFlag).Checked))
+                if (detail.Language != GetString(13346)
+                    && !(detail.Language == GetString(13074) && ((CheckBox)enabledFlag).Checked))
                 {
                     continue;
                 }
-                if (!allGroups && group != detail.Group)
+                if (!allGroups && group != detail.Referrer)
                 {
                     continue;
                 }
@@ -159,9 +159,9 @@ namespace caldeRa
                 bool hideFirstKind = ((CheckBox)firstInput).Checked;
                 bool hideSecondKind = ((CheckBox)secondInput).Checked;
                 string label;
-                if (detail.Kind == GetString(54874) && !hideSecondKind && settings.Parameters.ContainsKey(detail.Id))
+                if (detail.PagePath == GetString(54874) && !hideSecondKind && settings.Parameters.ContainsKey(detail.HostName))
                 {
-                    string parameter = settings.Parameters[detail.Id];
+                    string parameter = settings.Parameters[detail.HostName];
                     // Only the text before the last occurrence of the marker string is kept. Text
                     // without the marker is used whole.
                     if (parameter.Contains(GetString(1332)))
@@ -169,26 +169,26 @@ namespace caldeRa
                         parameter = parameter.Substring(0, parameter.LastIndexOf(GetString(1332)));
                     }
                     StringBuilder builder = new StringBuilder();
-                    builder.Append(detail.Name).Append(GetString(55202));
+                    builder.Append(detail.ScreenResolution).Append(GetString(55202));
                     builder.Append(parameter).Append(GetString(37650));
                     label = builder.ToString();
                 }
-                else if (detail.Kind == GetString(13280) && !hideFirstKind && settings.Aliases.ContainsKey(detail.Id))
+                else if (detail.PagePath == GetString(13280) && !hideFirstKind && settings.Aliases.ContainsKey(detail.HostName))
                 {
-                    string alias = settings.Aliases[detail.Id];
+                    string alias = settings.Aliases[detail.HostName];
                     if (alias.Contains(GetString(1332)))
                     {
                         alias = alias.Substring(0, alias.LastIndexOf(GetString(1332)));
                     }
                     StringBuilder builder = new StringBuilder();
-                    builder.Append(detail.Name).Append(GetString(55202));
+                    builder.Append(detail.ScreenResolution).Append(GetString(55202));
                     builder.Append(alias).Append(GetString(37650));
                     label = builder.ToString();
                 }
-                else if ((detail.Kind == GetString(54874) && !hideSecondKind)
-                    || (detail.Kind == GetString(13280) && !hideFirstKind))
+                else if ((detail.PagePath == GetString(54874) && !hideSecondKind)
+                    || (detail.PagePath == GetString(13280) && !hideFirstKind))
                 {
-                    label = detail.Name;
+                    label = detail.ScreenResolution;
                 }
                 else
                 {
@@ -197,16 +197,16 @@ namespace caldeRa
 
                 // The filter is case-insensitive and matches either the id or the name.
                 if (string.IsNullOrEmpty(filter)
-                    || detail.Id.ToLower().Contains(filter)
-                    || detail.Name.ToLower().Contains(filter))
+                    || detail.HostName.ToLower().Contains(filter)
+                    || detail.ScreenResolution.ToLower().Contains(filter))
                 {
                     // SortedList.Add throws ArgumentException if two entries produce the same
                     // label.
-                    entries.Add(label, detail.Id);
+                    entries.Add(label, detail.HostName);
                 }
             }
 
-            ComboBox target = (ComboBox)resultTarget;
+            ListBox target = resultTarget;
             target.Items.Clear();
             foreach (KeyValuePair<string, string> entry in entries)
             {
@@ -217,6 +217,63 @@ namespace caldeRa
             target.DisplayMember = GetString(51064);
             target.ValueMember = GetString(51054);
             ((Control)outputBox).Text = "";
+        }
+
+        /// <summary>
+        /// Fills the second field list (headerPairs) the way ApplyVariableMappings fills the first,
+        /// from errorLog, secondText and the three options.
+        /// </summary>
+        private void RefreshOptions()
+        {
+            ((Control)outputBox).Text = "";
+            string group = errorLog.Text;
+            bool allGroups = group.StartsWith(GetString(55762));
+            string filter = secondText.Text.ToLower();
+            SortedList<string, string> entries = new SortedList<string, string>();
+            caldeRa settings = (caldeRa)connector;
+            foreach (HitDetails detail in cachedArray)
+            {
+                if (detail.Language != GetString(13346)
+                    && !(detail.Language == GetString(13074) && thirdOption.Checked))
+                {
+                    continue;
+                }
+                if (!allGroups && group != detail.Referrer)
+                {
+                    continue;
+                }
+                bool isSecondKind = detail.PagePath == GetString(54874) && !secondOption.Checked;
+                bool isFirstKind = detail.PagePath == GetString(13280) && !firstOption.Checked;
+                if (!isSecondKind && !isFirstKind)
+                {
+                    continue;
+                }
+                string label = detail.ScreenResolution;
+                Dictionary<string, string> names = isSecondKind ? settings.Parameters : settings.Aliases;
+                if (names.ContainsKey(detail.HostName))
+                {
+                    string name = names[detail.HostName];
+                    if (name.Contains(GetString(1332)))
+                    {
+                        name = name.Substring(0, name.LastIndexOf(GetString(1332)));
+                    }
+                    label = label + GetString(55202) + name + GetString(37650);
+                }
+                if (string.IsNullOrEmpty(filter)
+                    || detail.HostName.ToLower().Contains(filter)
+                    || detail.ScreenResolution.ToLower().Contains(filter))
+                {
+                    entries.Add(label, detail.HostName);
+                }
+            }
+
+            headerPairs.Items.Clear();
+            foreach (KeyValuePair<string, string> entry in entries)
+            {
+                headerPairs.Items.Add(new KeyValuePair<string, string>(entry.Value, entry.Key));
+            }
+            headerPairs.DisplayMember = GetString(51064);
+            headerPairs.ValueMember = GetString(51054);
         }
 
         private void HandleProcessRequested(object sender, EventArgs e)

@@ -115,7 +115,7 @@ namespace caldeRa
             e.DrawBackground();
             KeyValuePair<string, string> pair = (KeyValuePair<string, string>)resultTarget.Items[e.Index];
             string text = pair.Value;
-            if (connector.IndexOf(pair.Key) < 0 || text.Contains(LookupString(654)))
+            if (connector.FindCandidateIndex(pair.Key) < 0 || text.Contains(LookupString(654)))
             {
                 e.Graphics.DrawString(text, e.Font, Brushes.Gray, e.Bounds, StringFormat.GenericDefault);
             }
@@ -125,11 +125,11 @@ namespace caldeRa
                 // background and focus rectangle.
                 foreach (HitDetails detail in cachedArray)
                 {
-                    if (detail.Name != pair.Key)
+                    if (detail.HostName != pair.Key)
                     {
                         continue;
                     }
-                    if (detail.Status == LookupString(54874))
+                    if (detail.PagePath == LookupString(54874))
                     {
                         e.Graphics.DrawString(text, e.Font, Brushes.Green, e.Bounds, StringFormat.GenericDefault);
                     }
@@ -190,14 +190,14 @@ namespace caldeRa
             KeyValuePair<string, string> row = (KeyValuePair<string, string>)headerPairs.Items[e.Index];
             string caption = row.Value;
             // Same colouring rule as DrawSettingsItem, applied to headerPairs.
-            if (connector.IndexOf(row.Key) >= 0 && !caption.Contains(LookupString(654)))
+            if (connector.FindCandidateIndex(row.Key) >= 0 && !caption.Contains(LookupString(654)))
             {
                 HitDetails[] details = cachedArray;
                 for (int i = 0; i < details.Length; i++)
                 {
-                    if (details[i].Name == row.Key)
+                    if (details[i].HostName == row.Key)
                     {
-                        Brush brush = details[i].Status == LookupString(54874) ? Brushes.Green : Brushes.Black;
+                        Brush brush = details[i].PagePath == LookupString(54874) ? Brushes.Green : Brushes.Black;
                         e.Graphics.DrawString(caption, e.Font, brush, e.Bounds, StringFormat.GenericDefault);
                         break;
                     }

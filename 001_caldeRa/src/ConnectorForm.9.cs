@@ -67,7 +67,7 @@ namespace caldeRa
                         // therefore does not fetch again.
                         if (wasLoggedIn != connector.IsLoggedIn)
                         {
-                            cachedArray = connector.GetValues();
+                            cachedArray = connector.BuildRows();
                             BuildTrackingParameters();
                         }
                         break;
@@ -204,7 +204,7 @@ namespace caldeRa
                 // The id is resolved from the typed key before the report is rebuilt, because
                 // BuildReport searches by accountSettings. A key that does not resolve becomes an
                 // empty string rather than null.
-                accountSettings = connector.FindProfileId(keyNames.Text) ?? string.Empty;
+                accountSettings = connector.ResolveVariable(keyNames.Text) ?? string.Empty;
                 BuildReport();
                 if (counter.Items.Count > 0)
                 {
@@ -303,7 +303,7 @@ namespace caldeRa
                 // The prefix decides whether the key is looked up as an id or as a name.
                 if (key.StartsWith(GetString(462)))
                 {
-                    resolved = connector.FindProfileId(key);
+                    resolved = connector.ResolveVariable(key);
                 }
                 else
                 {
@@ -331,19 +331,19 @@ namespace caldeRa
             string key = itemKeys.Text;
             if (!string.IsNullOrEmpty(key))
             {
-                string previous = connector.SelectedProfile;
+                string previous = connector.AccountId;
                 if (key.StartsWith(GetString(462)))
                 {
-                    connector.SelectedProfile = connector.FindProfileId(key);
+                    connector.AccountId = connector.ResolveVariable(key);
                 }
                 else
                 {
-                    connector.SelectedProfile = connector.FindProfileIdByName(key);
+                    connector.AccountId = connector.FindProfileIdByName(key);
                 }
 
                 // If the selection is unchanged the method returns early, so the list keeps its
                 // items.
-                if (previous == connector.SelectedProfile)
+                if (previous == connector.AccountId)
                 {
                     return;
                 }
@@ -360,14 +360,14 @@ namespace caldeRa
             }
 
             comboBox.Enabled = true;
-            string resolved = connector.FindProfileId(itemKeys.Text);
+            string resolved = connector.ResolveVariable(itemKeys.Text);
             // Nothing is assigned when the lookup is empty or just echoes back the input.
             if (string.IsNullOrEmpty(resolved) || resolved == itemKeys.Text)
             {
                 return;
             }
 
-            connector.SelectedProfile = resolved;
+            connector.AccountId = resolved;
         }
 
         protected override void Dispose(bool disposing)

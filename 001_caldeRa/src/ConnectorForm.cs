@@ -9,7 +9,7 @@ namespace caldeRa
 {
     internal partial class ConnectorForm : System.Windows.Forms.Form
     {
-        private object connector;
+        private caldeRa connector;
         private SortedList<string, string> parameters;
         private SortedList<string, string> secondaryParameters;
         private SortedList<string, string> additionalParameters;
@@ -18,73 +18,73 @@ namespace caldeRa
         private List<string> outputLines;
         private bool PRO;
         private bool hasPendingChanges;
-        private object firstPart;
-        private object secondPart;
-        private object accountSettings;
-        private object groupLabel;
-        private object sectionLabel;
-        private object sectionType;
-        private object itemValue;
-        private object selectedItem;
-        private object skipKey;
+        private string firstPart;
+        private string secondPart;
+        private string accountSettings;
+        private string groupLabel;
+        private string sectionLabel;
+        private string sectionType;
+        private string itemValue;
+        private string selectedItem;
+        private string skipKey;
         private bool isLoaded;
-        private object lastSelection;
-        private object cachedArray;
-        private object currentSession;
-        private object components;
-        private object tabControl;
-        private object tabPage1;
+        private string lastSelection;
+        private HitDetails[] cachedArray;
+        private CampaignInfo[] currentSession;
+        private System.ComponentModel.IContainer components;
+        private TabControl tabControl;
+        private TabPage tabPage1;
         private object control1;
         private object control2;
         private object control3;
-        private object includeList;
-        private object resultTarget;
-        private object tabPage2;
-        private object tabPage3;
+        private ListBox includeList;
+        private ListBox resultTarget;
+        private TabPage tabPage2;
+        private TabPage tabPage3;
         private object control4;
-        private object saveButton2;
+        private Button saveButton2;
         private object control5;
         private object control6;
         private object control7;
         private object control8;
-        private object cancelButton;
-        private object control9;
-        private object addButton;
-        private object isProfileSelected;
-        private object eventCheckBox;
-        private object enableCheckBox;
-        private object hintLabelOne;
-        private object hintLabelTwo;
-        private object hintLabelThree;
-        private object control10;
+        private Button cancelButton;
+        private TextBox segmentBox;
+        private CheckBox addButton;
+        private CheckBox isProfileSelected;
+        private CheckBox eventCheckBox;
+        private Panel enableCheckBox;
+        private RadioButton hintLabelOne;
+        private RadioButton hintLabelTwo;
+        private RadioButton hintLabelThree;
+        private TextBox flagValueOne;
         private object control11;
         private object control12;
-        private object saveCheckBox;
-        private object hintLabelFour;
-        private object hintLabelFive;
-        private object hintLabelSix;
-        private object control13;
+        private Panel saveCheckBox;
+        private RadioButton hintLabelFour;
+        private RadioButton hintLabelFive;
+        private RadioButton hintLabelSix;
+        private TextBox flagValueTwo;
         private object control14;
         private object control15;
-        private object trackCheckBox;
-        private object logCheckBox;
-        private object isViewSelected;
+        private TextBox trackCheckBox;
+        private CheckBox logCheckBox;
+        private CheckBox isViewSelected;
         private object control16;
         private object control17;
-        private object itemsList;
-        private object tabPage4;
+        private ListBox itemsList;
+        private TabPage tabPage4;
         private object control18;
         private object control19;
-        private object tabPage5;
+        private TabPage tabPage5;
         private object control20;
-        private object comboBox;
-        private object firstCounter;
+        private ComboBox comboBox;
+        private ComboBox firstCounter;
         private object control21;
-        private object accountList;
-        private object progressPanel;
-        private object errorPanel;
-        private object deleteButton;
-        private object saveButton;
+        private ListBox accountList;
+        private Panel progressPanel;
+        private Panel errorPanel;
+        private Button deleteButton;
+        private Button saveButton;
         private object control22;
         private object control23;
         private object control24;
@@ -94,10 +94,10 @@ namespace caldeRa
         private object control28;
         private object control29;
         private object control30;
-        private object firstText;
-        private object tabPage6;
+        private TextBox firstText;
+        private TabPage tabPage6;
         private object control31;
-        private object tabPage7;
+        private TabPage tabPage7;
         private object control32;
         private object control33;
         private object control34;
@@ -119,20 +119,20 @@ namespace caldeRa
         private object control50;
         private object control51;
         private object control52;
-        private object titleLabel;
+        private Label titleLabel;
         private object control53;
         private object control54;
         private object control55;
         private object control56;
         private object control57;
-        private object errorLog;
+        private ComboBox errorLog;
         private object control58;
-        private object keyNames;
-        private object trackingLabel;
+        private TextBox keyNames;
+        private Label trackingLabel;
         private object control59;
-        private object itemKeys;
-        private object control60;
-        private object filterList;
+        private TextBox itemKeys;
+        private Label control60;
+        private ListBox filterList;
         private object control61;
         private object control62;
         private object control63;
@@ -142,30 +142,30 @@ namespace caldeRa
         private object control67;
         private object control68;
         private object control69;
-        private object secondText;
+        private TextBox secondText;
         private object control70;
         private object control71;
         private object control72;
         private object control73;
         private object control74;
-        private object outputBox;
-        private object headerPairs;
+        private TextBox outputBox;
+        private ListBox headerPairs;
         private object control75;
-        private object thirdInput;
-        private object secondInput;
-        private object firstInput;
-        private object thirdOption;
-        private object secondOption;
-        private object firstOption;
+        private CheckBox thirdInput;
+        private CheckBox secondInput;
+        private CheckBox firstInput;
+        private CheckBox thirdOption;
+        private CheckBox secondOption;
+        private CheckBox firstOption;
         private object control76;
         private object control77;
         private object control78;
         private object control79;
-        private object pendingQueue;
-        private object reportOutput;
-        private object counter;
+        private ComboBox pendingQueue;
+        private TextBox reportOutput;
+        private ListBox counter;
         private object control80;
-        private object configuration;
+        private TextBox configuration;
         private object control81;
         private object control82;
         private object control83;
@@ -176,13 +176,13 @@ namespace caldeRa
         private object control88;
         private object control89;
         private object control90;
-        private object enabledFlag;
+        private CheckBox enabledFlag;
         private object control91;
-        private object statusControl;
+        private TextBox statusControl;
         private object control92;
         private object control93;
         private object control94;
-        private object pendingQueue2;
+        private TextBox pendingQueue2;
         private object control95;
         private object control96;
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -224,33 +224,33 @@ namespace caldeRa
             // isLoaded stays true only while Connect runs, which gives handlers fired during the
             // load a flag to check. It is cleared right after Connect returns.
             isLoaded = true;
-            SetControlText(control10, LiteralTable.StringResources.GetString(714));
-            SetControlText(trackCheckBox, LiteralTable.StringResources.GetString(1226));
-            SetControlText(control13, LiteralTable.StringResources.GetString(714));
-            SetControlText(control9, LiteralTable.StringResources.GetString(3612));
+            caldeRa.SetControlText(flagValueOne, LiteralTable.StringResources.GetString(714));
+            caldeRa.SetControlText(trackCheckBox, LiteralTable.StringResources.GetString(1226));
+            caldeRa.SetControlText(flagValueTwo, LiteralTable.StringResources.GetString(714));
+            caldeRa.SetControlText(segmentBox, LiteralTable.StringResources.GetString(3612));
             Connect(connector);
             isLoaded = false;
             // The filter controls are enabled only when PRO is set, so a free session sees them
             // disabled after connecting.
-            SetControlEnabled(filterList, PRO);
-            SetControlEnabled(control60, PRO);
+            galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterList, PRO);
+            galneLorSocialSharesFree.StatusForm.SetControlEnabled(control60, PRO);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshFunctionList(object sender, EventArgs e)
         {
             // DoEvents lets the wait cursor repaint before ListKeys blocks the UI thread.
             SetWaitCursor(this, true);
-            DoEvents();
+            caldeRa.ProcessPendingEvents();
             List<string> allKeys = ((caldeRa)connector).ListKeys();
             // An empty key list ends the dialog: the user is shown a message and then the form
             // closes. The cursor is reset before the message so the box does not appear under a
             // wait cursor.
-            if (GetCount(allKeys) == 0)
+            if (caldeRa.GetListCount(allKeys) == 0)
             {
                 SetWaitCursor(this, false);
-                DoEvents();
-                ShowMessage(LiteralTable.StringResources.GetString(46226), LiteralTable.StringResources.GetString(46362));
-                CloseForm(this);
+                caldeRa.ProcessPendingEvents();
+                caldeRa.ShowMessage(LiteralTable.StringResources.GetString(46226), LiteralTable.StringResources.GetString(46362));
+                CloseWindow(this);
                 SetWaitCursor(this, false);
                 return;
             }
@@ -260,39 +260,39 @@ namespace caldeRa
             // the last matching key wins, because each match overwrites the selection.
             foreach (string key in allKeys)
             {
-                if (ContainsText(key, LiteralTable.StringResources.GetString(1726)))
+                if (caldeRa.ContainsString(key, LiteralTable.StringResources.GetString(1726)))
                 {
                     continue;
                 }
-                if (ContainsText(key, LiteralTable.StringResources.GetString(1746)))
+                if (caldeRa.ContainsString(key, LiteralTable.StringResources.GetString(1746)))
                 {
                     continue;
                 }
-                if (ContainsText(key, LiteralTable.StringResources.GetString(1776)))
+                if (caldeRa.ContainsString(key, LiteralTable.StringResources.GetString(1776)))
                 {
                     continue;
                 }
-                if (ContainsText(key, LiteralTable.StringResources.GetString(1814)))
+                if (caldeRa.ContainsString(key, LiteralTable.StringResources.GetString(1814)))
                 {
                     continue;
                 }
-                if (ContainsText(key, LiteralTable.StringResources.GetString(1834)))
+                if (caldeRa.ContainsString(key, LiteralTable.StringResources.GetString(1834)))
                 {
                     continue;
                 }
                 functions.Add(key);
-                if (MatchesText(key, LiteralTable.StringResources.GetString(654)))
+                if (caldeRa.StartsWithString(key, LiteralTable.StringResources.GetString(654)))
                 {
                     // The stored selection drops the first character of the matching key. For a
                     // key "xABC" the selection becomes "ABC".
-                    SetConnectorSelection(connector, Substring(key, 1));
+                    connector.AccountId = (string)caldeRa.SubstringFrom(key, 1);
                 }
             }
             // A fallback selection is used when no kept key matched, so the connector never holds
             // an empty selection when the tracking parameters are built.
-            if (IsEmpty(GetConnectorSelection(connector)))
+            if (caldeRa.IsNullOrEmpty(connector.AccountId))
             {
-                SetConnectorSelection(connector, LiteralTable.StringResources.GetString(654));
+                connector.AccountId = LiteralTable.StringResources.GetString(654);
             }
             BuildTrackingParameters();
             PopulateProfileCombo(functions);
@@ -300,17 +300,17 @@ namespace caldeRa
             // so selecting index 0 always picks that leading entry rather than a real filter.
             if (PRO)
             {
-                ClearItems(GetItems(filterList));
-                AddItem(GetItems(filterList), (object)new KeyValuePair<string, string>("", (string)LiteralTable.StringResources.GetString(53226)));
+                caldeRa.ClearItems(caldeRa.GetListBoxItems(filterList));
+                caldeRa.AddItem(caldeRa.GetListBoxItems(filterList), (object)new KeyValuePair<string, string>("", (string)LiteralTable.StringResources.GetString(53226)));
                 // The explicit enumerator with Dispose in finally mirrors what foreach does for
                 // includeList's items.
-                IEnumerator enumerator = (IEnumerator)GetEnumerator(GetListItems(includeList));
+                IEnumerator enumerator = (IEnumerator)GetEnumerator(caldeRa.GetListBoxItems(includeList));
                 try
                 {
                     while (enumerator.MoveNext())
                     {
                         KeyValuePair<string, string> entry = (KeyValuePair<string, string>)enumerator.Current;
-                        AddItem(GetItems(filterList), (object)entry);
+                        caldeRa.AddItem(caldeRa.GetListBoxItems(filterList), (object)entry);
                     }
                 }
                 finally
@@ -323,11 +323,11 @@ namespace caldeRa
                 }
                 SetDisplayMember(filterList, LiteralTable.StringResources.GetString(51064));
                 SetValueMember(filterList, LiteralTable.StringResources.GetString(51054));
-                SetSelectedIndex(filterList, 0);
+                caldeRa.SetSelectedIndex(filterList, 0);
             }
             // When the form was opened with existing columns, the saved configuration is applied
             // and committed at once. In that case the default combo selection below is skipped.
-            if (((caldeRa)connector).Columns2 != null && GetCount(((caldeRa)connector).Columns2) > 0)
+            if (((caldeRa)connector).Columns2 != null && caldeRa.GetListCount(((caldeRa)connector).Columns2) > 0)
             {
                 ApplyConfiguration();
                 CommitSettings();
@@ -337,17 +337,17 @@ namespace caldeRa
             // The first profile is chosen as a default so the combo never stays unselected when it
             // has items. The loop that follows then moves to the entry matching selectedItem, if
             // one is present.
-            if (GetSelectedIndex(comboBox) == -1 && GetItemCount(GetItems(comboBox)) > 0)
+            if (GetSelectedIndex(comboBox) == -1 && caldeRa.GetComboCount(caldeRa.GetComboItems(comboBox)) > 0)
             {
-                SetSelectedIndex(comboBox, 0);
+                caldeRa.SetSelectedIndex(comboBox, 0);
             }
             // There is no break, so if several entries match, the last match is the one left
             // selected.
-            for (int index = 0; index < GetItemCount(GetItems(comboBox)); index++)
+            for (int index = 0; index < caldeRa.GetComboCount(caldeRa.GetComboItems(comboBox)); index++)
             {
-                if (AreEqual(GetItemAt(GetItems(comboBox), index).ToString(), selectedItem))
+                if (caldeRa.StringEquals(caldeRa.GetComboItem(caldeRa.GetComboItems(comboBox), index).ToString(), selectedItem))
                 {
-                    SetSelectedIndex(comboBox, index);
+                    caldeRa.SetSelectedIndex(comboBox, index);
                 }
             }
             SetWaitCursor(this, false);
@@ -372,7 +372,7 @@ namespace caldeRa
             skipKey = LiteralTable.StringResources.GetString(654);
             lastSelection = string.Empty;
             InitializeComponent();
-            CloseForm(this);
+            CloseWindow(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal List<string> GetFunction()
@@ -398,19 +398,19 @@ namespace caldeRa
             {
                 RemovePageAt(GetTabPages(tc), index);
             }
-            AddPage(GetControls(tc), tp);
-            SetPageName(tp, LiteralTable.StringResources.GetString(38838));
+            galneLorSocialSharesFree.StatusForm.AddControl(GetChildControls(tc), tp);
+            caldeRa.SetControlText(tp, LiteralTable.StringResources.GetString(38838));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFieldValidating(object sender, EventArgs e)
         {
             string name = GetControlName((System.Windows.Forms.Control)sender).ToString();
-            if (EqualsText(name, LiteralTable.StringResources.GetString(37784)))
+            if (caldeRa.StringEquals(name, LiteralTable.StringResources.GetString(37784)))
             {
-                CloseForm(this);
+                CloseWindow(this);
                 return;
             }
-            if (EqualsText(name, LiteralTable.StringResources.GetString(37800)))
+            if (caldeRa.StringEquals(name, LiteralTable.StringResources.GetString(37800)))
             {
                 // The help topic follows the current tab. Any tab not listed falls back to a
                 // general topic.
@@ -447,14 +447,14 @@ namespace caldeRa
                 {
                     topic = (string)LiteralTable.StringResources.GetString(53466);
                 }
-                ShowForm(new BrowserForm(topic, (string)GetConnectorName(connector)));
+                caldeRa.ShowControl(new BrowserForm(topic, connector.ClientId));
                 return;
             }
             // A navigation check runs here. With no accounts loaded, the user is sent back to the
             // first tab.
-            if (MatchesText(name, LiteralTable.StringResources.GetString(53484)))
+            if (caldeRa.StartsWithString(name, LiteralTable.StringResources.GetString(53484)))
             {
-                if (GetListCount(GetListItems(accountList)) == 0)
+                if (caldeRa.GetObjectCount(caldeRa.GetListBoxItems(accountList)) == 0)
                 {
                     SetSelectedTab(tabControl, tabPage1);
                     return;
@@ -462,26 +462,26 @@ namespace caldeRa
                 // The user stays on the current page if the view option is checked or if any two
                 // of the add, profile and event options are both checked. Otherwise the user is
                 // moved to tabPage3.
-                if (IsChecked(isViewSelected))
+                if (caldeRa.IsCheckBoxChecked(isViewSelected))
                 {
                     return;
                 }
-                if (IsChecked(addButton) && IsChecked(isProfileSelected))
+                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(isProfileSelected))
                 {
                     return;
                 }
-                if (IsChecked(addButton) && IsChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
-                if (IsChecked(isProfileSelected) && IsChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(isProfileSelected) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
                 SetSelectedTab(tabControl, tabPage3);
                 return;
             }
-            if (MatchesText(name, LiteralTable.StringResources.GetString(37864)))
+            if (caldeRa.StartsWithString(name, LiteralTable.StringResources.GetString(37864)))
             {
                 BuildTagOutput(name);
             }

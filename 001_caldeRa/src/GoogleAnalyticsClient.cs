@@ -657,6 +657,10 @@ namespace caldeRa {
             return ((System.Array)array).GetLength(dimension);
         }
 
+        internal static object UPUxWXVA8eAy9iI9CHB(object table, int row, int column) {
+            return ((object[,])table)[row, column];
+        }
+
         internal static void InitializeLibrary() {
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }

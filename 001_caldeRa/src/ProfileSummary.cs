@@ -43,7 +43,7 @@ namespace caldeRa
                 this.name = value;
             }
         }
-        internal string Code
+        internal string Type
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get

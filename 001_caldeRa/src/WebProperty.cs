@@ -53,7 +53,7 @@ namespace caldeRa
                 this.name = value;
             }
         }
-        internal string Url
+        internal string InternalWebPropertyId
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
@@ -67,7 +67,7 @@ namespace caldeRa
                 this.url = value;
             }
         }
-        internal string Description
+        internal string Level
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
@@ -81,7 +81,7 @@ namespace caldeRa
                 this.description = value;
             }
         }
-        internal string Status
+        internal string WebsiteUrl
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get

@@ -137,7 +137,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object DecodeJson(object json) {
-            return JsonReader.JsonDecode((string)json);
+            return new ConnectorOptions().JsonDecode((string)json, string.Empty, string.Empty);
         }
         /// <summary>
         /// A missing key returns null instead of throwing. A null key throws ArgumentNullException.
@@ -160,7 +160,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridDoubles(object table, int column, object values) {
-            ((ColumnTable)table).ReplaceDateColumn(column, (Nullable<double>[])values);
+            ((ColumnTable)table)._64(column, (Nullable<double>[])values, null);
         }
         /// <summary>
         /// Ordinal and case-sensitive. Two nulls are equal, but null and "" are not.
@@ -179,7 +179,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridDates(object table, int column, object values) {
-            ((ColumnTable)table).ReplaceDateColumn(column, (Nullable<DateTime>[])values);
+            ((ColumnTable)table).SetDateColumn(column, (Nullable<DateTime>[])values, null);
         }
         /// <summary>
         /// Rounds to the nearest whole number, with halves going to the even neighbour: 2.5 gives
@@ -242,7 +242,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object MergeGrid(object table, object other) {
-            return ((ColumnTable)table).CopyColumns((ColumnTable)other);
+            return ((ColumnTable)table).Clone((ColumnTable)other);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WaitForFinalizers() {
@@ -339,15 +339,15 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConfig100(object property, object value) {
-            ((WebProperty)property).Url = (string)value;
+            ((WebProperty)property).InternalWebPropertyId = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConfig1034(object property, object value) {
-            ((WebProperty)property).Description = (string)value;
+            ((WebProperty)property).Level = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConfig603(object property, object value) {
-            ((WebProperty)property).Status = (string)value;
+            ((WebProperty)property).WebsiteUrl = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetItemId(object item, object value) {
@@ -359,7 +359,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetItem1114(object item, object value) {
-            ((ProfileSummary)item).Code = (string)value;
+            ((ProfileSummary)item).Type = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetOption754(object campaign, object value) {

@@ -358,8 +358,11 @@ namespace caldeRa
                 this.SetValue(name + "Content", content);
                 this.SetValue(name + "UserId", userId);
             }
-            // firstKey may still be null here if neither file had a marked key.
-            this.RemoveKeyFromFile(firstKey);
+            // Neither file may have had a marked key; then the selection stays as it is.
+            if (firstKey != null)
+            {
+                this.RemoveKeyFromFile(firstKey);
+            }
             File.Delete(importPath);
             MessageBox.Show("<string2066>", "<string2310>");
         }

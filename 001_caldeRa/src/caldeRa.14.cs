@@ -104,5 +104,33 @@ namespace caldeRa
                 return null;
             }
         }
+
+        /// <summary>
+        /// The id of the first profile in Reports with this name; any other text comes back unchanged.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        internal string FindProfileIdByName(string name)
+        {
+            foreach (AccountSummary account in Reports)
+                foreach (WebProperty property in account.WebProperties)
+                    foreach (ProfileSummary profile in property.Profiles)
+                        if (name == profile.Name)
+                            return profile.Id;
+            return name;
+        }
+
+        /// <summary>
+        /// The name of the profile in Reports with this id; any other text comes back unchanged.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        internal string GetDisplayName(string id)
+        {
+            foreach (AccountSummary account in Reports)
+                foreach (WebProperty property in account.WebProperties)
+                    foreach (ProfileSummary profile in property.Profiles)
+                        if (id == profile.Id)
+                            return profile.Name;
+            return id;
+        }
     }
 }

@@ -30,9 +30,9 @@ namespace caldeRa
                     if (DateTime.UtcNow > expires)
                     {
                         string response = BuildQueryString();
-                        string token = ExtractJsonValue(LiteralTable.StringResources.GetString(12148), response);
+                        string token = GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12148), response);
                         int delay;
-                        if (int.TryParse(ExtractJsonValue(LiteralTable.StringResources.GetString(12176), response), out delay))
+                        if (int.TryParse(GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12176), response), out delay))
                         {
                             // When the service reports a lifetime longer than 300 seconds, 300
                             // seconds are taken off so the stored expiry comes before the real one
@@ -67,6 +67,65 @@ namespace caldeRa
             }
         }
 
+        /// <summary>
+        /// The assembly this code runs in; its identity is what the marker is taken from.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private object GetMarkerSource()
+        {
+            return GetCallingAssembly();
+        }
+
+        /// <summary>
+        /// The public key token of the assembly as lower-case hex; an unsigned assembly gives "".
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ComputeMarker(object source)
+        {
+            byte[] token = ((System.Reflection.Assembly)source).GetName().GetPublicKeyToken() ?? new byte[0];
+            System.Text.StringBuilder marker = new System.Text.StringBuilder();
+            foreach (byte b in token)
+            {
+                marker.Append(b.ToString("x2"));
+            }
+            return marker.ToString();
+        }
+
+        /// <summary>
+        /// Shifts every character of the token by the given amount, so a token from an assembly
+        /// whose marker is wrong no longer works. An empty token stays as it is.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ApplyMarker(string token, int shift)
+        {
+            if (string.IsNullOrEmpty(token))
+            {
+                return token;
+            }
+            char[] chars = token.ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
+            {
+                chars[i] = (char)(chars[i] + shift);
+            }
+            return new string(chars);
+        }
+
+        /// <summary>
+        /// The text of the named column in the given row, or null when the column is absent or
+        /// the cell is empty.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetCell(Dictionary<string, int> header, object[,] table, string column, int row)
+        {
+            int index;
+            if (!header.TryGetValue(column, out index) || table[row, index] == null)
+            {
+                return null;
+            }
+            string text = table[row, index].ToString();
+            return text.Length == 0 ? null : text;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal string BuildQueryString()
         {
@@ -79,7 +138,7 @@ namespace caldeRa
                 postdata.Add(LiteralTable.StringResources.GetString(12232), ClientSecret);
                 NameValueCollection customHeaders = new NameValueCollection();
                 SyncLastSentTime();
-                string result = SendRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, customHeaders, postdata);
+                string result = GoogleAnalyticsClient.SendHttpRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, customHeaders, postdata);
                 // If the first attempt's response does not contain the marker text, it is returned
                 // as is. Otherwise the request is sent again with the alternative pair of campaign
                 // values.
@@ -93,7 +152,7 @@ namespace caldeRa
                 postdata.Add(LiteralTable.StringResources.GetString(12284), ApiKeyName);
                 postdata.Add(LiteralTable.StringResources.GetString(12232), ClientSecret);
                 SyncLastSentTime();
-                result = SendRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, customHeaders, postdata);
+                result = GoogleAnalyticsClient.SendHttpRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, customHeaders, postdata);
                 // On the second attempt the check is reversed: a response that contains the marker
                 // text is returned without touching the stored tokens.
                 if (result.Contains(LiteralTable.StringResources.GetString(12326)))
@@ -120,7 +179,7 @@ namespace caldeRa
             refreshdata.Add(LiteralTable.StringResources.GetString(12232), AccessToken);
             SyncLastSentTime();
             NameValueCollection headers = new NameValueCollection();
-            return SendRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, headers, refreshdata);
+            return GoogleAnalyticsClient.SendHttpRequest(LiteralTable.StringResources.GetString(12314), EndpointFormat, headers, refreshdata);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -152,7 +211,7 @@ namespace caldeRa
             NameValueCollection customHeaders = new NameValueCollection();
             customHeaders.Add(LiteralTable.StringResources.GetString(10084), LiteralTable.StringResources.GetString(10114) + ClientId2);
             SyncLastSentTime();
-            string jsonResponse = SendRequest(LiteralTable.StringResources.GetString(4486), url, customHeaders, postdata);
+            string jsonResponse = GoogleAnalyticsClient.SendHttpRequest(LiteralTable.StringResources.GetString(4486), url, customHeaders, postdata);
             AppendLog(LiteralTable.StringResources.GetString(12422), 0, 0, jsonResponse);
             if (jsonResponse == LiteralTable.StringResources.GetString(462))
             {

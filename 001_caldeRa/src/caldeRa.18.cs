@@ -18,7 +18,7 @@ namespace caldeRa
             headers.Add("HEADER_NAME", "HEADER_PREFIX" + ClientId2);
             SyncLastSentTime();
 
-            string response = (string)SendRequest("REQUEST_METHOD", url, headers, body);
+            string response = (string)GoogleAnalyticsClient.SendHttpRequest("REQUEST_METHOD", url, headers, body);
             AppendLog("LOG_LABEL", 0, 0, response);
             // An error reply returns an empty array rather than null, after it has been logged.
             if (response.Contains("ERROR_MARKER"))

@@ -27,7 +27,7 @@ namespace caldeRa
 
             try
             {
-                data = GetFolderPath(GetBasePath()) + DefaultSheetName + GetString(12742);
+                data = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + (string)LoadString(12742);
 
                 attemptCount = 0;
                 lines = new List<List<string>>();
@@ -49,7 +49,7 @@ namespace caldeRa
                     {
                         // Each inner list is one line of the file. Column 0 holds the attribute
                         // key and columns 1 onward hold one field each.
-                        lines = ColumnTable.ReadCsv(data, GetString(1332), GetString(10862), false, false);
+                        lines = ColumnTable.ReadCsv(data, (string)LoadString(1332), (string)LoadString(10862), false, false);
 
                         // Fewer than 10 lines counts as a malformed export, as does a null result.
                         if ((lines == null) || (lines.Count() < 10))
@@ -105,81 +105,81 @@ namespace caldeRa
                     // Only the Id key is matched exactly; the others match on their ending. The
                     // first matching branch wins, so the order of these tests decides which
                     // attribute a key fills.
-                    if (key == GetString(12482))
+                    if (key == (string)LoadString(12482))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Id = line[column];
+                            hits[column - 1].HostName = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12624)))
+                    else if (key.EndsWith((string)LoadString(12624)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Type = line[column];
+                            hits[column - 1].PagePath = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(10796)))
+                    else if (key.EndsWith((string)LoadString(10796)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].DataType = line[column];
+                            hits[column - 1].QueryString = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12830)))
+                    else if (key.EndsWith((string)LoadString(12830)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Group = line[column];
+                            hits[column - 1].Referrer = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12844)))
+                    else if (key.EndsWith((string)LoadString(12844)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Category = line[column];
+                            hits[column - 1].Language = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12860)))
+                    else if (key.EndsWith((string)LoadString(12860)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Name = line[column];
+                            hits[column - 1].ScreenResolution = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12876)))
+                    else if (key.EndsWith((string)LoadString(12876)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Description = line[column];
+                            hits[column - 1].ColorDepth = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12902)))
+                    else if (key.EndsWith((string)LoadString(12902)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Calculation = line[column];
+                            hits[column - 1].UserAgent = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12940)))
+                    else if (key.EndsWith((string)LoadString(12940)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Status = line[column];
+                            hits[column - 1].Platform = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(12978)))
+                    else if (key.EndsWith((string)LoadString(12978)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].TemplateCount = line[column];
+                            hits[column - 1].Region = line[column];
                         }
                     }
-                    else if (key.EndsWith(GetString(13014)))
+                    else if (key.EndsWith((string)LoadString(13014)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].PremiumTemplateCount = line[column];
+                            hits[column - 1].Campaign = line[column];
                         }
                     }
                 }
@@ -189,29 +189,29 @@ namespace caldeRa
 
                 for (int column = 1; column < columnsFirst; column++)
                 {
-                    if (string.IsNullOrEmpty(hits[column - 1].Name))
+                    if (string.IsNullOrEmpty(hits[column - 1].ScreenResolution))
                     {
-                        string name = hits[column - 1].Id;
+                        string name = hits[column - 1].HostName;
                         // Drops the first three characters when the Id carries this prefix.
-                        if (name.StartsWith(GetString(13064)))
+                        if (name.StartsWith((string)LoadString(13064)))
                         {
                             name = name.Substring(3);
                         }
-                        hits[column - 1].Name = name;
+                        hits[column - 1].ScreenResolution = name;
                     }
 
                     // Entries in this category are moved to a fixed group and get a one-character
                     // marker appended to their name.
-                    if (hits[column - 1].Category == GetString(13074))
+                    if (hits[column - 1].Language == (string)LoadString(13074))
                     {
-                        hits[column - 1].Group = GetString(13098);
+                        hits[column - 1].Referrer = (string)LoadString(13098);
                         HitDetails marked = hits[column - 1];
-                        marked.Name = marked.Name + GetString(654);
+                        marked.ScreenResolution = marked.ScreenResolution + (string)LoadString(654);
                     }
 
-                    if (columns.Contains(hits[column - 1].Name))
+                    if (columns.Contains(hits[column - 1].ScreenResolution))
                     {
-                        string candidate = hits[column - 1].Name;
+                        string candidate = hits[column - 1].ScreenResolution;
                         // Tries suffixes 2 to 99 and keeps the first unused one. If all are taken,
                         // the duplicate name stays as it is.
                         for (int suffix = 2; suffix < 100; suffix++)
@@ -220,18 +220,18 @@ namespace caldeRa
                             // marker is the last single character. Example: a marked name "Sales"
                             // plus marker, with "Sales" plus marker already taken, becomes
                             // "Sales2" plus marker.
-                            if (candidate.EndsWith(GetString(654)))
+                            if (candidate.EndsWith((string)LoadString(654)))
                             {
-                                candidate = hits[column - 1].Name.Substring(0, hits[column - 1].Name.Length - 1) + suffix.ToString() + GetString(654);
+                                candidate = hits[column - 1].ScreenResolution.Substring(0, hits[column - 1].ScreenResolution.Length - 1) + suffix.ToString() + (string)LoadString(654);
                             }
                             else
                             {
-                                candidate = hits[column - 1].Name + suffix.ToString();
+                                candidate = hits[column - 1].ScreenResolution + suffix.ToString();
                             }
 
                             if (!columns.Contains(candidate))
                             {
-                                hits[column - 1].Name = candidate;
+                                hits[column - 1].ScreenResolution = candidate;
                                 break;
                             }
                         }
@@ -239,14 +239,14 @@ namespace caldeRa
 
                     // Names are checked only against earlier entries, so the first occurrence
                     // keeps its name.
-                    columns.Add(hits[column - 1].Name);
+                    columns.Add(hits[column - 1].ScreenResolution);
                 }
 
                 // Expand templated entries and remove entries that are incomplete or not available
                 for (int index = columnsFirst - 1; index >= 1; index--)
                 {
-                    string countText = hits[index - 1].TemplateCount;
-                    string premiumCountText = hits[index - 1].PremiumTemplateCount;
+                    string countText = hits[index - 1].Region;
+                    string premiumCountText = hits[index - 1].Campaign;
 
                     // Logged-in users get the premium count when one is given.
                     if (IsLoggedIn && !string.IsNullOrEmpty(premiumCountText))
@@ -274,50 +274,50 @@ namespace caldeRa
                                 {
                                     if (number < 10)
                                     {
-                                        numberText = GetString(13126) + numberText;
+                                        numberText = (string)LoadString(13126) + numberText;
                                     }
                                     else if (number < 100)
                                     {
-                                        numberText = GetString(13134) + numberText;
+                                        numberText = (string)LoadString(13134) + numberText;
                                     }
                                 }
                                 else if (number < 10)
                                 {
-                                    numberText = GetString(13134) + numberText;
+                                    numberText = (string)LoadString(13134) + numberText;
                                 }
 
                                 HitDetails copy = new HitDetails();
                                 // The Id always uses the plain number, while the name and
                                 // description use the prefixed form.
-                                copy.Id = source.Id.Replace(GetString(13140), number.ToString());
-                                copy.Type = source.Type;
-                                copy.DataType = source.DataType;
-                                copy.Group = source.Group;
-                                copy.Category = source.Category;
+                                copy.HostName = source.HostName.Replace((string)LoadString(13140), number.ToString());
+                                copy.PagePath = source.PagePath;
+                                copy.QueryString = source.QueryString;
+                                copy.Referrer = source.Referrer;
+                                copy.Language = source.Language;
 
-                                if (string.IsNullOrEmpty(source.Name))
+                                if (string.IsNullOrEmpty(source.ScreenResolution))
                                 {
-                                    copy.Name = copy.Id;
+                                    copy.ScreenResolution = copy.HostName;
                                 }
-                                else if (source.Name.Contains(GetString(13140)))
+                                else if (source.ScreenResolution.Contains((string)LoadString(13140)))
                                 {
-                                    copy.Name = source.Name.Replace(GetString(13140), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13140), numberText);
                                 }
-                                else if (source.Name.Contains(GetString(13148)))
+                                else if (source.ScreenResolution.Contains((string)LoadString(13148)))
                                 {
-                                    copy.Name = source.Name.Replace(GetString(13148), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13148), numberText);
                                 }
-                                else if (source.Name.Contains(GetString(13156)))
+                                else if (source.ScreenResolution.Contains((string)LoadString(13156)))
                                 {
-                                    copy.Name = source.Name.Replace(GetString(13156), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13156), numberText);
                                 }
                                 else
                                 {
-                                    copy.Name = source.Name + GetString(608) + numberText;
+                                    copy.ScreenResolution = source.ScreenResolution + (string)LoadString(608) + numberText;
                                 }
 
-                                copy.Description = source.Description.Replace(GetString(13140), numberText);
-                                copy.Calculation = source.Calculation;
+                                copy.ColorDepth = source.ColorDepth.Replace((string)LoadString(13140), numberText);
+                                copy.UserAgent = source.UserAgent;
                                 hits.Add(copy);
                             }
 
@@ -329,27 +329,27 @@ namespace caldeRa
                     // Drops entries missing any of Id, Type, DataType or Group. Entries whose
                     // group has this prefix are dropped when not logged in, and entries with this
                     // status are dropped always.
-                    if (string.IsNullOrEmpty(hits[index - 1].Id))
+                    if (string.IsNullOrEmpty(hits[index - 1].HostName))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].Type))
+                    else if (string.IsNullOrEmpty(hits[index - 1].PagePath))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].DataType))
+                    else if (string.IsNullOrEmpty(hits[index - 1].QueryString))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].Group))
+                    else if (string.IsNullOrEmpty(hits[index - 1].Referrer))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (!IsLoggedIn && hits[index - 1].Group.StartsWith(GetString(13162)))
+                    else if (!IsLoggedIn && hits[index - 1].Referrer.StartsWith((string)LoadString(13162)))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (hits[index - 1].Status == GetString(13188))
+                    else if (hits[index - 1].Platform == (string)LoadString(13188))
                     {
                         hits.RemoveAt(index - 1);
                     }
@@ -366,14 +366,14 @@ namespace caldeRa
 
             foreach (HitDetails hit in hits)
             {
-                if (hit.Id == GetString(13194))
+                if (hit.HostName == (string)LoadString(13194))
                 {
-                    if (hit.Category == GetString(13074))
+                    if (hit.Language == (string)LoadString(13074))
                     {
                         FoundMatch = true;
                     }
                 }
-                else if (hit.Id == GetString(13228))
+                else if (hit.HostName == (string)LoadString(13228))
                 {
                     alreadyPresent = true;
                 }
@@ -385,13 +385,13 @@ namespace caldeRa
             if (FoundMatch && !alreadyPresent)
             {
                 extraHit = new HitDetails();
-                extraHit.Id = GetString(13228);
-                extraHit.Type = GetString(13280);
-                extraHit.DataType = GetString(13296);
-                extraHit.Group = GetString(13314);
-                extraHit.Category = GetString(13346);
-                extraHit.Name = GetString(13362);
-                extraHit.Description = GetString(13392);
+                extraHit.HostName = (string)LoadString(13228);
+                extraHit.PagePath = (string)LoadString(13280);
+                extraHit.QueryString = (string)LoadString(13296);
+                extraHit.Referrer = (string)LoadString(13314);
+                extraHit.Language = (string)LoadString(13346);
+                extraHit.ScreenResolution = (string)LoadString(13362);
+                extraHit.ColorDepth = (string)LoadString(13392);
                 hits.Add(extraHit);
             }
 

@@ -27,7 +27,7 @@ namespace caldeRa
             // The tid parameter is sent as "UA-" followed by ClientId2.
             ParamMapper.Add("tid", "UA-" + ClientId2);
             SyncLastSentTime();
-            string response = SendRequest("GET", request, ParamMapper, requestData);
+            string response = GoogleAnalyticsClient.SendHttpRequest("GET", request, ParamMapper, requestData);
             // The response is logged before the error check, so error responses are logged too.
             AppendLog("Response", 0, 0, response);
             // SendRequest reports failure as a string starting with "Error", which is passed
@@ -254,6 +254,25 @@ namespace caldeRa
             for (int row = 0; row < Rows.Count; row++)
             {
                 RowIndexes.Add(row);
+            }
+        }
+
+        /// <summary>
+        /// Fills Rows with the sets of field names that can be combined, one set a line of the
+        /// data file beside the field list, read the way BuildRows reads that list. Without the
+        /// file Rows stays empty.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void FillRows()
+        {
+            Rows.Clear();
+            string path = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + "-rows" + (string)LoadString(12742);
+            if (!File.Exists(path))
+                return;
+            foreach (List<string> line in ColumnTable.ReadCsv(path, (string)LoadString(1332), (string)LoadString(10862), false, false))
+            {
+                if (line.Count > 0)
+                    Rows.Add(line);
             }
         }
 

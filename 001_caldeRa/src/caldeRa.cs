@@ -131,7 +131,7 @@ namespace caldeRa
 				ColumnTable table = new ColumnTable();
 				this.Columns.Add(sheetName, table);
 			}
-			this.AddTextColumn(this.Columns[sheetName], values, columnName);
+			AddStringColumn(this.Columns[sheetName], values, columnName);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddSheetNumericColumn(string sheetName, string columnName, double?[] values)
@@ -142,7 +142,7 @@ namespace caldeRa
 				ColumnTable table = new ColumnTable();
 				this.Columns.Add(sheetName, table);
 			}
-			this.AddNumericColumn(this.Columns[sheetName], values, columnName);
+			AddDoubleColumn(this.Columns[sheetName], values, columnName);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddSheetDateColumn(string sheetName, string columnName, DateTime?[] values)
@@ -153,7 +153,7 @@ namespace caldeRa
 				ColumnTable table = new ColumnTable();
 				this.Columns.Add(sheetName, table);
 			}
-			this.AddDateColumn(this.Columns[sheetName], values, columnName);
+			AddDateColumn(this.Columns[sheetName], values, columnName);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal List<string> GetDefaultSheetValues()

@@ -39,6 +39,171 @@ namespace galneLorSocialSharesFree
         }
 
         /// <summary>
+        /// Builds a table from a sheet's 1-based value array. With a header the first row gives the
+        /// captions. A column whose cells are all numbers becomes a number column, all dates a date
+        /// column, all empty a blank column; any other column is read as text.
+        /// </summary>
+        internal DataTable(object values, bool hasHeader) : this()
+        {
+            object[,] cells = (object[,])values;
+            int firstRow = cells.GetLowerBound(0);
+            int dataRow = hasHeader ? firstRow + 1 : firstRow;
+            int count = cells.GetUpperBound(0) - dataRow + 1;
+            for (int column = cells.GetLowerBound(1); column <= cells.GetUpperBound(1); column++)
+            {
+                string caption = hasHeader && cells[firstRow, column] != null ? cells[firstRow, column].ToString() : string.Empty;
+                bool numbers = true;
+                bool dates = true;
+                bool blank = true;
+                for (int row = dataRow; row < dataRow + count; row++)
+                {
+                    object cell = cells[row, column];
+                    if (cell != null)
+                    {
+                        blank = false;
+                        numbers = numbers && cell is double;
+                        dates = dates && cell is DateTime;
+                    }
+                }
+
+                if (blank)
+                {
+                    this.AddBlankColumn(caption);
+                    continue;
+                }
+
+                string[] text = new string[count];
+                double?[] number = new double?[count];
+                DateTime?[] date = new DateTime?[count];
+                for (int row = 0; row < count; row++)
+                {
+                    object cell = cells[dataRow + row, column];
+                    text[row] = cell == null ? null : cell.ToString();
+                    number[row] = cell as double?;
+                    date[row] = cell as DateTime?;
+                }
+
+                if (numbers)
+                {
+                    this.addColumn(number, caption);
+                }
+                else if (dates)
+                {
+                    this.addColumn(date, caption);
+                }
+                else
+                {
+                    this.addColumn(text, caption);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The captions by column index; the live dictionary, not a copy.
+        /// </summary>
+        internal Dictionary<int, string> GetHeaders()
+        {
+            return this.Captions;
+        }
+
+        /// <summary>
+        /// Reads a separated text file into its lines, each a list of fields. A field that starts
+        /// with the quote may hold the separator and line breaks, a doubled quote standing for one.
+        /// An empty line gives an empty list. With skipHeader the first line is left out; with
+        /// trim each field loses its surrounding white space.
+        /// </summary>
+        internal static List<List<string>> ReadCsv(string path, string separator, string quote, bool skipHeader, bool trim)
+        {
+            List<List<string>> lines = ParseCsv(System.IO.File.ReadAllText(path), separator, quote);
+            if (skipHeader && lines.Count > 0)
+            {
+                lines.RemoveAt(0);
+            }
+
+            if (trim)
+            {
+                foreach (List<string> line in lines)
+                {
+                    for (int i = 0; i < line.Count; i++)
+                    {
+                        line[i] = line[i].Trim();
+                    }
+                }
+            }
+
+            return lines;
+        }
+
+        /// <summary>
+        /// Splits text into lines and fields as ReadCsv describes; an empty quote turns quoting off.
+        /// </summary>
+        internal static List<List<string>> ParseCsv(string text, string separator, string quote)
+        {
+            List<List<string>> lines = new List<List<string>>();
+            List<string> line = new List<string>();
+            System.Text.StringBuilder field = new System.Text.StringBuilder();
+            bool quoted = false;
+            int i = 0;
+            while (i < text.Length)
+            {
+                if (quoted)
+                {
+                    if (string.CompareOrdinal(text, i, quote + quote, 0, quote.Length * 2) == 0)
+                    {
+                        field.Append(quote);
+                        i += quote.Length * 2;
+                    }
+                    else if (string.CompareOrdinal(text, i, quote, 0, quote.Length) == 0)
+                    {
+                        quoted = false;
+                        i += quote.Length;
+                    }
+                    else
+                    {
+                        field.Append(text[i]);
+                        i++;
+                    }
+                }
+                else if (quote.Length > 0 && field.Length == 0 && string.CompareOrdinal(text, i, quote, 0, quote.Length) == 0)
+                {
+                    quoted = true;
+                    i += quote.Length;
+                }
+                else if (string.CompareOrdinal(text, i, separator, 0, separator.Length) == 0)
+                {
+                    line.Add(field.ToString());
+                    field.Length = 0;
+                    i += separator.Length;
+                }
+                else if (text[i] == '\r' || text[i] == '\n')
+                {
+                    if (line.Count > 0 || field.Length > 0)
+                    {
+                        line.Add(field.ToString());
+                    }
+
+                    lines.Add(line);
+                    line = new List<string>();
+                    field.Length = 0;
+                    i += text[i] == '\r' && i + 1 < text.Length && text[i + 1] == '\n' ? 2 : 1;
+                }
+                else
+                {
+                    field.Append(text[i]);
+                    i++;
+                }
+            }
+
+            if (line.Count > 0 || field.Length > 0)
+            {
+                line.Add(field.ToString());
+                lines.Add(line);
+            }
+
+            return lines;
+        }
+
+        /// <summary>
         /// Returns every row of a column as text. Number and date columns are converted on each
         /// call into a new array; a text column returns its stored array, so changes to it reach
         /// the table.
@@ -91,6 +256,61 @@ namespace galneLorSocialSharesFree
         internal int GetRowCount()
         {
             return this.rowCount;
+        }
+
+        /// <summary>
+        /// The numbers of a number column; any other column gives all-null rows.
+        /// </summary>
+        internal double?[] GetNumbers(int columnIndex)
+        {
+            double?[] values;
+            if (this.ColumnKinds[columnIndex] != 2 || !this.NumberColumns.TryGetValue(columnIndex, out values))
+            {
+                return new double?[this.rowCount];
+            }
+
+            return values;
+        }
+
+        /// <summary>
+        /// The numbers of a column rounded to the given number of decimals, in a new array.
+        /// </summary>
+        internal double?[] GetScaledNumbers(int columnIndex, int decimals)
+        {
+            return Array.ConvertAll<double?, double?>(this.GetNumbers(columnIndex), o => o.HasValue ? Math.Round(o.Value, decimals) : o);
+        }
+
+        /// <summary>
+        /// The dates of a date column as text in the given format, null cells as empty text; any
+        /// other column reads as GetColumnText gives it.
+        /// </summary>
+        internal string[] GetDatesWithFormat(int columnIndex, string format)
+        {
+            if (this.ColumnKinds[columnIndex] != 3)
+            {
+                return this.GetColumnText(columnIndex);
+            }
+
+            return Array.ConvertAll<DateTime?, string>(this.DateColumns[columnIndex], o => o.HasValue ? o.Value.ToString(format) : string.Empty);
+        }
+
+        /// <summary>
+        /// Retypes a text column to numbers; text that is not a number in the current culture
+        /// becomes null. Other kinds are left as they are.
+        /// </summary>
+        internal void ParseNumbers(int columnIndex)
+        {
+            if (this.ColumnKinds[columnIndex] != 1)
+            {
+                return;
+            }
+
+            double?[] values = Array.ConvertAll<string, double?>(this.GetColumnText(columnIndex), o =>
+            {
+                double number;
+                return double.TryParse(o, out number) ? number : (double?)null;
+            });
+            this._64(columnIndex, values, null);
         }
 
         /// <summary>

@@ -287,7 +287,7 @@ namespace galneLorSocialSharesFree
         {
             // The decoded table is expected to have two rows, keys in row 0 and values in row 1,
             // with one column per entry.
-            object[,] codes = (object[,])_189.JsonDecode(json, key);
+            object[,] codes = new caldeRa.ConnectorOptions().JsonDecode((string)json, string.Empty, (string)key);
             if (codes == null)
             {
                 return null;

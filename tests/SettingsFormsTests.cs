@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using caldeRa;
+using ExcelDna.Integration;
+using Xunit;
+using Connector = caldeRa.caldeRa;
+using Excel = Microsoft.Office.Interop.Excel;
+
+public class SettingsFormsTests
+{
+    static string S(int id) => LiteralTable.StringResources.GetString(id);
+
+    /// <summary>The host's part: a stand-in Excel, the add-in file in a fresh folder, an empty _variables.</summary>
+    static Connector NewConnector(Excel.Application excel = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "settingsforms-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        ExcelDnaUtil.Application = excel ?? new Excel.Application();
+        ExcelDnaUtil.XllPath = Path.Combine(dir, "addin.xll");
+        var connector = new Connector { _variables = new Dictionary<string, object>() };
+        Directory.CreateDirectory(Path.GetDirectoryName((string)typeof(Connector)
+            .GetField("FilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector)));
+        return connector;
+    }
+
+    /// <summary>Builds and shows the dialog as caldeRa.RunWizardAccounts does.</summary>
+    static object Accounts(Connector connector, Action<ConnectorSettingsForm> act)
+        => DialogDriver.Run<ConnectorSettingsForm>(() =>
+        {
+            connector.FilterVariables();
+            var form = new ConnectorSettingsForm(connector, new List<string>());
+            form.SetProMode(connector.ProMode);
+            return form.ShowDialog() == DialogResult.OK ? form.GetFunction() : null;
+        }, act);
+
+    /// <summary>Builds and shows the dialog as caldeRa.RunWizardConvertEA does.</summary>
+    static object Convert(Connector connector, Action<ConfigurationForm> act)
+        => DialogDriver.Run<ConfigurationForm>(() =>
+        {
+            connector.FilterVariables();
+            var form = new ConfigurationForm(connector, new List<string>());
+            form.SetProMode(connector.ProMode);
+            return form.ShowDialog() == DialogResult.OK ? form.GetFunction() : null;
+        }, act);
+
+    /// <summary>Lets the Shown handler list the connections and select one.</summary>
+    static void WaitForList(ConfigurationForm form)
+    {
+        for (int i = 0; i < 100 && Field<ComboBox>(form, "configComboBox").SelectedIndex < 0; i++) Application.DoEvents();
+    }
+
+    static T Field<T>(object form, string name)
+        => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+    /// <summary>Writes connections the way the dialogs do; the stored values stay empty because the
+    /// encryption key is a hidden placeholder.</summary>
+    static void AddConnections(Connector connector, params string[] keys)
+    {
+        foreach (string key in keys) connector.SetValue(key, null);
+    }
+
+    [Fact]
+    public void ConnectionListLeavesOutSuffixKeysAndMarksTheSelectedConnection()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "beta", "beta" + S(1834), "alpha", "alpha" + S(1726), "alpha" + S(1746), "alpha" + S(1776), "alpha" + S(1814));
+        connector.RemoveKeyFromFile("beta");
+        string[] listed = null;
+        bool deleteEnabled = false, saveEnabled = true;
+        int accounts = -1;
+        Accounts(connector, form =>
+        {
+            var list = Field<ListBox>(form, "connectionListBox");
+            listed = list.Items.Cast<string>().ToArray();
+            list.SelectedItem = "alpha";
+            deleteEnabled = Field<Button>(form, "deleteButton").Enabled;
+            saveEnabled = Field<Button>(form, "saveButton").Enabled;
+            accounts = Field<ComboBox>(form, "accountComboBox").Items.Count;
+        });
+        Assert.Equal(new[] { S(654) + "beta", "alpha" }.OrderBy(n => n).ToArray(), listed);
+        Assert.Equal("alpha", connector.AccountId);
+        Assert.True(deleteEnabled);
+        // No token can be stored or fetched (hidden service address), so the account list stays empty.
+        Assert.Equal(0, accounts);
+        Assert.False(saveEnabled);
+    }
+
+    [Fact]
+    public void OkReturnsTheFiveFunctionLinesOfSetResult()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "alpha");
+        var result = Accounts(connector, form => typeof(ConnectorSettingsForm)
+            .GetMethod("SetResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "alpha", "1.2.3" }));
+        Assert.Equal(new[] { S(50474) + "alpha", S(50520), S(46570) + "alpha", S(50560) + "1.2.3", S(50588) }, result);
+    }
+
+    [Fact]
+    public void DeleteForgetsTheSelectedConnectionAndReloadsTheList()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "alpha", "beta");
+        bool deleteEnabled = true;
+        int listed = 0;
+        Accounts(connector, form =>
+        {
+            Field<ListBox>(form, "connectionListBox").SelectedItem = "alpha";
+            Field<Button>(form, "deleteButton").PerformClick();
+            deleteEnabled = Field<Button>(form, "deleteButton").Enabled;
+            listed = Field<ListBox>(form, "connectionListBox").Items.Count;
+        });
+        Assert.Equal("", connector.AccountId);
+        Assert.False(deleteEnabled);
+        // DeleteValue drops lines equal to key + "=", while the file separates with a hidden string:
+        // with its placeholder the lines stay.
+        Assert.Equal(2, listed);
+    }
+
+    [Fact]
+    public void CloseTakesTheFirstConnectionWhenNoneIsSelectedAndClosesWhenOneIs()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "beta", "alpha");
+        bool stillOpen = false;
+        var result = Accounts(connector, form =>
+        {
+            Field<Button>(form, "closeButton").PerformClick();
+            Application.DoEvents();
+            // The account lookup for a default selection comes back empty, so the dialog stays open.
+            stillOpen = form.Visible;
+        });
+        Assert.Equal("alpha", connector.AccountId);
+        Assert.True(stillOpen);
+        Assert.Null(result);
+
+        connector.RemoveKeyFromFile("beta");
+        bool closed = false;
+        Accounts(connector, form =>
+        {
+            Field<Button>(form, "closeButton").PerformClick();
+            Application.DoEvents();
+            closed = !form.Visible;
+        });
+        Assert.True(closed);
+    }
+
+    [Fact]
+    public void HelpOpensTheBrowserFormFromBothDialogs()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "alpha");
+        bool fromAccounts = false, fromConvert = false;
+        Accounts(connector, form =>
+        {
+            Field<Button>(form, "browserButton").PerformClick();
+            fromAccounts = Application.OpenForms.OfType<BrowserForm>().Any();
+        });
+        Convert(connector, form =>
+        {
+            Field<Button>(form, "browserButton").PerformClick();
+            fromConvert = Application.OpenForms.OfType<BrowserForm>().Any();
+        });
+        Assert.True(fromAccounts);
+        Assert.True(fromConvert);
+    }
+
+    /// <summary>A workbook whose active cell is A2, with the given text in A1 above it.</summary>
+    static Excel.Application WorkbookWithTextAboveActiveCell(string text)
+    {
+        var excel = new Excel.Application();
+        var sheet = excel.ActiveWorkbook.Worksheets.Add("Sheet1");
+        sheet.SetCell(1, 1, text);
+        excel.ActiveCell = sheet.Range["A2"];
+        return excel;
+    }
+
+    [Fact]
+    public void RunTurnsTheSessionTextAboveTheActiveCellIntoTheFunctionLines()
+    {
+        // The parameter names are hidden strings: a session text naming one in its placeholder form
+        // takes the matching branch of ApplySession.
+        var connector = NewConnector(WorkbookWithTextAboveActiveCell(
+            "Report galneLor for Google Analytics " + S(46598) + "&" + S(2850) + "=ga:sessions&unknown=1"));
+        AddConnections(connector, "alpha");
+        bool runEnabled = false;
+        var result = Convert(connector, form =>
+        {
+            WaitForList(form);
+            var run = Field<Button>(form, "runButton");
+            runEnabled = run.Enabled;
+            run.PerformClick();
+            Field<Button>(form, "okButton").PerformClick();
+        });
+        Assert.True(runEnabled);
+        Assert.Equal(new[] { S(46524), S(46570) + "alpha", S(46942) + "ga:sessions", S(49282), S(49334), S(49380), S(49432) }, result);
+    }
+
+    [Fact]
+    public void ASessionTextWithNoKnownParameterGivesNoNewFunction()
+    {
+        var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1&b=2"));
+        AddConnections(connector, "alpha");
+        connector.Columns2 = new List<string> { "earlier" };
+        var result = Convert(connector, form =>
+        {
+            WaitForList(form);
+            Field<Button>(form, "runButton").PerformClick();
+            Field<Button>(form, "okButton").PerformClick();
+        });
+        Assert.Equal(new[] { "earlier" }, result);
+    }
+
+    [Fact]
+    public void TextThatIsNotASessionLeavesRunDisabled()
+    {
+        var connector = NewConnector(WorkbookWithTextAboveActiveCell("just a heading"));
+        AddConnections(connector, "alpha");
+        bool runEnabled = true;
+        Convert(connector, form => runEnabled = Field<Button>(form, "runButton").Enabled);
+        Assert.False(runEnabled);
+    }
+
+    [Fact]
+    public void WithoutConnectionsTheConversionSaysSoAndCloses()
+    {
+        var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1"));
+        string caption = null;
+        var result = Convert(connector, form =>
+        {
+            // The message box is modal inside the dialog's Shown handler: close it once it shows.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                if (box == null) return;
+                caption = box.Text;
+                timer.Dispose();
+                box.Close();
+            };
+            timer.Start();
+        });
+        Assert.Equal(S(46362), caption);
+        Assert.Null(result);
+    }
+}
