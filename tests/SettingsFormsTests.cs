@@ -47,10 +47,19 @@ public class SettingsFormsTests
             return form.ShowDialog() == DialogResult.OK ? form.GetFunction() : null;
         }, act);
 
-    /// <summary>Lets the Shown handler list the connections and select one.</summary>
-    static void WaitForList(ConfigurationForm form)
+    /// <summary>Runs the steps once ready() holds, polling on the dialog's thread: the dialog's
+    /// Shown handler (which lists the connections) only runs after the first steps.</summary>
+    static void When(Form form, Func<bool> ready, Action steps)
     {
-        for (int i = 0; i < 100 && Field<ComboBox>(form, "configComboBox").SelectedIndex < 0; i++) Application.DoEvents();
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            if (!ready()) return;
+            timer.Dispose();
+            try { steps(); }
+            catch { form.Close(); }
+        };
+        timer.Start();
     }
 
     static T Field<T>(object form, string name)
@@ -80,6 +89,7 @@ public class SettingsFormsTests
             deleteEnabled = Field<Button>(form, "deleteButton").Enabled;
             saveEnabled = Field<Button>(form, "saveButton").Enabled;
             accounts = Field<ComboBox>(form, "accountComboBox").Items.Count;
+            form.Close();
         });
         Assert.Equal(new[] { S(654) + "beta", "alpha" }.OrderBy(n => n).ToArray(), listed);
         Assert.Equal("alpha", connector.AccountId);
@@ -100,24 +110,21 @@ public class SettingsFormsTests
     }
 
     [Fact]
-    public void DeleteForgetsTheSelectedConnectionAndReloadsTheList()
+    public void DeleteRemovesTheConnectionAndItsKeys()
     {
         var connector = NewConnector();
-        AddConnections(connector, "alpha", "beta");
-        bool deleteEnabled = true;
-        int listed = 0;
+        AddConnections(connector, "alpha", "alpha" + S(1726), "alpha" + S(1834), "beta");
+        string[] listed = null;
         Accounts(connector, form =>
         {
             Field<ListBox>(form, "connectionListBox").SelectedItem = "alpha";
             Field<Button>(form, "deleteButton").PerformClick();
-            deleteEnabled = Field<Button>(form, "deleteButton").Enabled;
-            listed = Field<ListBox>(form, "connectionListBox").Items.Count;
+            listed = Field<ListBox>(form, "connectionListBox").Items.Cast<string>().ToArray();
+            form.Close();
         });
+        Assert.Equal(new[] { "beta" }, listed);
+        Assert.Equal(new List<string> { "beta" }, connector.ListKeys());
         Assert.Equal("", connector.AccountId);
-        Assert.False(deleteEnabled);
-        // DeleteValue drops lines equal to key + "=", while the file separates with a hidden string:
-        // with its placeholder the lines stay.
-        Assert.Equal(2, listed);
     }
 
     [Fact]
@@ -132,6 +139,7 @@ public class SettingsFormsTests
             Application.DoEvents();
             // The account lookup for a default selection comes back empty, so the dialog stays open.
             stillOpen = form.Visible;
+            form.Close();
         });
         Assert.Equal("alpha", connector.AccountId);
         Assert.True(stillOpen);
@@ -144,6 +152,7 @@ public class SettingsFormsTests
             Field<Button>(form, "closeButton").PerformClick();
             Application.DoEvents();
             closed = !form.Visible;
+            if (!closed) form.Close();
         });
         Assert.True(closed);
     }
@@ -158,11 +167,13 @@ public class SettingsFormsTests
         {
             Field<Button>(form, "browserButton").PerformClick();
             fromAccounts = Application.OpenForms.OfType<BrowserForm>().Any();
+            form.Close();
         });
         Convert(connector, form =>
         {
             Field<Button>(form, "browserButton").PerformClick();
             fromConvert = Application.OpenForms.OfType<BrowserForm>().Any();
+            form.Close();
         });
         Assert.True(fromAccounts);
         Assert.True(fromConvert);
@@ -187,14 +198,13 @@ public class SettingsFormsTests
             "Report galneLor for Google Analytics " + S(46598) + "&" + S(2850) + "=ga:sessions&unknown=1"));
         AddConnections(connector, "alpha");
         bool runEnabled = false;
-        var result = Convert(connector, form =>
+        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0, () =>
         {
-            WaitForList(form);
             var run = Field<Button>(form, "runButton");
             runEnabled = run.Enabled;
             run.PerformClick();
             Field<Button>(form, "okButton").PerformClick();
-        });
+        }));
         Assert.True(runEnabled);
         Assert.Equal(new[] { S(46524), S(46570) + "alpha", S(46942) + "ga:sessions", S(49282), S(49334), S(49380), S(49432) }, result);
     }
@@ -205,12 +215,11 @@ public class SettingsFormsTests
         var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1&b=2"));
         AddConnections(connector, "alpha");
         connector.Columns2 = new List<string> { "earlier" };
-        var result = Convert(connector, form =>
+        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0, () =>
         {
-            WaitForList(form);
             Field<Button>(form, "runButton").PerformClick();
             Field<Button>(form, "okButton").PerformClick();
-        });
+        }));
         Assert.Equal(new[] { "earlier" }, result);
     }
 
@@ -220,7 +229,11 @@ public class SettingsFormsTests
         var connector = NewConnector(WorkbookWithTextAboveActiveCell("just a heading"));
         AddConnections(connector, "alpha");
         bool runEnabled = true;
-        Convert(connector, form => runEnabled = Field<Button>(form, "runButton").Enabled);
+        Convert(connector, form =>
+        {
+            runEnabled = Field<Button>(form, "runButton").Enabled;
+            form.Close();
+        });
         Assert.False(runEnabled);
     }
 
@@ -229,20 +242,14 @@ public class SettingsFormsTests
     {
         var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1"));
         string caption = null;
-        var result = Convert(connector, form =>
-        {
-            // The message box is modal inside the dialog's Shown handler: close it once it shows.
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+        Form box = null;
+        // The message box is modal inside the dialog's Shown handler: close it once it shows.
+        var result = Convert(connector, form => When(form,
+            () => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible)) != null, () =>
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
-                if (box == null) return;
                 caption = box.Text;
-                timer.Dispose();
                 box.Close();
-            };
-            timer.Start();
-        });
+            }));
         Assert.Equal(S(46362), caption);
         Assert.Null(result);
     }

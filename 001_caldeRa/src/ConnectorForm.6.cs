@@ -194,7 +194,7 @@ namespace caldeRa
 						propertyName = propertyName + "/";
 					}
 					properties.Add(propertyName, property.Profiles);
-					propertyNames.Add(property.Id + LiteralTable.StringResources.GetString(55202) + property.Url + LiteralTable.StringResources.GetString(55210) + propertyName);
+					propertyNames.Add(property.Id + LiteralTable.StringResources.GetString(55202) + property.WebsiteUrl + LiteralTable.StringResources.GetString(55210) + propertyName);
 				}
 				propertyNames.Sort();
 

@@ -134,8 +134,8 @@ namespace caldeRa
         private void ApplyVariableMappings()
         {
             ((Control)outputBox).Text = "";
-            // SelectedValue must be set here. A null value would throw on ToString.
-            string group = ((ListControl)firstCounter).SelectedValue.ToString();
+            // The group combo is filled without a data source, so its text is the chosen group.
+            string group = ((ListControl)firstCounter).Text;
             bool allGroups = group.StartsWith(GetString(55762));
             string filter = ((Control)firstText).Text.ToLower();
             SortedList<string, string> entries = new SortedList<string, string>();
