@@ -3,19 +3,30 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using caldeRa;
 using ExcelDna.Integration;
 using Xunit;
 using Connector = caldeRa.caldeRa;
 
+/// <summary>The rules of the Core Reports dialog's field pages (ConnectorForm.5-.9).</summary>
 public class ConnectorFormRulesTests
 {
-    static T Field<T>(object form, string name)
-        => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    static string S(int id) => LiteralTable.StringResources.GetString(id);
 
-    static Connector NewConnector(params string[] connections)
+    static FieldInfo Member(string name) => typeof(ConnectorForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+
+    static T Field<T>(object form, string name) => (T)Member(name).GetValue(form);
+
+    static HitDetails Hit(string id, string type, string group = "G1", string category = null)
+        => new HitDetails { HostName = id, PagePath = type, Referrer = group, Language = category ?? S(13346), ScreenResolution = id.ToUpper() };
+
+    /// <summary>
+    /// Builds the form as RunWizardCoreReports does, for one connection and a saved function (so
+    /// no connection is chosen at load), gives it the field list and acts once loading is done.
+    /// Message boxes are answered; their texts and captions are returned.
+    /// </summary>
+    static List<string> Open(HitDetails[] fields, Action<ConnectorForm> act)
     {
         string dir = Path.Combine(Path.GetTempPath(), "cfrules-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -24,50 +35,138 @@ public class ConnectorFormRulesTests
         var connector = new Connector { _variables = new Dictionary<string, object>() };
         Directory.CreateDirectory(Path.GetDirectoryName((string)typeof(Connector)
             .GetField("FilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector)));
-        foreach (string name in connections) connector.SetValue(name, null);
-        return connector;
+        connector.SetValue("alpha", null);
+
+        var messages = new List<string>();
+        Exception failure = null;
+        DialogDriver.Run<ConnectorForm>(() =>
+        {
+            var form = new ConnectorForm(connector, new List<string> { S(53496) });
+            form.SetProMode(false);
+            // As if the fallback selection had been loaded already: LoadInitialState then skips
+            // the service (BuildHitGroups, BuildParameters), whose address is hidden.
+            Member("lastSelection").SetValue(form, S(654));
+            return form.ShowDialog();
+        }, form =>
+        {
+            var answer = new Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is ConnectorForm)).ToList())
+                {
+                    messages.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) + "|" + box.Text);
+                    box.Close();
+                }
+            };
+            answer.Start();
+            var wait = new Timer { Interval = 50 };
+            wait.Tick += (s, e) =>
+            {
+                if (form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
+                wait.Stop();
+                Member("cachedArray").SetValue(form, fields);
+                try { act(form); }
+                catch (Exception ex) { failure = ex; }
+                answer.Stop();
+                form.Close();
+            };
+            wait.Start();
+        });
+        if (failure != null) throw new Exception("dialog step failed", failure);
+        return messages;
+    }
+
+    /// <summary>Offers the fields in the field list as ApplyVariableMappings does and selects them all.</summary>
+    static void Offer(ConnectorForm form, IEnumerable<HitDetails> fields)
+    {
+        Field<TabControl>(form, "tabControl").SelectedTab = Field<TabPage>(form, "tabPage1");
+        var list = Field<ListBox>(form, "resultTarget");
+        list.Items.Clear();
+        foreach (var hit in fields) list.Items.Add(new KeyValuePair<string, string>(hit.HostName, hit.ScreenResolution));
+        for (int i = 0; i < list.Items.Count; i++) list.SetSelected(i, true);
+    }
+
+    static string[] Keys(ListBox list) => list.Items.Cast<KeyValuePair<string, string>>().Select(p => p.Key).ToArray();
+
+    [Fact]
+    public void AddingStopsAtSevenMetricsAndTenDimensions()
+    {
+        var metrics = Enumerable.Range(1, 8).Select(i => Hit("m" + i, "Metric")).ToArray();
+        var dimensions = Enumerable.Range(1, 11).Select(i => Hit("d" + i, S(13280))).ToArray();
+        string[] included = null, grouped = null;
+        var messages = Open(metrics.Concat(dimensions).ToArray(), form =>
+        {
+            Offer(form, metrics.Concat(dimensions));
+            DialogDriver.Click(form, "addFieldsButton");
+            included = Keys(Field<ListBox>(form, "includeList"));
+            grouped = Keys(Field<ListBox>(form, "accountList"));
+        });
+        Assert.Equal(metrics.Take(7).Select(h => h.HostName), included);
+        Assert.Equal(dimensions.Take(10).Select(h => h.HostName), grouped);
+        Assert.Equal(new[] { "Maximum number of metrics reached.|Limit reached", "Maximum number of groups reached.|Limit reached" }, messages);
     }
 
     [Fact]
-    public void Scratch()
+    public void RemoveDropsTheSelectedMetricsAndClearEmptiesBothLists()
     {
-        var connector = NewConnector();
-        var log = new List<string>();
-        try
+        var fields = new[] { Hit("m1", "Metric"), Hit("m2", "Metric"), Hit("m3", "Metric"), Hit("d1", S(13280)) };
+        string[] left = null;
+        int afterClear = -1;
+        Open(fields, form =>
         {
-            DialogDriver.Run<ConnectorForm>(() => { var f = new ConnectorForm(connector, new List<string>()); f.SetProMode(false); return f.ShowDialog(); }, form =>
-            {
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    if (form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
-                    timer.Stop();
-                    foreach (Form f in Application.OpenForms) log.Add("open " + f.GetType().Name + " enabled=" + f.Enabled + " visible=" + f.Visible);
-                    var hits = new HitDetails[9];
-                    for (int i = 0; i < 9; i++) hits[i] = new HitDetails { HostName = "m" + i, PagePath = "Metric", ScreenResolution = "M" + i };
-                    form.GetType().GetField("cachedArray", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, hits);
-                    var target = Field<ListBox>(form, "resultTarget");
-                    foreach (var h in hits) target.Items.Add(new KeyValuePair<string, string>(h.HostName, h.ScreenResolution));
-                    for (int i = 0; i < 9; i++) target.SetSelected(i, true);
-                    log.Add("selected " + target.SelectedItems.Count);
-                    var dismiss = new System.Windows.Forms.Timer { Interval = 100 };
-                    dismiss.Tick += (s2, e2) =>
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                            if (f.GetType().Name == "MessageBoxForm")
-                            {
-                                log.Add("msg " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) + " / " + f.Text);
-                            }
-                    };
-                    dismiss.Start();
-                    DialogDriver.Click(form, "addFieldsButton");
-                    log.Add("include " + Field<ListBox>(form, "includeList").Items.Count);
-                    dismiss.Stop();
-                };
-                timer.Start();
-            });
-        }
-        catch (Exception ex) { log.Add("threw " + ex); }
-        File.WriteAllLines("/tmp/c2scratch.log", log);
+            Offer(form, fields);
+            DialogDriver.Click(form, "addFieldsButton");
+            var include = Field<ListBox>(form, "includeList");
+            include.SetSelected(0, true);
+            include.SetSelected(2, true);
+            DialogDriver.Click(form, "removeFieldsButton");
+            left = Keys(include);
+            DialogDriver.Click(form, "clearFieldsButton");
+            afterClear = include.Items.Count + Field<ListBox>(form, "accountList").Items.Count;
+        });
+        Assert.Equal(new[] { "m2" }, left);
+        Assert.Equal(0, afterClear);
+    }
+
+    [Fact]
+    public void TheFieldListShowsTheChosenGroupNarrowedByTextAndKind()
+    {
+        var fields = new[]
+        {
+            Hit("ga:users", S(54874)), Hit("ga:country", S(13280)), Hit("ga:city", S(13280)),
+            Hit("ga:other", S(13280), "G2"), Hit("ga:old", S(13280), category: S(13074)), Hit("ga:calc", "x"),
+        };
+        string[] group = null, text = null, kind = null;
+        Open(fields, form =>
+        {
+            var groups = Field<ComboBox>(form, "firstCounter");
+            groups.Items.Add("G1");
+            groups.SelectedIndex = groups.Items.Count - 1;
+            var list = Field<ListBox>(form, "resultTarget");
+            group = Keys(list);
+            Field<TextBox>(form, "firstText").Text = "CIT";
+            text = Keys(list);
+            Field<CheckBox>(form, "firstInput").Checked = true;
+            Field<TextBox>(form, "firstText").Text = "";
+            kind = Keys(list);
+        });
+        // Sorted by label; the second category and other groups or kinds stay out.
+        Assert.Equal(new[] { "ga:city", "ga:country", "ga:users" }, group);
+        Assert.Equal(new[] { "ga:city" }, text);
+        Assert.Equal(new[] { "ga:users" }, kind);
+    }
+
+    [Fact]
+    public void RefreshWithoutAStoredTokenShowsTheExportErrorAndKeepsTheFieldList()
+    {
+        var fields = new[] { Hit("ga:users", S(54874)) };
+        HitDetails[] after = null;
+        var messages = Open(fields, form =>
+        {
+            DialogDriver.Click(form, "refreshButton");
+            after = Field<HitDetails[]>(form, "cachedArray");
+        });
+        Assert.Equal(new[] { "Error: The server doesn't know the TrackingID!|" + S(55378) }, messages);
+        Assert.Same(fields, after);
     }
 }

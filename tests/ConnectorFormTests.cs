@@ -30,18 +30,25 @@ public class ConnectorFormTests
         return connector;
     }
 
-    /// <summary>Runs RunWizardCoreReports and acts once the Shown and selection handlers are done
-    /// (they pump messages under the wait cursor); the dialog is closed afterwards if still open.</summary>
-    static object Reports(Connector connector, List<string> lines, Action<ConnectorForm> act)
+    /// <summary>Runs RunWizardCoreReports, answers message boxes (their text|caption go to
+    /// messages) and acts once the Shown and selection handlers are done (they pump messages under
+    /// the wait cursor); the dialog is closed afterwards if still open.</summary>
+    static object Reports(Connector connector, List<string> lines, List<string> messages, Action<ConnectorForm> act)
     {
         Exception failure = null;
         var result = DialogDriver.Run<ConnectorForm>(() => connector.RunWizardCoreReports(lines), form =>
         {
             var timer = new Timer { Interval = 50 };
+            bool acted = false;
             timer.Tick += (s, e) =>
             {
-                if (form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
-                timer.Stop();
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    messages.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box) + "|" + box.Text);
+                    box.Close();
+                }
+                if (acted || !form.Visible || form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
+                acted = true;
                 try { act(form); }
                 catch (Exception ex) { failure = ex; }
                 if (form.Visible) form.Close();
@@ -57,12 +64,34 @@ public class ConnectorFormTests
     {
         var connector = NewConnector("beta", "alpha");
         string[] listed = null;
-        var result = Reports(connector, new List<string>(), form =>
+        // A saved function skips the default selection, whose profile lookup needs the service.
+        var result = Reports(connector, new List<string> { S(53496) }, new List<string>(), form =>
         {
             listed = Field<ComboBox>(form, "comboBox").Items.Cast<string>().ToArray();
             DialogDriver.Click(form, S(37784));
         });
         Assert.Equal(new[] { S(53198), "alpha", "beta" }, listed);
+        Assert.Null(result);
+    }
+
+    [Fact]
+    public void ReportsWithoutConnectionsSaysSoAndCloses()
+    {
+        var messages = new List<string>();
+        var result = Reports(NewConnector(), new List<string>(), messages, form => { });
+        Assert.Equal(new[] { S(46226) + "|" + S(46362) }, messages);
+        Assert.Null(result);
+    }
+
+    [Fact]
+    public void TheServicePathEndsInTheLaunchersErrorAndGivesNoFunction()
+    {
+        // Choosing a connection loads its profiles and segments from the service; the request's
+        // method is a placeholder, so no reply comes and the launcher reports the failure.
+        var messages = new List<string>();
+        var result = Reports(NewConnector("alpha"), new List<string>(), messages, form => { });
+        Assert.Single(messages);
+        Assert.StartsWith("Launcher error: ", messages[0]);
         Assert.Null(result);
     }
 
@@ -112,7 +141,7 @@ public class ConnectorFormTests
     public void BuildTagOutputWritesTheChosenOptionsAndTheClosingLine()
     {
         var connector = NewConnector("alpha");
-        var result = (List<string>)Reports(connector, new List<string>(), form =>
+        var result = (List<string>)Reports(connector, new List<string> { S(53496) }, new List<string>(), form =>
         {
             Choose(form);
             typeof(ConnectorForm).GetMethod("BuildTagOutput", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { S(37864) });
@@ -131,7 +160,7 @@ public class ConnectorFormTests
         saved.AddRange(ChoiceLines);
         string flag = null, track = null, range = null, text = null;
         bool log = false, rangeChecked = false, eventGroup = false;
-        Reports(connector, saved, form =>
+        Reports(connector, saved, new List<string>(), form =>
         {
             flag = Field<TextBox>(form, "flagValueOne").Text;
             eventGroup = Field<CheckBox>(form, "eventCheckBox").Checked;
