@@ -28,14 +28,7 @@ public class ConnectorFormRulesTests
     /// </summary>
     static List<string> Open(HitDetails[] fields, Action<ConnectorForm> act)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "cfrules-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        ExcelDnaUtil.Application = new Microsoft.Office.Interop.Excel.Application();
-        ExcelDnaUtil.XllPath = Path.Combine(dir, "addin.xll");
-        var connector = new Connector { _variables = new Dictionary<string, object>() };
-        Directory.CreateDirectory(Path.GetDirectoryName((string)typeof(Connector)
-            .GetField("FilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector)));
-        connector.SetValue("alpha", null);
+        var connector = DialogDriver.NewConnector(null, "alpha");
 
         var messages = new List<string>();
         Exception failure = null;

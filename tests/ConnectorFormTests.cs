@@ -16,19 +16,7 @@ public class ConnectorFormTests
     static T Field<T>(object form, string name)
         => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
-    /// <summary>The host's part, with the given connections written to the settings file.</summary>
-    static Connector NewConnector(params string[] connections)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "connectorform-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        ExcelDnaUtil.Application = new Microsoft.Office.Interop.Excel.Application();
-        ExcelDnaUtil.XllPath = Path.Combine(dir, "addin.xll");
-        var connector = new Connector { _variables = new Dictionary<string, object>() };
-        Directory.CreateDirectory(Path.GetDirectoryName((string)typeof(Connector)
-            .GetField("FilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector)));
-        foreach (string name in connections) connector.SetValue(name, null);
-        return connector;
-    }
+    static Connector NewConnector(params string[] connections) => DialogDriver.NewConnector(null, connections);
 
     /// <summary>Runs RunWizardCoreReports, answers message boxes (their text|caption go to
     /// messages) and acts once the Shown and selection handlers are done (they pump messages under

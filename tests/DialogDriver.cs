@@ -43,4 +43,22 @@ static class DialogDriver
         => (T)form.Controls.Find(name, true).Single();
 
     internal static void Click(Control form, string name) => Find<Button>(form, name).PerformClick();
+
+    /// <summary>
+    /// The host's part, as example/Program.cs does it: a stand-in Excel, the add-in file in a fresh
+    /// folder (with the settings folder an install makes), an empty _variables, and the given
+    /// connections written to the settings file.
+    /// </summary>
+    internal static caldeRa.caldeRa NewConnector(Microsoft.Office.Interop.Excel.Application excel, params string[] connections)
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "caldeRa-" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(dir);
+        ExcelDna.Integration.ExcelDnaUtil.Application = excel ?? new Microsoft.Office.Interop.Excel.Application();
+        ExcelDna.Integration.ExcelDnaUtil.XllPath = System.IO.Path.Combine(dir, "addin.xll");
+        var connector = new caldeRa.caldeRa { _variables = new System.Collections.Generic.Dictionary<string, object>() };
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName((string)typeof(caldeRa.caldeRa)
+            .GetField("FilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(connector)));
+        foreach (string name in connections) connector.SetValue(name, null);
+        return connector;
+    }
 }

@@ -14,18 +14,7 @@ public class SettingsFormsTests
 {
     static string S(int id) => LiteralTable.StringResources.GetString(id);
 
-    /// <summary>The host's part: a stand-in Excel, the add-in file in a fresh folder, an empty _variables.</summary>
-    static Connector NewConnector(Excel.Application excel = null)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "settingsforms-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        ExcelDnaUtil.Application = excel ?? new Excel.Application();
-        ExcelDnaUtil.XllPath = Path.Combine(dir, "addin.xll");
-        var connector = new Connector { _variables = new Dictionary<string, object>() };
-        Directory.CreateDirectory(Path.GetDirectoryName((string)typeof(Connector)
-            .GetField("FilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connector)));
-        return connector;
-    }
+    static Connector NewConnector(Excel.Application excel = null) => DialogDriver.NewConnector(excel);
 
     /// <summary>Builds and shows the dialog as caldeRa.RunWizardAccounts does.</summary>
     static object Accounts(Connector connector, Action<ConnectorSettingsForm> act)
