@@ -131,6 +131,13 @@ namespace caldeRa
             // cast throws.
             return LiteralTable.StringResources.GetString(id);
         }
+        // GetString, DecodeString and GetLiteral are the partials' other names for LoadString.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static  string GetString(int id) => (string)LoadString(id);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static  string DecodeString(int id) => (string)LoadString(id);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static  object GetLiteral(int id) => LoadString(id);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  bool MoveNext4(object enumerator)
         {

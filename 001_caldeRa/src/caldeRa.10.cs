@@ -9,9 +9,9 @@ namespace caldeRa
         /// </summary>
         private string ResolveDateRange(string format)
         {
-            string startDateText = GetVariableText((string)LoadString(660));
-            string keyword = GetVariableText((string)LoadString(682));
-            string fallbackDateText = GetFormattedVariableText((string)LoadString(700), format);
+            string startDateText = GetVariableText((string)GetLiteral(660));
+            string keyword = GetVariableText((string)GetLiteral(682));
+            string fallbackDateText = GetFormattedVariableText((string)GetLiteral(700), format);
 
             // An explicit start date wins over the fallback and the keyword. Text that fails to
             // parse becomes the current time, not midnight.
@@ -47,33 +47,33 @@ namespace caldeRa
             DateTime today = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Local);
             DateTime result;
 
-            if (string.Equals(keyword, (string)LoadString(714), StringComparison.Ordinal))
+            if (string.Equals(keyword, (string)GetLiteral(714), StringComparison.Ordinal))
             {
                 result = today;
             }
-            else if (string.Equals(keyword, (string)LoadString(728), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(728), StringComparison.Ordinal))
             {
                 result = today.AddDays(-1.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(998), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(998), StringComparison.Ordinal))
             {
                 result = today.AddDays(-7.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(1022), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(1022), StringComparison.Ordinal))
             {
                 result = today.AddDays(-14.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(1048), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(1048), StringComparison.Ordinal))
             {
                 result = today.AddDays(-30.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(750), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(750), StringComparison.Ordinal))
             {
                 // week starting on Sunday
                 int sundayOffset = 0 - (int)today.DayOfWeek;
                 result = today.AddDays((double)sundayOffset);
             }
-            else if (string.Equals(keyword, (string)LoadString(772), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(772), StringComparison.Ordinal))
             {
                 // week starting on Monday
                 int mondayOffset = 1 - (int)today.DayOfWeek;
@@ -85,12 +85,12 @@ namespace caldeRa
                 }
                 result = today.AddDays((double)mondayOffset);
             }
-            else if (string.Equals(keyword, (string)LoadString(800), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(800), StringComparison.Ordinal))
             {
                 int monthOffset = 1 - today.Day;
                 result = today.AddDays((double)monthOffset);
             }
-            else if (string.Equals(keyword, (string)LoadString(824), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(824), StringComparison.Ordinal))
             {
                 int month = today.Month;
                 if (month < 4)
@@ -110,11 +110,11 @@ namespace caldeRa
                     result = new DateTime(today.Year, 10, 1);
                 }
             }
-            else if (string.Equals(keyword, (string)LoadString(852), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(852), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, 1, 1);
             }
-            else if (string.Equals(keyword, (string)LoadString(874), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(874), StringComparison.Ordinal))
             {
                 // previous week starting on Sunday
                 int sundayOffset = 0 - (int)today.DayOfWeek;
@@ -122,7 +122,7 @@ namespace caldeRa
                 // the offset is -3, giving Sunday the 2nd.
                 result = today.AddDays((double)(sundayOffset - 7));
             }
-            else if (string.Equals(keyword, (string)LoadString(896), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(896), StringComparison.Ordinal))
             {
                 // previous week starting on Monday
                 int mondayOffset = 1 - (int)today.DayOfWeek;
@@ -134,7 +134,7 @@ namespace caldeRa
                 // previous month.
                 result = today.AddDays((double)(mondayOffset - 7));
             }
-            else if (string.Equals(keyword, (string)LoadString(924), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(924), StringComparison.Ordinal))
             {
                 int monthOffset = 1 - today.Day;
                 result = today.AddDays((double)monthOffset);
@@ -142,7 +142,7 @@ namespace caldeRa
                 // gives 1 March, then 1 February.
                 result = result.AddMonths(-1);
             }
-            else if (string.Equals(keyword, (string)LoadString(948), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(948), StringComparison.Ordinal))
             {
                 int month = today.Month;
                 if (month < 4)
@@ -164,7 +164,7 @@ namespace caldeRa
                     result = new DateTime(today.Year, 7, 1);
                 }
             }
-            else if (string.Equals(keyword, (string)LoadString(976), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(976), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year - 1, 1, 1);
             }
@@ -186,9 +186,9 @@ namespace caldeRa
         /// </summary>
         private string ResolvePreviousDateRange(string format)
         {
-            string endDateText = GetVariableText((string)LoadString(1074));
-            string keyword = GetVariableText((string)LoadString(1092));
-            string fallbackText = GetFormattedVariableText((string)LoadString(1106), format);
+            string endDateText = GetVariableText((string)GetLiteral(1074));
+            string keyword = GetVariableText((string)GetLiteral(1092));
+            string fallbackText = GetFormattedVariableText((string)GetLiteral(1106), format);
 
             // The end date is returned exactly as configured. It is not parsed, reformatted or
             // converted to UTC, unlike the start date.
@@ -205,11 +205,11 @@ namespace caldeRa
                 }
                 // Fallback text containing this literal is read from a worksheet cell. Any other
                 // non-empty text is returned unchanged.
-                if (!fallbackText.Contains((string)LoadString(462)))
+                if (!fallbackText.Contains((string)GetLiteral(462)))
                 {
                     return fallbackText;
                 }
-                string cellText = ReadSheetCellText(fallbackText, (string)LoadString(542));
+                string cellText = ReadSheetCellText(fallbackText, (string)GetLiteral(542));
                 // If the cell read returns null, the result is an empty string.
                 if (cellText != null)
                 {
@@ -222,16 +222,16 @@ namespace caldeRa
             DateTime today = DateTime.Today;
             DateTime result;
 
-            if (string.Equals(keyword, (string)LoadString(714), StringComparison.Ordinal))
+            if (string.Equals(keyword, (string)GetLiteral(714), StringComparison.Ordinal))
             {
                 // Today is formatted and returned directly.
                 return today.ToString(format);
             }
-            else if (string.Equals(keyword, (string)LoadString(728), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(728), StringComparison.Ordinal))
             {
                 result = today.AddDays(-1.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(750), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(750), StringComparison.Ordinal))
             {
                 // week ending on Saturday
                 int daysToSaturday = 6 - (int)today.DayOfWeek;
@@ -243,7 +243,7 @@ namespace caldeRa
                 // current Sunday-based week, and it is today when today is Saturday.
                 result = today.AddDays((double)daysToSaturday);
             }
-            else if (string.Equals(keyword, (string)LoadString(772), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(772), StringComparison.Ordinal))
             {
                 // week ending on Sunday
                 int daysToSunday = 0 - (int)today.DayOfWeek;
@@ -255,7 +255,7 @@ namespace caldeRa
                 // the coming Sunday: on Wednesday, -3+7 = 4 days ahead.
                 result = today.AddDays((double)daysToSunday);
             }
-            else if (string.Equals(keyword, (string)LoadString(800), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(800), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, today.Month, 1);
                 result = result.AddMonths(1);
@@ -263,7 +263,7 @@ namespace caldeRa
                 // last day, leap years included. In February 2024 this gives 29 February.
                 result = result.AddDays(-1.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(824), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(824), StringComparison.Ordinal))
             {
                 int month = today.Month;
                 if (month < 4)
@@ -283,11 +283,11 @@ namespace caldeRa
                     result = new DateTime(today.Year, 12, 31);
                 }
             }
-            else if (string.Equals(keyword, (string)LoadString(852), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(852), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, 12, 31);
             }
-            else if (string.Equals(keyword, (string)LoadString(874), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(874), StringComparison.Ordinal))
             {
                 // previous week ending on Saturday
                 int daysSinceSaturday = (int)today.DayOfWeek - 0;
@@ -296,7 +296,7 @@ namespace caldeRa
                 daysSinceSaturday++;
                 result = today.AddDays((double)(-daysSinceSaturday));
             }
-            else if (string.Equals(keyword, (string)LoadString(896), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(896), StringComparison.Ordinal))
             {
                 // previous week ending on Sunday
                 int daysSinceSunday = (int)today.DayOfWeek - 0;
@@ -308,13 +308,13 @@ namespace caldeRa
                 }
                 result = today.AddDays((double)(-daysSinceSunday));
             }
-            else if (string.Equals(keyword, (string)LoadString(924), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(924), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, today.Month, 1);
                 // The day before the 1st of this month is the last day of the previous month.
                 result = result.AddDays(-1.0);
             }
-            else if (string.Equals(keyword, (string)LoadString(948), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(948), StringComparison.Ordinal))
             {
                 int month = today.Month;
                 if (month < 4)
@@ -335,7 +335,7 @@ namespace caldeRa
                     result = new DateTime(today.Year, 9, 30);
                 }
             }
-            else if (string.Equals(keyword, (string)LoadString(976), StringComparison.Ordinal))
+            else if (string.Equals(keyword, (string)GetLiteral(976), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year - 1, 12, 31);
             }

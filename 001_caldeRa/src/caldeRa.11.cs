@@ -16,7 +16,7 @@ namespace caldeRa
             {
                 // Without all three date parts in the format the substring offsets below cannot be
                 // found, so both dates are left unchanged.
-                if (!format.Contains((string)LoadString(1116)) || !format.Contains((string)LoadString(1128)) || !format.Contains((string)LoadString(1136)))
+                if (!format.Contains(GetString(1116)) || !format.Contains(GetString(1128)) || !format.Contains(GetString(1136)))
                     return;
                 // A given date must have exactly the format's length, since its parts are read by
                 // fixed offsets taken from the format.
@@ -25,15 +25,15 @@ namespace caldeRa
                 if (endDate.Length != 0 && format.Length != endDate.Length)
                     return;
 
-                string periodsText = GetVariableText((string)LoadString(1144));
-                string periodType = GetVariableText((string)LoadString(1176));
+                string periodsText = GetVariableText(GetString(1144));
+                string periodType = GetVariableText(GetString(1176));
                 int periods = 0;
                 int year = 0;
                 int month = 0;
                 int day = 0;
-                int yearIndex = format.IndexOf((string)LoadString(1208));
-                int monthIndex = format.IndexOf((string)LoadString(1214));
-                int dayIndex = format.IndexOf((string)LoadString(1220));
+                int yearIndex = format.IndexOf(GetString(1208));
+                int monthIndex = format.IndexOf(GetString(1214));
+                int dayIndex = format.IndexOf(GetString(1220));
                 // A periods value that is not a whole number leaves both dates unchanged.
                 if (!int.TryParse(periodsText, out periods))
                     return;
@@ -49,24 +49,24 @@ namespace caldeRa
                     int.TryParse(startDate.Substring(dayIndex, 2), out day);
                     DateTime start = new DateTime(year, month, day);
 
-                    if (periodType == (string)LoadString(1226))
+                    if (periodType == GetString(1226))
                     {
                         // The start day counts as the first day, so 1 day gives a range of a
                         // single day and 7 days ends six days later.
                         endDate = start.AddDays(periods - 1).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1238))
+                    else if (periodType == GetString(1238))
                     {
                         // Example: 2 weeks from a Monday ends 13 days later, on the second Sunday.
                         endDate = start.AddDays(periods * 7 - 1).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1252))
+                    else if (periodType == GetString(1252))
                     {
                         // Months and years end the day before the same day one span later, so 15
                         // January with 1 month ends on 14 February.
                         endDate = start.AddMonths(periods).AddDays(-1).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1268))
+                    else if (periodType == GetString(1268))
                     {
                         // Quarter index here is zero-based from January: months 1-3 give 0, 4-6
                         // give 1, 7-9 give 2, 10-12 give 3, so adding periods lands on the quarter
@@ -102,7 +102,7 @@ namespace caldeRa
                         else
                             endDate = new DateTime(endYear, 12, 31).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1288))
+                    else if (periodType == GetString(1288))
                     {
                         endDate = start.AddYears(periods).AddDays(-1).ToString(format);
                     }
@@ -114,23 +114,23 @@ namespace caldeRa
                     int.TryParse(endDate.Substring(dayIndex, 2), out day);
                     DateTime end = new DateTime(year, month, day);
 
-                    if (periodType == (string)LoadString(1226))
+                    if (periodType == GetString(1226))
                     {
                         // Mirror of the start-date case: the end day counts as the last day of the
                         // range.
                         startDate = end.AddDays(-(periods - 1)).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1238))
+                    else if (periodType == GetString(1238))
                     {
                         startDate = end.AddDays(-(periods * 7) + 1).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1252))
+                    else if (periodType == GetString(1252))
                     {
                         // Stepping to the next day before subtracting months keeps month ends
                         // aligned: an end of 30 April gives 1 May, minus 1 month gives 1 April.
                         startDate = end.AddDays(1).AddMonths(-periods).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1268))
+                    else if (periodType == GetString(1268))
                     {
                         int startYear = end.Year;
                         int endMonth = end.Month;
@@ -165,7 +165,7 @@ namespace caldeRa
                         else
                             startDate = new DateTime(startYear, 10, 1).ToString(format);
                     }
-                    else if (periodType == (string)LoadString(1288))
+                    else if (periodType == GetString(1288))
                     {
                         startDate = end.AddDays(1).AddYears(-periods).ToString(format);
                     }
@@ -185,7 +185,7 @@ namespace caldeRa
             ColumnTable table = new ColumnTable();
             string[] values = new string[1];
             values[0] = err;
-            table.addColumn(values, (string)LoadString(1302));
+            table.addColumn(values, GetString(1302));
             return (object[])table.objects();
         }
 
@@ -213,11 +213,11 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder AppendParameter(StringBuilder q, string p)
         {
-            string separator = (string)LoadString(1320);
+            string separator = GetString(1320);
             // The first parameter gets the opening separator and every later one the joining
             // separator, so the check must run before appending.
             if (q.ToString().Contains(separator))
-                separator = (string)LoadString(1326);
+                separator = GetString(1326);
             q.Append(separator).Append(p);
             return q;
         }
@@ -226,9 +226,9 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder AppendWithSeparator(StringBuilder q, string name, string key)
         {
-            string separator = (string)LoadString(1320);
+            string separator = GetString(1320);
             if (q.ToString().Contains(separator))
-                separator = (string)LoadString(1326);
+                separator = GetString(1326);
             // The separator is worked out before the key check, but nothing is appended when the
             // key is missing.
             if (!_variables.ContainsKey(key))
@@ -236,7 +236,7 @@ namespace caldeRa
             if (_variables[key].GetType() == typeof(string))
             {
                 q.Append(separator).Append(name);
-                q.Append((string)LoadString(468)).Append((string)_variables[key]);
+                q.Append(GetString(468)).Append((string)_variables[key]);
             }
             else if (_variables[key].GetType() == typeof(List<string>))
             {
@@ -244,7 +244,7 @@ namespace caldeRa
                 if (((List<string>)_variables[key]).Count <= 0)
                     return q;
                 q.Append(separator).Append(name);
-                q.Append((string)LoadString(468)).Append(((List<string>)_variables[key])[0]);
+                q.Append(GetString(468)).Append(((List<string>)_variables[key])[0]);
             }
             return q;
         }
@@ -253,23 +253,23 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder AppendValue(StringBuilder q, string key)
         {
-            string separator = (string)LoadString(1320);
+            string separator = GetString(1320);
             if (q.ToString().Contains(separator))
-                separator = (string)LoadString(1326);
+                separator = GetString(1326);
             if (!_variables.ContainsKey(key))
                 return q;
             if (_variables[key].GetType() == typeof(string))
             {
                 // Unlike the named variant, the variable key itself is used as the parameter name.
                 q.Append(separator).Append(key);
-                q.Append((string)LoadString(468)).Append((string)_variables[key]);
+                q.Append(GetString(468)).Append((string)_variables[key]);
             }
             else if (_variables[key].GetType() == typeof(List<string>))
             {
                 if (((List<string>)_variables[key]).Count <= 0)
                     return q;
                 q.Append(separator).Append(key);
-                q.Append((string)LoadString(468)).Append(((List<string>)_variables[key])[0]);
+                q.Append(GetString(468)).Append(((List<string>)_variables[key])[0]);
             }
             return q;
         }
@@ -278,15 +278,15 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder AppendListValues(StringBuilder q, string key)
         {
-            string separator = (string)LoadString(1320);
+            string separator = GetString(1320);
             if (q.ToString().Contains(separator))
-                separator = (string)LoadString(1326);
+                separator = GetString(1326);
             if (!_variables.ContainsKey(key))
                 return q;
             if (_variables[key].GetType() == typeof(string))
             {
                 q.Append(separator).Append(key);
-                q.Append((string)LoadString(468)).Append((string)_variables[key]);
+                q.Append(GetString(468)).Append((string)_variables[key]);
             }
             else if (_variables[key].GetType() == typeof(List<string>))
             {
@@ -294,13 +294,13 @@ namespace caldeRa
                     return q;
                 // All list items are joined into one value with the list separator, unlike the
                 // other helpers that take only the first item.
-                q.Append(separator).Append(key).Append((string)LoadString(468));
+                q.Append(separator).Append(key).Append(GetString(468));
                 StringBuilder p = new StringBuilder();
                 foreach (string item in (List<string>)_variables[key])
                 {
                     // The list separator goes only between items, never before the first.
                     if (p.Length > 0)
-                        p.Append((string)LoadString(1332));
+                        p.Append(GetString(1332));
                     p.Append(item);
                 }
                 q.Append(p);

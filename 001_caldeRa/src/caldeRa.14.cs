@@ -111,12 +111,8 @@ namespace caldeRa
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         internal string FindProfileIdByName(string name)
         {
-            foreach (AccountSummary account in Reports)
-                foreach (WebProperty property in account.WebProperties)
-                    foreach (ProfileSummary profile in property.Profiles)
-                        if (name == profile.Name)
-                            return profile.Id;
-            return name;
+            ProfileSummary profile = FindProfile(p => name == p.Name);
+            return profile == null ? name : profile.Id;
         }
 
         /// <summary>
@@ -125,12 +121,18 @@ namespace caldeRa
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         internal string GetDisplayName(string id)
         {
+            ProfileSummary profile = FindProfile(p => id == p.Id);
+            return profile == null ? id : profile.Name;
+        }
+
+        private ProfileSummary FindProfile(Predicate<ProfileSummary> match)
+        {
             foreach (AccountSummary account in Reports)
                 foreach (WebProperty property in account.WebProperties)
                     foreach (ProfileSummary profile in property.Profiles)
-                        if (id == profile.Id)
-                            return profile.Name;
-            return id;
+                        if (match(profile))
+                            return profile;
+            return null;
         }
     }
 }

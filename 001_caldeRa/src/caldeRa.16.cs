@@ -11,9 +11,9 @@ namespace caldeRa
         {
             // A fixed end value takes priority over the named period, and the period over the
             // fallback, so the order of these checks sets which setting wins.
-            string fixedEnd = GetVariableText((string)LoadString(11792));
-            string period = GetVariableText((string)LoadString(11852));
-            string fallback = GetFormattedVariableText((string)LoadString(11908), format);
+            string fixedEnd = GetVariableText(DecodeString(11792));
+            string period = GetVariableText(DecodeString(11852));
+            string fallback = GetFormattedVariableText(DecodeString(11908), format);
 
             if (!IsNullOrEmpty(fixedEnd))
             {
@@ -29,12 +29,12 @@ namespace caldeRa
 
                 // A fallback without this marker is returned as typed; one with it is treated as a
                 // reference and read from the sheet instead.
-                if (!ContainsString(fallback, (string)LoadString(462)))
+                if (!ContainsString(fallback, DecodeString(462)))
                 {
                     return fallback;
                 }
 
-                string cellText = ReadSheetCellText(fallback, (string)LoadString(542));
+                string cellText = ReadSheetCellText(fallback, DecodeString(542));
                 if (cellText != null)
                 {
                     return cellText;
@@ -51,16 +51,16 @@ namespace caldeRa
             DateTime result;
             int days;
 
-            if (EqualsWithComparison(period, (string)LoadString(714), StringComparison.Ordinal))
+            if (EqualsWithComparison(period, DecodeString(714), StringComparison.Ordinal))
             {
                 return today.ToString(format);
             }
 
-            if (EqualsWithComparison(period, (string)LoadString(728), StringComparison.Ordinal))
+            if (EqualsWithComparison(period, DecodeString(728), StringComparison.Ordinal))
             {
                 result = today.AddDays(-1);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(750), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(750), StringComparison.Ordinal))
             {
                 // Saturday is 6 in DayOfWeek, so this counts the days forward to the coming
                 // Saturday, giving 0 when today is Saturday. Example: Wednesday (3) gives 3 days.
@@ -73,7 +73,7 @@ namespace caldeRa
 
                 result = today.AddDays((double)days);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(772), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(772), StringComparison.Ordinal))
             {
                 // Counts forward to the coming Sunday, giving 0 when today is Sunday. Example:
                 // Friday (5) gives -5, plus 7 makes 2.
@@ -85,13 +85,13 @@ namespace caldeRa
 
                 result = today.AddDays((double)days);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(800), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(800), StringComparison.Ordinal))
             {
                 // Steps back from the first of next month, so the end is right whatever the
                 // month's length, February included.
                 result = new DateTime(today.Year, today.Month, 1).AddMonths(1).AddDays(-1);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(824), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(824), StringComparison.Ordinal))
             {
                 // Months 1-3, 4-6, 7-9 and 10-12 form the four quarters, and each branch returns
                 // its quarter's last day.
@@ -113,11 +113,11 @@ namespace caldeRa
                     result = new DateTime(today.Year, 12, 31);
                 }
             }
-            else if (EqualsWithComparison(period, (string)LoadString(852), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(852), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, 12, 31);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(874), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(874), StringComparison.Ordinal))
             {
                 // Goes back DayOfWeek + 1 days to the last Saturday before today. On a Sunday that
                 // is yesterday; on a Saturday it is a full week back.
@@ -125,17 +125,17 @@ namespace caldeRa
                 days++;
                 result = today.AddDays((double)(-days));
             }
-            else if (EqualsWithComparison(period, (string)LoadString(896), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(896), StringComparison.Ordinal))
             {
                 // Goes back to the most recent Sunday, which is today when today is Sunday.
                 days = (int)today.DayOfWeek - 0;
                 result = today.AddDays((double)(-days));
             }
-            else if (EqualsWithComparison(period, (string)LoadString(924), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(924), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year, today.Month, 1).AddDays(-1);
             }
-            else if (EqualsWithComparison(period, (string)LoadString(948), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(948), StringComparison.Ordinal))
             {
                 // Ends on the last day of the quarter before the current one. In January to March
                 // that falls in the previous year.
@@ -157,7 +157,7 @@ namespace caldeRa
                     result = new DateTime(today.Year, 9, 30);
                 }
             }
-            else if (EqualsWithComparison(period, (string)LoadString(976), StringComparison.Ordinal))
+            else if (EqualsWithComparison(period, DecodeString(976), StringComparison.Ordinal))
             {
                 result = new DateTime(today.Year - 1, 12, 31);
             }
@@ -178,9 +178,9 @@ namespace caldeRa
             {
                 // All three date parts must appear in the format, because the dates are read by
                 // slicing at the positions where those parts appear.
-                if (!ContainsString(format, (string)LoadString(1116)) ||
-                    !ContainsString(format, (string)LoadString(1128)) ||
-                    !ContainsString(format, (string)LoadString(1136)))
+                if (!ContainsString(format, DecodeString(1116)) ||
+                    !ContainsString(format, DecodeString(1128)) ||
+                    !ContainsString(format, DecodeString(1136)))
                 {
                     return;
                 }
@@ -197,15 +197,15 @@ namespace caldeRa
                     return;
                 }
 
-                string countText = GetVariableText((string)LoadString(11958));
-                string unit = GetVariableText((string)LoadString(12032));
+                string countText = GetVariableText(DecodeString(11958));
+                string unit = GetVariableText(DecodeString(12032));
                 int count = 0;
                 int year = 0;
                 int month = 0;
                 int day = 0;
-                int yearIndex = IndexOfString(format, (string)LoadString(1208));
-                int monthIndex = IndexOfString(format, (string)LoadString(1214));
-                int dayIndex = IndexOfString(format, (string)LoadString(1220));
+                int yearIndex = IndexOfString(format, DecodeString(1208));
+                int monthIndex = IndexOfString(format, DecodeString(1214));
+                int dayIndex = IndexOfString(format, DecodeString(1220));
                 // A count that is not an integer leaves both dates unchanged.
                 if (!int.TryParse(countText, out count))
                 {
@@ -223,22 +223,22 @@ namespace caldeRa
                     int.TryParse((string)SubstringLength(startDate, dayIndex, 2), out day);
                     DateTime start = new DateTime(year, month, day);
 
-                    if (StringEquals(unit, (string)LoadString(1226)))
+                    if (StringEquals(unit, DecodeString(1226)))
                     {
                         // The range includes both ends, so 7 days from the 1st end on the 7th.
                         endDate = start.AddDays((double)(count - 1)).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1238)))
+                    else if (StringEquals(unit, DecodeString(1238)))
                     {
                         endDate = start.AddDays((double)(count * 7 - 1)).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1252)))
+                    else if (StringEquals(unit, DecodeString(1252)))
                     {
                         // Example: a start of Jan 1 with a count of 1 moves to Feb 1, then back
                         // one day to Jan 31.
                         endDate = start.AddMonths(count).AddDays(-1).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1268)))
+                    else if (StringEquals(unit, DecodeString(1268)))
                     {
                         int endYear = start.Year;
                         int startMonth = start.Month;
@@ -290,7 +290,7 @@ namespace caldeRa
                             endDate = new DateTime(endYear, 12, 31).ToString(format);
                         }
                     }
-                    else if (StringEquals(unit, (string)LoadString(1288)))
+                    else if (StringEquals(unit, DecodeString(1288)))
                     {
                         endDate = start.AddYears(count).AddDays(-1).ToString(format);
                     }
@@ -302,24 +302,24 @@ namespace caldeRa
                     int.TryParse((string)SubstringLength(endDate, dayIndex, 2), out day);
                     DateTime end = new DateTime(year, month, day);
 
-                    if (StringEquals(unit, (string)LoadString(1226)))
+                    if (StringEquals(unit, DecodeString(1226)))
                     {
                         // The range includes both ends, so 7 days back from the 7th start on the
                         // 1st.
                         startDate = end.AddDays((double)(-(count - 1))).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1238)))
+                    else if (StringEquals(unit, DecodeString(1238)))
                     {
                         startDate = end.AddDays((double)(-(count * 7) + 1)).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1252)))
+                    else if (StringEquals(unit, DecodeString(1252)))
                     {
                         // Steps forward one day before going back whole months, so a month-end
                         // date gives the first of a month. Example: Mar 31 becomes Apr 1, then Mar
                         // 1.
                         startDate = end.AddDays(1).AddMonths(-count).ToString(format);
                     }
-                    else if (StringEquals(unit, (string)LoadString(1268)))
+                    else if (StringEquals(unit, DecodeString(1268)))
                     {
                         int startYear = end.Year;
                         int endMonth = end.Month;
@@ -371,7 +371,7 @@ namespace caldeRa
                             startDate = new DateTime(startYear, 10, 1).ToString(format);
                         }
                     }
-                    else if (StringEquals(unit, (string)LoadString(1288)))
+                    else if (StringEquals(unit, DecodeString(1288)))
                     {
                         startDate = end.AddDays(1).AddYears(-count).ToString(format);
                     }

@@ -27,7 +27,7 @@ namespace caldeRa
 
             try
             {
-                data = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + (string)LoadString(12742);
+                data = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + GetString(12742);
 
                 attemptCount = 0;
                 lines = new List<List<string>>();
@@ -49,7 +49,7 @@ namespace caldeRa
                     {
                         // Each inner list is one line of the file. Column 0 holds the attribute
                         // key and columns 1 onward hold one field each.
-                        lines = ColumnTable.ReadCsv(data, (string)LoadString(1332), (string)LoadString(10862), false, false);
+                        lines = ColumnTable.ReadCsv(data, GetString(1332), GetString(10862), false, false);
 
                         // Fewer than 10 lines counts as a malformed export, as does a null result.
                         if ((lines == null) || (lines.Count() < 10))
@@ -105,77 +105,77 @@ namespace caldeRa
                     // Only the Id key is matched exactly; the others match on their ending. The
                     // first matching branch wins, so the order of these tests decides which
                     // attribute a key fills.
-                    if (key == (string)LoadString(12482))
+                    if (key == GetString(12482))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].HostName = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12624)))
+                    else if (key.EndsWith(GetString(12624)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].PagePath = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(10796)))
+                    else if (key.EndsWith(GetString(10796)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].QueryString = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12830)))
+                    else if (key.EndsWith(GetString(12830)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].Referrer = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12844)))
+                    else if (key.EndsWith(GetString(12844)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].Language = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12860)))
+                    else if (key.EndsWith(GetString(12860)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].ScreenResolution = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12876)))
+                    else if (key.EndsWith(GetString(12876)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].ColorDepth = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12902)))
+                    else if (key.EndsWith(GetString(12902)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].UserAgent = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12940)))
+                    else if (key.EndsWith(GetString(12940)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].Platform = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(12978)))
+                    else if (key.EndsWith(GetString(12978)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
                             hits[column - 1].Region = line[column];
                         }
                     }
-                    else if (key.EndsWith((string)LoadString(13014)))
+                    else if (key.EndsWith(GetString(13014)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
@@ -193,7 +193,7 @@ namespace caldeRa
                     {
                         string name = hits[column - 1].HostName;
                         // Drops the first three characters when the Id carries this prefix.
-                        if (name.StartsWith((string)LoadString(13064)))
+                        if (name.StartsWith(GetString(13064)))
                         {
                             name = name.Substring(3);
                         }
@@ -202,11 +202,11 @@ namespace caldeRa
 
                     // Entries in this category are moved to a fixed group and get a one-character
                     // marker appended to their name.
-                    if (hits[column - 1].Language == (string)LoadString(13074))
+                    if (hits[column - 1].Language == GetString(13074))
                     {
-                        hits[column - 1].Referrer = (string)LoadString(13098);
+                        hits[column - 1].Referrer = GetString(13098);
                         HitDetails marked = hits[column - 1];
-                        marked.ScreenResolution = marked.ScreenResolution + (string)LoadString(654);
+                        marked.ScreenResolution = marked.ScreenResolution + GetString(654);
                     }
 
                     if (columns.Contains(hits[column - 1].ScreenResolution))
@@ -220,9 +220,9 @@ namespace caldeRa
                             // marker is the last single character. Example: a marked name "Sales"
                             // plus marker, with "Sales" plus marker already taken, becomes
                             // "Sales2" plus marker.
-                            if (candidate.EndsWith((string)LoadString(654)))
+                            if (candidate.EndsWith(GetString(654)))
                             {
-                                candidate = hits[column - 1].ScreenResolution.Substring(0, hits[column - 1].ScreenResolution.Length - 1) + suffix.ToString() + (string)LoadString(654);
+                                candidate = hits[column - 1].ScreenResolution.Substring(0, hits[column - 1].ScreenResolution.Length - 1) + suffix.ToString() + GetString(654);
                             }
                             else
                             {
@@ -274,22 +274,22 @@ namespace caldeRa
                                 {
                                     if (number < 10)
                                     {
-                                        numberText = (string)LoadString(13126) + numberText;
+                                        numberText = GetString(13126) + numberText;
                                     }
                                     else if (number < 100)
                                     {
-                                        numberText = (string)LoadString(13134) + numberText;
+                                        numberText = GetString(13134) + numberText;
                                     }
                                 }
                                 else if (number < 10)
                                 {
-                                    numberText = (string)LoadString(13134) + numberText;
+                                    numberText = GetString(13134) + numberText;
                                 }
 
                                 HitDetails copy = new HitDetails();
                                 // The Id always uses the plain number, while the name and
                                 // description use the prefixed form.
-                                copy.HostName = source.HostName.Replace((string)LoadString(13140), number.ToString());
+                                copy.HostName = source.HostName.Replace(GetString(13140), number.ToString());
                                 copy.PagePath = source.PagePath;
                                 copy.QueryString = source.QueryString;
                                 copy.Referrer = source.Referrer;
@@ -299,24 +299,24 @@ namespace caldeRa
                                 {
                                     copy.ScreenResolution = copy.HostName;
                                 }
-                                else if (source.ScreenResolution.Contains((string)LoadString(13140)))
+                                else if (source.ScreenResolution.Contains(GetString(13140)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13140), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13140), numberText);
                                 }
-                                else if (source.ScreenResolution.Contains((string)LoadString(13148)))
+                                else if (source.ScreenResolution.Contains(GetString(13148)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13148), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13148), numberText);
                                 }
-                                else if (source.ScreenResolution.Contains((string)LoadString(13156)))
+                                else if (source.ScreenResolution.Contains(GetString(13156)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace((string)LoadString(13156), numberText);
+                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13156), numberText);
                                 }
                                 else
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution + (string)LoadString(608) + numberText;
+                                    copy.ScreenResolution = source.ScreenResolution + GetString(608) + numberText;
                                 }
 
-                                copy.ColorDepth = source.ColorDepth.Replace((string)LoadString(13140), numberText);
+                                copy.ColorDepth = source.ColorDepth.Replace(GetString(13140), numberText);
                                 copy.UserAgent = source.UserAgent;
                                 hits.Add(copy);
                             }
@@ -345,11 +345,11 @@ namespace caldeRa
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (!IsLoggedIn && hits[index - 1].Referrer.StartsWith((string)LoadString(13162)))
+                    else if (!IsLoggedIn && hits[index - 1].Referrer.StartsWith(GetString(13162)))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (hits[index - 1].Platform == (string)LoadString(13188))
+                    else if (hits[index - 1].Platform == GetString(13188))
                     {
                         hits.RemoveAt(index - 1);
                     }
@@ -366,14 +366,14 @@ namespace caldeRa
 
             foreach (HitDetails hit in hits)
             {
-                if (hit.HostName == (string)LoadString(13194))
+                if (hit.HostName == GetString(13194))
                 {
-                    if (hit.Language == (string)LoadString(13074))
+                    if (hit.Language == GetString(13074))
                     {
                         FoundMatch = true;
                     }
                 }
-                else if (hit.HostName == (string)LoadString(13228))
+                else if (hit.HostName == GetString(13228))
                 {
                     alreadyPresent = true;
                 }
@@ -385,13 +385,13 @@ namespace caldeRa
             if (FoundMatch && !alreadyPresent)
             {
                 extraHit = new HitDetails();
-                extraHit.HostName = (string)LoadString(13228);
-                extraHit.PagePath = (string)LoadString(13280);
-                extraHit.QueryString = (string)LoadString(13296);
-                extraHit.Referrer = (string)LoadString(13314);
-                extraHit.Language = (string)LoadString(13346);
-                extraHit.ScreenResolution = (string)LoadString(13362);
-                extraHit.ColorDepth = (string)LoadString(13392);
+                extraHit.HostName = GetString(13228);
+                extraHit.PagePath = GetString(13280);
+                extraHit.QueryString = GetString(13296);
+                extraHit.Referrer = GetString(13314);
+                extraHit.Language = GetString(13346);
+                extraHit.ScreenResolution = GetString(13362);
+                extraHit.ColorDepth = GetString(13392);
                 hits.Add(extraHit);
             }
 

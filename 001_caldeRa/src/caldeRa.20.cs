@@ -266,10 +266,10 @@ namespace caldeRa
         private void FillRows()
         {
             Rows.Clear();
-            string path = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + "-rows" + (string)LoadString(12742);
+            string path = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + "-rows" + GetString(12742);
             if (!File.Exists(path))
                 return;
-            foreach (List<string> line in ColumnTable.ReadCsv(path, (string)LoadString(1332), (string)LoadString(10862), false, false))
+            foreach (List<string> line in ColumnTable.ReadCsv(path, GetString(1332), GetString(10862), false, false))
             {
                 if (line.Count > 0)
                     Rows.Add(line);

@@ -152,9 +152,9 @@ namespace caldeRa
 
    private string FormatWeekDate(string format)
    {
-    string text = GetVariableText((string)LoadString(660));
-    string period = GetVariableText((string)LoadString(682));
-    string cell = GetFormattedVariableText((string)LoadString(700), format);
+    string text = GetVariableText(DecodeString(660));
+    string period = GetVariableText(DecodeString(682));
+    string cell = GetFormattedVariableText(DecodeString(700), format);
 
     if (!String.IsNullOrEmpty(text))
     {
@@ -167,22 +167,22 @@ namespace caldeRa
      DateTime dtPeriod;
      int offset;
 
-     if (String.Equals(period, (string)LoadString(714), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(714), StringComparison.Ordinal))
      {
       return dt.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(728), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(728), StringComparison.Ordinal))
      {
       dtPeriod = dt.AddDays(-1);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(750), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(750), StringComparison.Ordinal))
      {
       offset = 0 - (int)dt.DayOfWeek;
       dtPeriod = dt.AddDays(offset);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(772), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(772), StringComparison.Ordinal))
      {
       offset = 1 - (int)dt.DayOfWeek;
       if (offset > 0)
@@ -192,13 +192,13 @@ namespace caldeRa
       dtPeriod = dt.AddDays(offset);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(800), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(800), StringComparison.Ordinal))
      {
       offset = 1 - dt.Day;
       dtPeriod = dt.AddDays(offset);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(824), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(824), StringComparison.Ordinal))
      {
       if (dt.Month < 4)
       {
@@ -218,18 +218,18 @@ namespace caldeRa
       }
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(852), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(852), StringComparison.Ordinal))
      {
       dtPeriod = new System.DateTime(dt.Year, 1, 1);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(874), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(874), StringComparison.Ordinal))
      {
       offset = 0 - (int)dt.DayOfWeek;
       dtPeriod = dt.AddDays(offset - 7);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(896), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(896), StringComparison.Ordinal))
      {
       offset = 1 - (int)dt.DayOfWeek;
       if (offset > 0)
@@ -239,14 +239,14 @@ namespace caldeRa
       dtPeriod = dt.AddDays(offset - 7);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(924), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(924), StringComparison.Ordinal))
      {
       offset = 1 - dt.Day;
       dtPeriod = dt.AddDays(offset);
       dtPeriod = dtPeriod.AddMonths(-1);
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(948), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(948), StringComparison.Ordinal))
      {
       if (dt.Month < 4)
       {
@@ -266,7 +266,7 @@ namespace caldeRa
       }
       return dtPeriod.ToString(format);
      }
-     if (String.Equals(period, (string)LoadString(976), StringComparison.Ordinal))
+     if (String.Equals(period, DecodeString(976), StringComparison.Ordinal))
      {
       dtPeriod = new System.DateTime(dt.Year - 1, 1, 1);
       return dtPeriod.ToString(format);
@@ -278,12 +278,12 @@ namespace caldeRa
     {
      return "";
     }
-    if (!cell.StartsWith((string)LoadString(462)))
+    if (!cell.StartsWith(DecodeString(462)))
     {
      return cell;
     }
 
-    string value = ReadSheetCellText(cell, (string)LoadString(542));
+    string value = ReadSheetCellText(cell, DecodeString(542));
     if (value != null)
     {
      return value;

@@ -36,11 +36,11 @@ namespace caldeRa
             // Only two specific values are written; any other stored value is left out. Unlike the
             // other appenders, this one separates entries with a literal comma rather than
             // GetString(1332).
-            if (value == (string)LoadString(596) || value == (string)LoadString(1338)) {
+            if (value == GetString(596) || value == GetString(1338)) {
                 if (builder.Length > 0) {
                     builder.Append(',');
                 }
-                builder.Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1358)).Append(value);
+                builder.Append(GetString(1352)).Append(key).Append(GetString(1358)).Append(value);
             }
             return builder;
         }
@@ -70,9 +70,9 @@ namespace caldeRa
             // The separator is written only when earlier entries exist, so the first entry never
             // starts with one.
             if (builder.Length > 0) {
-                builder.Append((string)LoadString(1332));
+                builder.Append(GetString(1332));
             }
-            builder.Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1358)).Append(number);
+            builder.Append(GetString(1352)).Append(key).Append(GetString(1358)).Append(number);
             return builder;
         }
         
@@ -92,11 +92,11 @@ namespace caldeRa
                 return builder;
             }
             if (builder.Length > 0) {
-                builder.Append((string)LoadString(1332));
+                builder.Append(GetString(1332));
             }
             // Both the key and the value are wrapped in the same string, with GetString(480)
             // placed between them.
-            builder.Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1352)).Append((string)LoadString(480)).Append((string)LoadString(1352)).Append(value).Append((string)LoadString(1352));
+            builder.Append(GetString(1352)).Append(key).Append(GetString(1352)).Append(GetString(480)).Append(GetString(1352)).Append(value).Append(GetString(1352));
             return builder;
         }
         
@@ -116,11 +116,11 @@ namespace caldeRa
                 return builder;
             }
             if (builder.Length > 0) {
-                builder.Append((string)LoadString(1332));
+                builder.Append(GetString(1332));
             }
             // The key and value are wrapped in the same quote-like string and enclosed by the
             // outer pair GetString(518) and GetString(524).
-            builder.Append((string)LoadString(518)).Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1366)).Append(value).Append((string)LoadString(1352)).Append((string)LoadString(524));
+            builder.Append(GetString(518)).Append(GetString(1352)).Append(key).Append(GetString(1366)).Append(value).Append(GetString(1352)).Append(GetString(524));
             return builder;
         }
         
@@ -150,9 +150,9 @@ namespace caldeRa
                 return builder;
             }
             if (builder.Length > 0) {
-                builder.Append((string)LoadString(1332));
+                builder.Append(GetString(1332));
             }
-            builder.Append((string)LoadString(1352)).Append(name).Append((string)LoadString(1366)).Append(value).Append((string)LoadString(1352));
+            builder.Append(GetString(1352)).Append(name).Append(GetString(1366)).Append(value).Append(GetString(1352));
             return builder;
         }
         
@@ -183,28 +183,28 @@ namespace caldeRa
                     if (values.Length > 0) {
                         values.Append(',');
                     }
-                    values.Append((string)LoadString(1352)).Append(item).Append((string)LoadString(1352));
+                    values.Append(GetString(1352)).Append(item).Append(GetString(1352));
                 }
                 // The separator and brackets are still written when every item was skipped, which
                 // gives an empty sequence rather than no entry.
                 if (builder.Length > 0) {
-                    builder.Append((string)LoadString(1332));
+                    builder.Append(GetString(1332));
                 }
                 // The key is written as the label, not name. Name only decides whether the label
                 // is written; with an empty name the bare sequence is appended.
                 if (!string.IsNullOrEmpty(name)) {
-                    builder.Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1352)).Append((string)LoadString(480));
+                    builder.Append(GetString(1352)).Append(key).Append(GetString(1352)).Append(GetString(480));
                 }
-                builder.Append((string)LoadString(506)).Append(values).Append((string)LoadString(512));
+                builder.Append(GetString(506)).Append(values).Append(GetString(512));
             }
             else if (_variables[key].GetType() == typeof(string)) {
                 if (builder.Length > 0) {
-                    builder.Append((string)LoadString(1332));
+                    builder.Append(GetString(1332));
                 }
                 if (!string.IsNullOrEmpty(name)) {
-                    builder.Append((string)LoadString(1352)).Append(key).Append((string)LoadString(1352)).Append((string)LoadString(480));
+                    builder.Append(GetString(1352)).Append(key).Append(GetString(1352)).Append(GetString(480));
                 }
-                builder.Append((string)LoadString(506)).Append((string)LoadString(1352)).Append(((string)(_variables[key]))).Append((string)LoadString(1352)).Append((string)LoadString(512));
+                builder.Append(GetString(506)).Append(GetString(1352)).Append(((string)(_variables[key]))).Append(GetString(1352)).Append(GetString(512));
             }
             return builder;
         }
