@@ -114,4 +114,25 @@ public class SharesTests
         Assert.Equal(3, connector.sheetColumns["Sheet1"].GetRowCount());
         Assert.Equal(new double?[] { 1, null, 3 }, ((Dictionary<int, double?[]>)objects[3])[1]);
     }
+
+    [Fact]
+    public void MergingKeepsANumberColumnTypedWhenTheOtherTableHasItBlank()
+    {
+        var connector = NewConnector();
+        connector.AddSheetNumericColumn("Sheet1", "Count", new double?[] { 1, 2 });
+        var other = new DataTable(new object[,] { { "Count", "Name" }, { null, "a" } }, true);
+        var merged = (DataTable)caldeRa.caldeRa.MergeGrid(connector.sheetColumns["Sheet1"], other);
+        Assert.Equal(new double?[] { 1, 2, null }, merged.GetNumbers(0));
+        Assert.Equal(0, other.ColumnKinds[0]);
+    }
+
+    [Fact]
+    public void MergingIntoATableOfBlankColumnsTakesTheOtherTablesRows()
+    {
+        var connector = NewConnector();
+        connector.AddSheetNumericColumn("Sheet1", "Count", new double?[] { 5, 6 });
+        var blank = new DataTable(new object[,] { { "Count" }, { null } }, true);
+        var merged = (DataTable)caldeRa.caldeRa.MergeGrid(blank, connector.sheetColumns["Sheet1"]);
+        Assert.Equal(new double?[] { 5, 6 }, merged.GetNumbers(0));
+    }
 }

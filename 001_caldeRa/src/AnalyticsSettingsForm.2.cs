@@ -72,7 +72,7 @@ namespace caldeRa
 
         private void DrawTabItem(object sender, DrawItemEventArgs e) {
             Graphics graphics = e.Graphics;
-            Brush textBrush = new SolidBrush(Color.Black);
+            using Brush textBrush = new SolidBrush(Color.Black);
             TabPage tabPage = tabControl.TabPages[e.Index];
             Rectangle tabBounds = tabControl.GetTabRect(e.Index);
             // State is compared to Selected exactly, so a selected tab that also carries other
@@ -82,13 +82,13 @@ namespace caldeRa
             } else {
                 graphics.FillRectangle(Brushes.White, e.Bounds);
             }
-            Font font = new Font("Segoe UI", 13f, FontStyle.Regular, GraphicsUnit.Pixel);
-            StringFormat format = new StringFormat();
+            using Font font = new Font("Segoe UI", 13f, FontStyle.Regular, GraphicsUnit.Pixel);
+            using StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             // The text is centred in the rectangle from GetTabRect, while the background is filled
             // over e.Bounds.
-            graphics.DrawString(tabPage.Text, font, textBrush, tabBounds, new StringFormat(format));
+            graphics.DrawString(tabPage.Text, font, textBrush, tabBounds, format);
         }
 
         /// <summary>

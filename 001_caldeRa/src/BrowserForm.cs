@@ -116,8 +116,9 @@ namespace caldeRa
 
         internal static object ToLowerText(object b)
         {
-            // The current culture is used for lower-casing.
-            return ((string)b).ToLower();
+            // The invariant culture is used for lower-casing, so the URL is the same on every
+            // machine.
+            return ((string)b).ToLowerInvariant();
         }
 
         internal static object ConcatStrings(object b, object c)

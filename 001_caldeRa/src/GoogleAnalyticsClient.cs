@@ -59,7 +59,9 @@ namespace caldeRa {
             SetCredentials(GetProxy(postRequest), GetDefaultCredentials());
             // The body is written before the response is requested, since the request cannot be
             // sent without it.
-            WriteBytes(GetRequestStream2(postRequest), bytes, 0, bytes.Length);
+            using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(postRequest)) {
+                WriteBytes(requestStream, bytes, 0, bytes.Length);
+            }
             try {
                 System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(postRequest)));
                 try {
@@ -95,7 +97,9 @@ namespace caldeRa {
             request.ContentLength = bytes.Length;
             request.Proxy = System.Net.WebRequest.GetSystemWebProxy();
             request.Proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
-            request.GetRequestStream().Write(bytes, 0, bytes.Length);
+            using (System.IO.Stream requestStream = request.GetRequestStream()) {
+                requestStream.Write(bytes, 0, bytes.Length);
+            }
             try {
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(((System.Net.HttpWebResponse)request.GetResponse()).GetResponseStream())) {
                     string line;
@@ -140,13 +144,16 @@ namespace caldeRa {
                 // Only the body-carrying methods write to the request stream; writing to a GET
                 // request would throw.
                 if (bytes != null) {
-                    WriteBytes(GetRequestStream2(request), bytes, 0, bytes.Length);
+                    using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(request)) {
+                        WriteBytes(requestStream, bytes, 0, bytes.Length);
+                    }
                 }
                 System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)GetResponse2(request);
                 statusCode = (int)GetStatusCode(response);
                 // Any status above 204 that still arrives as a normal response is reported through
                 // the status table rather than read as a body.
                 if (statusCode > 204) {
+                    DisposeObject(response);
                     return (string)Concatenate(StringById(36382), DescribeStatus(statusCode));
                 }
                 System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2(response));
@@ -189,7 +196,7 @@ namespace caldeRa {
                 }
                 // If every JSON field was absent, the result falls back to a message carrying the
                 // numeric status code.
-                if (IsNullOrEmpty(result)) {
+                if (IsNullOrEmpty(secondDetail) && IsNullOrEmpty(leadValue) && IsNullOrEmpty(fallbackValue)) {
                     result = (string)Concatenate(StringById(36636), statusCode.ToString());
                 }
             }
@@ -209,7 +216,9 @@ namespace caldeRa {
             SetProxy(request, GetSystemProxy());
             SetCredentials(GetProxy(request), GetDefaultCredentials());
             try {
-                WriteBytes(GetRequestStream2(request), bytes, 0, bytes.Length);
+                using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(request)) {
+                    WriteBytes(requestStream, bytes, 0, bytes.Length);
+                }
                 System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(request)));
                 try {
                     result = (string)ReadToEnd2(reader);
@@ -316,7 +325,7 @@ namespace caldeRa {
                             WriteChar(bytes, '%', e);
                         }
                     } else if ((value = ParseHexAtIndex(s, index + 1, 2)) != -1) {
-                        WriteChar(bytes, (char)value, e);
+                        AddToList(bytes, (byte)value);
                         // Skips the two hex digits, so "%41" consumes three characters and yields
                         // the byte 0x41.
                         index += 2;
@@ -336,9 +345,9 @@ namespace caldeRa {
         }
 
         private static void AppendCharBytes(object buf, char ch, object e) {
-            // Characters up to 255 are stored as a single raw byte, which is what lets "%XX"
-            // escapes rebuild multi-byte sequences; only wider characters go through the encoding.
-            if (ch <= 255) {
+            // ASCII characters are stored as a single raw byte; any other character goes through
+            // the encoding, while "%XX" escapes add their byte directly.
+            if (ch <= 127) {
                 AddToList(buf, (byte)ch);
                 return;
             }

@@ -459,6 +459,9 @@ namespace galneLorSocialSharesFree
             // For example, 3 rows here and 2 in the other give 5 rows; the other's rows land at
             // indexes 3 and 4 of every merged column.
             int totalRowCount = this.rowCount + otherRowCount;
+            // Set here as well, since blank columns alone leave the result's row count at 0 and
+            // the retyping below checks every array against it.
+            result.rowCount = totalRowCount;
             // Copy this table's columns first so that column indexes in the result equal the
             // indexes here; the caption lookup below relies on that.
             for (int column = 0; column < this.columnCount; column++)
@@ -519,7 +522,9 @@ namespace galneLorSocialSharesFree
                         continue;
                     }
 
-                    if (kind == this.ColumnKinds[column])
+                    // A blank column of the other table has no rows to copy, so it joins the
+                    // matched column whatever its type.
+                    if (kind == this.ColumnKinds[column] || kind == 0)
                     {
                         target = column;
                         break;

@@ -113,6 +113,7 @@ namespace galneLorSocialSharesFree
                     // the body is read.
                     if ((code > 204))
                     {
+                        response.Close();
                         return StringTable.eHJNYN113(1410) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
@@ -155,12 +156,15 @@ namespace galneLorSocialSharesFree
                 {
                     // ContentLength has to be set before the request stream is opened; GetResponse
                     // then sends the written bytes.
-                    Stream newStream = request.GetRequestStream();
-                    newStream.Write(data, 0, data.Length);
+                    using (Stream newStream = request.GetRequestStream())
+                    {
+                        newStream.Write(data, 0, data.Length);
+                    }
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     code = (int)response.StatusCode;
                     if ((code > 204))
                     {
+                        response.Close();
                         return StringTable.eHJNYN113(1522) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
@@ -192,12 +196,15 @@ namespace galneLorSocialSharesFree
                 request.ContentLength = (long)data.Length;
                 try
                 {
-                    Stream dataStream = request.GetRequestStream();
-                    dataStream.Write(data, 0, data.Length);
+                    using (Stream dataStream = request.GetRequestStream())
+                    {
+                        dataStream.Write(data, 0, data.Length);
+                    }
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     code = (int)response.StatusCode;
                     if ((code > 204))
                     {
+                        response.Close();
                         return StringTable.eHJNYN113(1632) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
@@ -229,6 +236,7 @@ namespace galneLorSocialSharesFree
                     code = (int)response.StatusCode;
                     if ((code > 204))
                     {
+                        response.Close();
                         return StringTable.eHJNYN113(1714) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());

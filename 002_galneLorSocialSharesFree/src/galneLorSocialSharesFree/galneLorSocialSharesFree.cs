@@ -168,7 +168,7 @@ namespace galneLorSocialSharesFree
                 // prefixed entries.
                 PruneVariables();
 
-                ShareOptionsForm form = new ShareOptionsForm(this, urls);
+                using ShareOptionsForm form = new ShareOptionsForm(this, urls);
                 form.SetProMode(IsProMode);
 
                 // Only OK yields a function; Cancel, close or any exception inside returns null,
