@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using ExcelDna.Integration;
 using Xunit;
@@ -93,9 +95,10 @@ public class EngineTests : IDisposable
         sheet.SetCell(4, 2, 12.5);
         var c = NewConnector();
         // A variable "[x]" is the key with its first character (the prefix) swapped for brackets.
-        string reference = Connector.CommentPrefix + "ref", list = Connector.CommentPrefix + "list";
+        string reference = Connector.CommentPrefix + "ref", list = Connector.CommentPrefix + "list", empty = Connector.CommentPrefix + "empty";
         c._variables[reference] = "Data.B3";
         c._variables[list] = new List<string> { "first", "second" };
+        c._variables[empty] = new List<string>();
         Assert.Equal("text", c.ReadSheetCellText("Data.B2", "yyyy"));
         Assert.Equal("2024-05", c.ReadSheetCellText("[" + reference.Substring(1) + "]", "yyyy-MM"));
         Assert.Equal(12.5.ToString(), c.ReadSheetCellText("=[Data].B4!x", ""));
@@ -103,6 +106,7 @@ public class EngineTests : IDisposable
         Assert.Equal("", c.ReadSheetCellText("Data.A1:B4", ""));
         Assert.Equal("Other.B2", c.ReadSheetCellText("Other.B2", ""));
         Assert.Equal("plain", c.ReadSheetCellText("plain", ""));
+        Assert.Equal("", c.ReadSheetCellText("[" + empty.Substring(1) + "]", ""));
         Assert.Equal("first", c.ResolveVariable("[" + list.Substring(1) + "]"));
         Assert.Equal("[unknown]", c.ResolveVariable("[unknown]"));
     }
@@ -135,6 +139,28 @@ public class EngineTests : IDisposable
         Assert.Equal(end, Call(c, (string)set[4], "yyyy-MM-dd"));
     }
 
+    [Fact]
+    public void StartDatesKeepTheirDayEastOfUtc()
+    {
+        // At UTC+9 local midnight falls on the previous day in UTC; "<string852>" is this year.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            var c = NewConnector();
+            c._variables["<string682>"] = "<string852>";
+            Assert.Equal(DateTime.Today.Year + "-01-01", Call(c, "ResolveDateRange", "yyyy-MM-dd"));
+            c._variables["<string660>"] = "2024-05-06";
+            Assert.Equal("2024-05-06", Call(c, "ResolveDateRange", "yyyy-MM-dd"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
     [Theory]
     [InlineData("FormatWeekDate", 660, 682, 700)]
     [InlineData("FormatPeriodDate", 11614, 11678, 11738)]
@@ -152,6 +178,32 @@ public class EngineTests : IDisposable
         Assert.Equal("", Call(c, method, "yyyy"));
         c._variables["<string" + fixedKey + ">"] = "2010-10-10";
         Assert.Equal("2010-10-10", Call(c, method, "yyyy"));
+    }
+
+    [Fact]
+    public void SavedDatePickersKeepYearMonthAndDay()
+    {
+        var c = NewConnector();
+        var date = new DateTime(2024, 5, 6);
+        c.AddDateValue("d", new DateTimePicker { Value = date });
+        c.AddDateValueIfChecked("e", new CheckBox { Checked = true }, new DateTimePicker { Value = date });
+        Assert.Equal(new[] { "$d=\"2024-05-06", "$e=\"2024-05-06" }, c.Columns2);
+    }
+
+    [Fact]
+    public void QueryPartsSkipMissingAndEmptyValues()
+    {
+        var c = NewConnector();
+        c._variables["none"] = new List<string>();
+        c._variables["names"] = new List<string> { "a", "b" };
+        c._variables["values"] = new List<string> { "1" };
+        c._variables["list"] = new List<string> { "x", "", "y" };
+        Assert.Empty((NameValueCollection)Call(c, "AddToNameValues", new NameValueCollection(), "none"));
+        var items = (List<StringBuilder>)Call(c, "AppendPairValues", new List<StringBuilder>(), "names", "values");
+        Assert.Equal("filters02=a==1;", Assert.Single(items).ToString());
+        var json = typeof(Connector).GetMethod("AppendVariable", BindingFlags.NonPublic | BindingFlags.Instance, null,
+            new[] { typeof(StringBuilder), typeof(string), typeof(string) }, null).Invoke(c, new object[] { new StringBuilder(), "list", "" });
+        Assert.Equal("[\"x\",\"y\"]", json.ToString());
     }
 
     [Fact]

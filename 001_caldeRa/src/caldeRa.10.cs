@@ -5,7 +5,7 @@ namespace caldeRa
     public partial class caldeRa
     {
         /// <summary>
-        /// Resolves the start date of the requested period, converted to UTC and formatted.
+        /// Resolves the start date of the requested period, formatted.
         /// </summary>
         private string ResolveDateRange(string format)
         {
@@ -22,9 +22,8 @@ namespace caldeRa
                 {
                     parsedStart = DateTime.Now;
                 }
-                // Marking the parsed value as local makes the UTC conversion shift it by the
-                // machine's offset instead of leaving it unchanged.
-                return DateTime.SpecifyKind(parsedStart, DateTimeKind.Local).ToUniversalTime().ToString(format);
+                // The parsed value stays in local time, like the end date, so a date keeps its day.
+                return DateTime.SpecifyKind(parsedStart, DateTimeKind.Local).ToString(format);
             }
 
             if (!string.IsNullOrEmpty(fallbackDateText))
@@ -34,7 +33,7 @@ namespace caldeRa
                 {
                     parsedFallback = DateTime.Now;
                 }
-                return DateTime.SpecifyKind(parsedFallback, DateTimeKind.Local).ToUniversalTime().ToString(format);
+                return DateTime.SpecifyKind(parsedFallback, DateTimeKind.Local).ToString(format);
             }
 
             if (string.IsNullOrEmpty(keyword))
@@ -42,8 +41,7 @@ namespace caldeRa
                 return string.Empty;
             }
 
-            // Marking today as local keeps the UTC conversion at the end consistent for every
-            // keyword branch.
+            // Every keyword branch works from today in local time.
             DateTime today = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Local);
             DateTime result;
 
@@ -173,11 +171,8 @@ namespace caldeRa
                 return string.Empty;
             }
 
-            // Branches built from today keep the Local kind through AddDays, while those built
-            // with new DateTime are Unspecified, and ToUniversalTime treats both as local. At
-            // UTC+2, local midnight on 1 January becomes 31 December 22:00 UTC, so the formatted
-            // date can fall on the previous day.
-            result = result.ToUniversalTime();
+            // The start date stays in local time, like the end date: converting local midnight
+            // to UTC would put it on the previous day east of UTC.
             return result.ToString(format);
         }
 

@@ -253,7 +253,7 @@ namespace caldeRa
           break;
         }
 
-        while (_variables[key].GetType() == typeof(List<string>))
+        while (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
         {
           value2 = ((List<string>)_variables[key])[0];
 
@@ -457,7 +457,7 @@ namespace caldeRa
             List<string> li = (List<string>)_variables[nameKey];
             List<string> li2 = (List<string>)_variables[valueKey];
 
-            for (int i = 0; i < li.Count; i++)
+            for (int i = 0; i < li.Count && i < li2.Count; i++)
             {
               // Positions where either the name or the value is null or empty are skipped.
               while (!string.IsNullOrEmpty(li[i]) && !string.IsNullOrEmpty(li2[i]))

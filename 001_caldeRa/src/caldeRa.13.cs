@@ -27,16 +27,16 @@ namespace caldeRa
                 builder = new StringBuilder();
                 foreach (string current in list)
                 {
-                    if (builder.Length > 0)
+                    // An empty item adds nothing, not even a comma.
+                    if (builder.Length > 0 && !string.IsNullOrEmpty(current))
                     {
                         builder.Append(",");
                     }
                     if (!string.IsNullOrEmpty(current))
                     {
-                        // Items are written unescaped, so a quote inside a value passes straight
-                        // into the JSON text.
+                        // Backslashes and quotes inside a value are escaped for the JSON text.
                         builder.Append("\"");
-                        builder.Append(current);
+                        builder.Append(current.Replace("\\", "\\\\").Replace("\"", "\\\""));
                         builder.Append("\"");
                     }
                 }
@@ -70,7 +70,7 @@ namespace caldeRa
                 }
                 json.Append("[");
                 json.Append("\"");
-                json.Append((string) this._variables[key]);
+                json.Append(((string) this._variables[key]).Replace("\\", "\\\\").Replace("\"", "\\\""));
                 json.Append("\"");
                 json.Append("]");
             }

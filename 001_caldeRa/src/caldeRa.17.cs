@@ -50,7 +50,7 @@ namespace caldeRa
                             if (!string.IsNullOrEmpty(token))
                             {
                                 ClientId2 = token;
-                                CookieTimestamp = waitUntil.ToString(LiteralTable.StringResources.GetString(12106));
+                                CookieTimestamp = waitUntil.ToString(LiteralTable.StringResources.GetString(12106), CultureInfo.InvariantCulture);
                                 SetValue(AccountId, ClientId2);
                                 SetValue(AccountId + LiteralTable.StringResources.GetString(1726), CookieTimestamp);
                             }

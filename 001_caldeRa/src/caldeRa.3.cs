@@ -21,7 +21,8 @@ namespace caldeRa
         {
             if (string.IsNullOrEmpty(reference)) { return string.Empty; }
 
-            var tmpPath = ResolveVariable(reference);
+            // A variable holding an empty list resolves to null, which reads as empty text.
+            var tmpPath = ResolveVariable(reference) ?? string.Empty;
             // Only the first dot splits the reference, so "Data.B2" gives sheet "Data" and cell
             // "B2", and any later dots stay in the cell part.
             int separatorIndex = tmpPath.IndexOf(".");

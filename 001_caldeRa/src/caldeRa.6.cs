@@ -46,9 +46,8 @@ namespace caldeRa
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddDateValue(string name, DateTimePicker tb)
     {
-      // Nothing in the custom format string is a known standard specifier, so these characters go
-      // into the saved value as they are written rather than as date parts.
-      Columns2.Add("$"+name+"=\""+ tb.Value.ToString("YYDDMM"));
+      // Saved as yyyy-MM-dd, the layout ApplyToControls reads a date picker back from.
+      Columns2.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -95,7 +94,7 @@ namespace caldeRa
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddDateValueIfChecked(string name, CheckBox cb, DateTimePicker tb)
     {
-      if (cb.Checked) Columns2.Add("$"+name+"=\""+ tb.Value.ToString("YYDDMM"));
+      if (cb.Checked) Columns2.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
