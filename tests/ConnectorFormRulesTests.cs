@@ -122,6 +122,31 @@ public class ConnectorFormRulesTests
     }
 
     [Fact]
+    public void ClearGivesTheRemovedFieldsCandidatesBack()
+    {
+        // Two field sets that can be combined: adding m1 rules out d2 until m1 is gone again.
+        string rows = AppDomain.CurrentDomain.BaseDirectory + S(34058) + "-rows" + S(12742);
+        File.WriteAllText(rows, "m1" + S(1332) + "d1\nd2" + S(1332) + "m2\n");
+        var fields = new[] { Hit("m1", "Metric"), Hit("d2", S(13280)) };
+        int whileAdded = 0, afterClear = 0;
+        try
+        {
+            Open(fields, form =>
+            {
+                Offer(form, fields.Take(1));
+                DialogDriver.Click(form, "addFieldsButton");
+                var connector = Field<Connector>(form, "connector");
+                whileAdded = connector.FindCandidateIndex("d2");
+                DialogDriver.Click(form, "clearFieldsButton");
+                afterClear = connector.FindCandidateIndex("d2");
+            });
+        }
+        finally { File.Delete(rows); }
+        Assert.Equal(-1, whileAdded);
+        Assert.Equal(1, afterClear);
+    }
+
+    [Fact]
     public void TheFieldListShowsTheChosenGroupNarrowedByTextAndKind()
     {
         var fields = new[]
@@ -147,6 +172,40 @@ public class ConnectorFormRulesTests
         Assert.Equal(new[] { "ga:city", "ga:country", "ga:users" }, group);
         Assert.Equal(new[] { "ga:city" }, text);
         Assert.Equal(new[] { "ga:users" }, kind);
+    }
+
+    [Fact]
+    public void TwoFieldsWithTheSameLabelShareOneLine()
+    {
+        var fields = new[] { Hit("ga:x", S(13280)), Hit("GA:X", S(13280)) };
+        string[] listed = null;
+        Open(fields, form =>
+        {
+            var groups = Field<ComboBox>(form, "firstCounter");
+            groups.Items.Add("G1");
+            groups.SelectedIndex = groups.Items.Count - 1;
+            listed = Keys(Field<ListBox>(form, "resultTarget"));
+        });
+        Assert.Equal(new[] { "GA:X" }, listed);
+    }
+
+    [Fact]
+    public void ChoosingTheNoteLinesAtTheEndOfTheAccountListKeepsTheAccount()
+    {
+        string account = null;
+        int selected = -1, last = 0;
+        Open(new HitDetails[0], form =>
+        {
+            // Filtering refreshes the account list: no accounts here, only its three closing lines.
+            Field<TextBox>(form, "configuration").Text = "x";
+            var list = Field<ListBox>(form, "counter");
+            last = list.Items.Count - 1;
+            list.SelectedIndex = last - 2;
+            selected = list.SelectedIndex;
+            account = Field<string>(form, "accountSettings");
+        });
+        Assert.Equal(last, selected);
+        Assert.Equal("", account);
     }
 
     [Fact]

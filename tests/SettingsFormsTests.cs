@@ -89,6 +89,26 @@ public class SettingsFormsTests
     }
 
     [Fact]
+    public void TheActiveConnectionCanBeChosenAgainInANewDialog()
+    {
+        var connector = NewConnector();
+        AddConnections(connector, "alpha", "beta");
+        bool deleteEnabled = false;
+        Accounts(connector, form =>
+        {
+            Field<ListBox>(form, "connectionListBox").SelectedItem = "alpha";
+            form.Close();
+        });
+        Accounts(connector, form =>
+        {
+            Field<ListBox>(form, "connectionListBox").SelectedItem = "alpha";
+            deleteEnabled = Field<Button>(form, "deleteButton").Enabled;
+            form.Close();
+        });
+        Assert.True(deleteEnabled);
+    }
+
+    [Fact]
     public void OkReturnsTheFiveFunctionLinesOfSetResult()
     {
         var connector = NewConnector();
@@ -126,12 +146,12 @@ public class SettingsFormsTests
         {
             Field<Button>(form, "closeButton").PerformClick();
             Application.DoEvents();
-            // The account lookup for a default selection comes back empty, so the dialog stays open.
+            // The account lookup for a default selection comes back empty; the dialog still closes.
             stillOpen = form.Visible;
-            form.Close();
+            if (stillOpen) form.Close();
         });
         Assert.Equal("alpha", connector.AccountId);
-        Assert.True(stillOpen);
+        Assert.False(stillOpen);
         Assert.Null(result);
 
         connector.RemoveKeyFromFile("beta");

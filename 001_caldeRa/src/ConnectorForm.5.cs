@@ -12,6 +12,17 @@ namespace caldeRa
             includeList.Items.Clear();
             accountList.Items.Clear();
 
+            // The dimension choices fall back to the fixed entry, and the candidates are
+            // recommitted for the empty lists.
+            if (PRO)
+            {
+                filterList.Items.Clear();
+                filterList.Items.Add(new KeyValuePair<string, string>("", "ga:medium"));
+                filterList.SelectedIndex = 0;
+                filterList.Enabled = true;
+            }
+
+            CommitSettings();
             UpdateControlStates();
         }
 

@@ -217,10 +217,9 @@ namespace caldeRa
 						while (properties.ContainsKey(profileName)) {
 							profileName = profileName + "/";
 						}
-						// profileNames holds "id + separator + name" entries, so a bare
-						// profileName rarely matches here. Duplicate profiles are therefore not
-						// reliably skipped.
-						if (profileNames.Contains(profileName)) {
+						// profileNames holds "id + separator + name" entries, so a profile listed
+						// twice is skipped by its whole entry.
+						if (profileNames.Contains(profile.Id + LiteralTable.StringResources.GetString(3382) + profileName)) {
 							continue;
 						}
 						profileNames.Add(profile.Id + LiteralTable.StringResources.GetString(3382) + profileName);

@@ -200,9 +200,8 @@ namespace caldeRa
                     || detail.HostName.ToLower().Contains(filter)
                     || detail.ScreenResolution.ToLower().Contains(filter))
                 {
-                    // SortedList.Add throws ArgumentException if two entries produce the same
-                    // label.
-                    entries.Add(label, detail.HostName);
+                    // Two entries with the same label share one line, the later one's id.
+                    entries[label] = detail.HostName;
                 }
             }
 
@@ -263,7 +262,7 @@ namespace caldeRa
                     || detail.HostName.ToLower().Contains(filter)
                     || detail.ScreenResolution.ToLower().Contains(filter))
                 {
-                    entries.Add(label, detail.HostName);
+                    entries[label] = detail.HostName;
                 }
             }
 

@@ -169,9 +169,11 @@ namespace caldeRa
             }
             else
             {
-                // A new font is created on every draw of a heading line.
-                Font boldFont = new Font(LookupString(366), 12f, FontStyle.Bold, GraphicsUnit.Pixel, 0);
-                e.Graphics.DrawString(text, boldFont, Brushes.DarkBlue, e.Bounds, StringFormat.GenericDefault);
+                // A new font is created on every draw of a heading line and released after it.
+                using (Font boldFont = new Font(LookupString(366), 12f, FontStyle.Bold, GraphicsUnit.Pixel, 0))
+                {
+                    e.Graphics.DrawString(text, boldFont, Brushes.DarkBlue, e.Bounds, StringFormat.GenericDefault);
+                }
             }
             e.DrawFocusRectangle();
         }
@@ -219,10 +221,14 @@ namespace caldeRa
             keyNames.Text = string.Empty;
             string selected = counter.SelectedItem.ToString();
             // A line without the selectable prefix is a heading, so the selection moves to the
-            // next line; accountSettings is still taken from the line read before the move.
+            // next line, whose own change takes it from there; a heading on the last line stays.
             if (!selected.StartsWith(LookupString(55228)))
             {
-                counter.SelectedIndex = counter.SelectedIndex + 1;
+                if (counter.SelectedIndex + 1 < counter.Items.Count)
+                {
+                    counter.SelectedIndex = counter.SelectedIndex + 1;
+                }
+                return;
             }
             // Takes the text after the first separator; if the separator is missing IndexOf gives
             // -1 and the whole line is kept.

@@ -155,22 +155,21 @@ namespace caldeRa
                     {
                         SortedList<string, string> accounts = connector.GetHitParameters();
 
-                        // Any empty level stops the default selection and also skips Close, so the
-                        // dialog stays open.
-                        if (accounts == null) return;
-                        if (accounts.Count == 0) return;
+                        // Any empty level stops the default selection; the dialog still closes.
+                        if (accounts == null) { Close(); return; }
+                        if (accounts.Count == 0) { Close(); return; }
 
                         string account = accounts.Values[0];
                         SortedList<string, string> properties = connector.GetItemParameters(account);
 
-                        if (properties == null) return;
-                        if (properties.Count == 0) return;
+                        if (properties == null) { Close(); return; }
+                        if (properties.Count == 0) { Close(); return; }
 
                         string property = properties.Values[0];
                         SortedList<string, string> profiles = connector.GetParameterMap(account, property);
 
-                        if (profiles == null) return;
-                        if (profiles.Count == 0) return;
+                        if (profiles == null) { Close(); return; }
+                        if (profiles.Count == 0) { Close(); return; }
 
                         string profile = profiles.Values[0];
 
@@ -492,12 +491,13 @@ namespace caldeRa
                 return;
             }
 
-            // Clicking the connection that is already active does not reload its lists.
-            if (connector.AccountId == connectionListBox.SelectedItem.ToString()) return;
+            // Clicking the connection that is already active and shown does not reload its lists.
+            // Once the list was reloaded, or in a new dialog, Delete is off and it loads again.
+            if (deleteButton.Enabled && connector.AccountId == connectionListBox.SelectedItem.ToString()) return;
 
             // The updating flag stops OnAccountChanged and OnPropertyChanged from reloading lists
             // while this method sets DataSource and SelectedIndex itself. Every return path clears
-            // it, and so does the line after the empty catch.
+            // it, and so does the line after the catch.
             updating = true;
             deleteButton.Enabled = true;
 
@@ -622,7 +622,7 @@ namespace caldeRa
                 // OK needs an existing function, so a dialog opened without one can only save.
                 if (function != null && function.Count > 0) okButton.Enabled = true;
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message, LookupString(46362)); }
 
             updating = false;
         }
