@@ -107,6 +107,7 @@ public class EngineTests : IDisposable
         Assert.Equal("Other.B2", c.ReadSheetCellText("Other.B2", ""));
         Assert.Equal("plain", c.ReadSheetCellText("plain", ""));
         Assert.Equal("", c.ReadSheetCellText("[" + empty.Substring(1) + "]", ""));
+        Assert.Equal("", c.GetCellText("[" + empty.Substring(1) + "]"));
         Assert.Equal("first", c.ResolveVariable("[" + list.Substring(1) + "]"));
         Assert.Equal("[unknown]", c.ResolveVariable("[unknown]"));
     }

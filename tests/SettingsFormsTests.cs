@@ -207,7 +207,7 @@ public class SettingsFormsTests
             "Report galneLor for Google Analytics " + S(46598) + "&" + S(2850) + "=ga:sessions&unknown=1"));
         AddConnections(connector, "alpha");
         bool runEnabled = false;
-        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0, () =>
+        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0 && !form.UseWaitCursor, () =>
         {
             var run = Field<Button>(form, "runButton");
             runEnabled = run.Enabled;
@@ -224,7 +224,7 @@ public class SettingsFormsTests
         var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1&b=2"));
         AddConnections(connector, "alpha");
         connector.Columns2 = new List<string> { "earlier" };
-        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0, () =>
+        var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0 && !form.UseWaitCursor, () =>
         {
             Field<Button>(form, "runButton").PerformClick();
             Field<Button>(form, "okButton").PerformClick();

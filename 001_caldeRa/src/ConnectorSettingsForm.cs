@@ -450,7 +450,8 @@ namespace caldeRa
             // they are. A missing or unparsable value stays 0, so the expiry equals now.
             if (expiresIn > 300) expiresIn -= 300;
 
-            DateTime now = DateTime.Now;
+            // In UTC, the time the stored expiry is compared with when it is read back.
+            DateTime now = DateTime.UtcNow;
             DateTime expires = now.AddSeconds(expiresIn);
 
             // Without an access token nothing is stored, even though the expiry was already
@@ -464,7 +465,7 @@ namespace caldeRa
             connector.SetValue(name, accessToken);
             // The expiry and refresh token go under the name plus a suffix. LoadConnections skips
             // these suffixed keys so they never show up as connections.
-            connector.SetValue(name + LookupString(1726), expires.ToString(LookupString(12106)));
+            connector.SetValue(name + LookupString(1726), expires.ToString(LookupString(12106), System.Globalization.CultureInfo.InvariantCulture));
             connector.SetValue(name + LookupString(1776), refreshToken);
 
             LoadConnections();

@@ -11,7 +11,7 @@ namespace caldeRa {
 		internal string GetCellText(string reference) {
 			if ((String.IsNullOrEmpty(reference)))
 				return "";
-			var resolved = ResolveVariable(reference);
+			var resolved = ResolveVariable(reference) ?? "";
 			int colon = resolved.IndexOf("!");
 			if ((colon < 0))
 				return resolved;

@@ -68,7 +68,7 @@ namespace galneLorSocialSharesFree
                 // The help page is "home" when no page key is set. Otherwise it is "p_" plus the
                 // lower-cased key.
                 if (string.IsNullOrEmpty(pageKey)) page = "home";
-                else page = "p_" + pageKey.ToLower();
+                else page = "p_" + pageKey.ToLowerInvariant();
 
                 BrowserForm browser = new BrowserForm(page, (string)connector.StatusMessage);
 
