@@ -132,4 +132,31 @@ public class EngineDataTests : IDisposable
             new[] { first.HostName, first.PagePath, first.QueryString, first.Referrer, first.Language, first.ScreenResolution, first.ColorDepth, first.UserAgent, first.Platform });
         Assert.Equal("p2", hits[1].ScreenResolution);
     }
+
+    [Fact]
+    public void BuildRowsPassesOverABlankLineInTheFieldList()
+    {
+        string s = "<string1332>";
+        File.WriteAllLines(fieldList, new[]
+        {
+            "<string12482>" + s + "p1", "", "x<string12624>" + s + "t", "x<string10796>" + s + "d",
+            "x<string12830>" + s + "g", "x<string12844>" + s + "c", "x<string12860>" + s + "Name",
+            "x<string12876>" + s, "x<string12902>" + s, "x<string12940>" + s,
+        });
+        Assert.Equal("Name", Assert.Single(NewConnector().BuildRows()).ScreenResolution);
+    }
+
+    [Fact]
+    public void BuildRowsDropsTheCopiesOfATemplateWithAnExcludedStatus()
+    {
+        string s = "<string1332>";
+        File.WriteAllLines(fieldList, new[]
+        {
+            "<string12482>" + s + "p1" + s + "p2<string13140>", "x<string12624>" + s + "t" + s + "t",
+            "x<string10796>" + s + "d" + s + "d", "x<string12830>" + s + "g" + s + "g",
+            "x<string12844>" + s + "c" + s + "c", "x<string12860>" + s + s, "x<string12876>" + s + s,
+            "x<string12902>" + s + s, "x<string12940>" + s + s + "<string13188>", "x<string12978>" + s + s + "2",
+        });
+        Assert.Equal(new[] { "p1" }, NewConnector().BuildRows().Select(h => h.HostName));
+    }
 }

@@ -31,10 +31,13 @@ namespace caldeRa
                 // gives null.
                 if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    return fWizard.GetFunction();
+                    List<string> function = fWizard.GetFunction();
+                    fWizard.Dispose();
+                    return function;
                 }
                 else
                 {
+                    fWizard.Dispose();
                     return null;
                 }
             }
@@ -63,10 +66,13 @@ namespace caldeRa
                 fWizard.SetProMode(ProMode);
                 if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    return fWizard.GetFunction();
+                    List<string> function = fWizard.GetFunction();
+                    fWizard.Dispose();
+                    return function;
                 }
                 else
                 {
+                    fWizard.Dispose();
                     return null;
                 }
             }
@@ -91,10 +97,13 @@ namespace caldeRa
                 fWizard.SetProMode(ProMode);
                 if (fWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    return fWizard.GetFunction();
+                    List<string> function = fWizard.GetFunction();
+                    fWizard.Dispose();
+                    return function;
                 }
                 else
                 {
+                    fWizard.Dispose();
                     return null;
                 }
             }

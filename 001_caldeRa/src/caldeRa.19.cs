@@ -70,10 +70,10 @@ namespace caldeRa
                             }
 
                             // Column 0 is the key, so at least two columns are needed for one
-                            // field.
-                            columnsFirst = lines[0].Count;
+                            // field, counted on the first non-empty line.
+                            columnsFirst = expectedColumns;
                             if (columnsFirst < 2) { parseError = true; }
-                            else
+                            else if (!parseError)
                             {
                                 // Setting the counter past 2 ends the loop on success without
                                 // another export.
@@ -100,6 +100,7 @@ namespace caldeRa
 
                 foreach (List<string> line in lines)
                 {
+                    if ((line == null) || (line.Count == 0)) { continue; }
                     string key = line[0];
 
                     // Only the Id key is matched exactly; the others match on their ending. The
@@ -245,6 +246,7 @@ namespace caldeRa
                 // Expand templated entries and remove entries that are incomplete or not available
                 for (int index = columnsFirst - 1; index >= 1; index--)
                 {
+                    List<HitDetails> copies = new List<HitDetails>();
                     string countText = hits[index - 1].Region;
                     string premiumCountText = hits[index - 1].Campaign;
 
@@ -318,17 +320,16 @@ namespace caldeRa
 
                                 copy.ColorDepth = source.ColorDepth.Replace(GetString(13140), numberText);
                                 copy.UserAgent = source.UserAgent;
-                                hits.Add(copy);
+                                copy.Platform = source.Platform;
+                                copies.Add(copy);
                             }
-
-                            // The template entry itself is replaced by its numbered copies.
-                            hits.RemoveAt(index - 1);
                         }
                     }
 
                     // Drops entries missing any of Id, Type, DataType or Group. Entries whose
                     // group has this prefix are dropped when not logged in, and entries with this
-                    // status are dropped always.
+                    // status are dropped always. A template is checked before its copies, which
+                    // share these fields, take its place.
                     if (string.IsNullOrEmpty(hits[index - 1].HostName))
                     {
                         hits.RemoveAt(index - 1);
@@ -352,6 +353,12 @@ namespace caldeRa
                     else if (hits[index - 1].Platform == GetString(13188))
                     {
                         hits.RemoveAt(index - 1);
+                    }
+                    else if (copies.Count > 0)
+                    {
+                        // The template entry itself is replaced by its numbered copies.
+                        hits.RemoveAt(index - 1);
+                        hits.AddRange(copies);
                     }
                 }
             }

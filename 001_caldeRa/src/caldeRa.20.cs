@@ -13,8 +13,8 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal string RunHitExport()
         {
-            string serverfilename = Path.GetDirectoryName(ExcelDnaUtil.XllPath) + DefaultSheetName + ".txt";
-            string targetfilename = Path.GetDirectoryName(ExcelDnaUtil.XllPath) + DefaultSheetName + ".tmp";
+            string serverfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".txt");
+            string targetfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".tmp");
             NameValueCollection requestData = new NameValueCollection();
             string request = BaseUrl + "?v=1";
             if (!string.IsNullOrEmpty(ClientId))
