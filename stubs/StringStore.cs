@@ -5,7 +5,6 @@ namespace LiteralTable
     public static class StringResources
     {
         public static string GetString(int id) => "<string" + id + ">";
-        public static string ol99ukmDA(int id) => GetString(id);
     }
 }
 
@@ -14,6 +13,5 @@ namespace Resources
     public static class StringTable
     {
         public static string Get(int id) => LiteralTable.StringResources.GetString(id);
-        public static string eHJNYN113(int id) => Get(id);
     }
 }

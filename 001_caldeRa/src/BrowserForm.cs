@@ -105,7 +105,7 @@ namespace caldeRa
 
         internal static object GetResourceString(int b)
         {
-            return LiteralTable.StringResources.ol99ukmDA(b);
+            return LiteralTable.StringResources.GetString(b);
         }
 
         internal static bool IsEmptyString(object b)

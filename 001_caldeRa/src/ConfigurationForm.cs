@@ -636,7 +636,7 @@ namespace caldeRa
 
 		private static string LookupString(int id)
 		{
-			return LiteralTable.StringResources.ol99ukmDA(id);
+			return LiteralTable.StringResources.GetString(id);
 		}
 		#endregion
 

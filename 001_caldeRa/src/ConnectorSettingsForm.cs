@@ -107,7 +107,7 @@ namespace caldeRa
 
         static string LookupString(int id)
         {
-            return (string)LiteralTable.StringResources.ol99ukmDA(id);
+            return (string)LiteralTable.StringResources.GetString(id);
         }
 
         void tab(TabControl tc, TabPage tp)

@@ -421,7 +421,7 @@ namespace caldeRa {
         }
 
         internal static object StringById(int id) {
-            return LiteralTable.StringResources.ol99ukmDA(id);
+            return LiteralTable.StringResources.GetString(id);
         }
 
         internal static bool StringEquals(object left, object right) {

@@ -160,7 +160,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetGridDoubles(object table, int column, object values) {
-            ((ColumnTable)table)._64(column, (Nullable<double>[])values, null);
+            ((ColumnTable)table).SetNumberColumn(column, (Nullable<double>[])values, null);
         }
         /// <summary>
         /// Ordinal and case-sensitive. Two nulls are equal, but null and "" are not.

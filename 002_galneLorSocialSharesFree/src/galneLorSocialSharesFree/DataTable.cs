@@ -310,7 +310,7 @@ namespace galneLorSocialSharesFree
                 double number;
                 return double.TryParse(o, out number) ? number : (double?)null;
             });
-            this._64(columnIndex, values, null);
+            this.SetNumberColumn(columnIndex, values, null);
         }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace galneLorSocialSharesFree
         /// <summary>
         /// Same rules as the text setter, retyping the column to number storage.
         /// </summary>
-        internal bool _64(int columnIndex, double?[] values, string caption)
+        internal bool SetNumberColumn(int columnIndex, double?[] values, string caption)
         {
             if (columnIndex < 0 || columnIndex >= this.columnCount)
             {
@@ -775,7 +775,7 @@ namespace galneLorSocialSharesFree
 
         internal static bool InvokeSetNumberColumn(object c, int columnIndex, object e, object o)
         {
-            return ((DataTable)c)._64(columnIndex, (double?[])e, (string)o);
+            return ((DataTable)c).SetNumberColumn(columnIndex, (double?[])e, (string)o);
         }
 
         internal static bool InvokeSetDateColumn(object c, int columnIndex, object e, object o)

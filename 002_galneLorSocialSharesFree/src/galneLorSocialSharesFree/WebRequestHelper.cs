@@ -20,12 +20,12 @@ namespace galneLorSocialSharesFree
             string returnValue = string.Empty;
             // Any other method string returns null without sending anything; the verb actually
             // sent is set on its own line below.
-            if ((string)method != StringTable.eHJNYN113(528))
+            if ((string)method != StringTable.Get(528))
             {
                 return null;
             }
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create((string)url);
-            request.Method = StringTable.eHJNYN113(538);
+            request.Method = StringTable.Get(538);
             request.Headers.Add((NameValueCollection)headers);
             // The system proxy uses the logged-on user's default credentials, so proxies that need
             // Windows authentication are passed.
@@ -51,7 +51,7 @@ namespace galneLorSocialSharesFree
             {
                 // Only WebException is caught and turned into text; other failures, such as a bad
                 // URL or a wrong argument type, propagate to the caller.
-                returnValue = StringTable.eHJNYN113(548) + e.Message;
+                returnValue = StringTable.Get(548) + e.Message;
             }
             return returnValue;
         }
@@ -62,30 +62,30 @@ namespace galneLorSocialSharesFree
             switch (code)
             {
                 case 200:
-                    return StringTable.eHJNYN113(566);
+                    return StringTable.Get(566);
                 case 201:
-                    return StringTable.eHJNYN113(606);
+                    return StringTable.Get(606);
                 case 204:
-                    return StringTable.eHJNYN113(688);
+                    return StringTable.Get(688);
                 case 400:
-                    return StringTable.eHJNYN113(796);
+                    return StringTable.Get(796);
                 case 401:
-                    return StringTable.eHJNYN113(822);
+                    return StringTable.Get(822);
                 case 404:
-                    return StringTable.eHJNYN113(870);
+                    return StringTable.Get(870);
                 case 405:
-                    return StringTable.eHJNYN113(902);
+                    return StringTable.Get(902);
                 case 406:
-                    return StringTable.eHJNYN113(978);
+                    return StringTable.Get(978);
                 case 409:
-                    return StringTable.eHJNYN113(1096);
+                    return StringTable.Get(1096);
                 case 415:
-                    return StringTable.eHJNYN113(1138);
+                    return StringTable.Get(1138);
                 case 500:
-                    return StringTable.eHJNYN113(1262);
+                    return StringTable.Get(1262);
                 default:
                     // Codes with no mapping get the numeric code appended to a generic prefix.
-                    return StringTable.eHJNYN113(1326) + code.ToString();
+                    return StringTable.Get(1326) + code.ToString();
             }
         }
 
@@ -95,16 +95,16 @@ namespace galneLorSocialSharesFree
             string returnValue = string.Empty;
             int code;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url.ToString());
-            request.UserAgent = StringTable.eHJNYN113(1360);
+            request.UserAgent = StringTable.Get(1360);
             request.Headers.Add((NameValueCollection)headers);
             request.Proxy = WebRequest.GetSystemWebProxy();
             request.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
             // The method string picks one of four branches; a value matching none of them skips
             // every request and returns the fixed text at the end.
-            if ((string)method == StringTable.eHJNYN113(1390))
+            if ((string)method == StringTable.Get(1390))
             {
-                request.Method = StringTable.eHJNYN113(1400);
+                request.Method = StringTable.Get(1400);
                 try
                 {
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
@@ -114,7 +114,7 @@ namespace galneLorSocialSharesFree
                     if ((code > 204))
                     {
                         response.Close();
-                        return StringTable.eHJNYN113(1410) + HTTPResponseMessage(code);
+                        return StringTable.Get(1410) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
                     try
@@ -133,19 +133,19 @@ namespace galneLorSocialSharesFree
                 {
                     // When the exception message contains this text the method returns null
                     // instead of an error string, so callers have to handle null as well as text.
-                    if (e.Message.Contains(StringTable.eHJNYN113(1428)))
+                    if (e.Message.Contains(StringTable.Get(1428)))
                     {
                         return null;
                     }
-                    returnValue = StringTable.eHJNYN113(1446) + e.Message;
+                    returnValue = StringTable.Get(1446) + e.Message;
                 }
                 return returnValue;
             }
 
-            if ((string)method == StringTable.eHJNYN113(1466))
+            if ((string)method == StringTable.Get(1466))
             {
-                request.Method = StringTable.eHJNYN113(1476);
-                request.ContentType = StringTable.eHJNYN113(1486);
+                request.Method = StringTable.Get(1476);
+                request.ContentType = StringTable.Get(1486);
                 // Sixty seconds, in milliseconds, for the requests that send a body.
                 request.Timeout = 60000;
                 // The body is encoded once, and ContentLength is set from that byte count, not
@@ -165,7 +165,7 @@ namespace galneLorSocialSharesFree
                     if ((code > 204))
                     {
                         response.Close();
-                        return StringTable.eHJNYN113(1522) + HTTPResponseMessage(code);
+                        return StringTable.Get(1522) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
                     try
@@ -182,15 +182,15 @@ namespace galneLorSocialSharesFree
                 }
                 catch (WebException e)
                 {
-                    returnValue = StringTable.eHJNYN113(1540) + e.Message + StringTable.eHJNYN113(1564);
+                    returnValue = StringTable.Get(1540) + e.Message + StringTable.Get(1564);
                 }
                 return returnValue;
             }
 
-            if ((string)method == StringTable.eHJNYN113(1572))
+            if ((string)method == StringTable.Get(1572))
             {
-                request.Method = StringTable.eHJNYN113(1584);
-                request.ContentType = StringTable.eHJNYN113(1596);
+                request.Method = StringTable.Get(1584);
+                request.ContentType = StringTable.Get(1596);
                 request.Timeout = 60000;
                 byte[] data = Encoding.UTF8.GetBytes(body.ToString());
                 request.ContentLength = (long)data.Length;
@@ -205,7 +205,7 @@ namespace galneLorSocialSharesFree
                     if ((code > 204))
                     {
                         response.Close();
-                        return StringTable.eHJNYN113(1632) + HTTPResponseMessage(code);
+                        return StringTable.Get(1632) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
                     try
@@ -222,14 +222,14 @@ namespace galneLorSocialSharesFree
                 }
                 catch (WebException e)
                 {
-                    returnValue = StringTable.eHJNYN113(1650) + e.Message + StringTable.eHJNYN113(1674);
+                    returnValue = StringTable.Get(1650) + e.Message + StringTable.Get(1674);
                 }
                 return returnValue;
             }
 
-            if ((string)method == StringTable.eHJNYN113(1682))
+            if ((string)method == StringTable.Get(1682))
             {
-                request.Method = StringTable.eHJNYN113(1698);
+                request.Method = StringTable.Get(1698);
                 try
                 {
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
@@ -237,7 +237,7 @@ namespace galneLorSocialSharesFree
                     if ((code > 204))
                     {
                         response.Close();
-                        return StringTable.eHJNYN113(1714) + HTTPResponseMessage(code);
+                        return StringTable.Get(1714) + HTTPResponseMessage(code);
                     }
                     var reader = new StreamReader(response.GetResponseStream());
                     try
@@ -254,12 +254,12 @@ namespace galneLorSocialSharesFree
                 }
                 catch (WebException e)
                 {
-                    returnValue = StringTable.eHJNYN113(1732) + e.Message;
+                    returnValue = StringTable.Get(1732) + e.Message;
                 }
                 return returnValue;
             }
 
-            return StringTable.eHJNYN113(1750);
+            return StringTable.Get(1750);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -274,19 +274,19 @@ namespace galneLorSocialSharesFree
             value = Uri.EscapeDataString((string)value);
             // Upper-cases only the text the pattern matches, leaving the rest of the escaped
             // string as it was.
-            value = Regex.Replace((string)value, StringTable.eHJNYN113(1800), m => m.Value.ToUpper());
+            value = Regex.Replace((string)value, StringTable.Get(1800), m => m.Value.ToUpper());
             // Each pair swaps one literal for another on the already-escaped text, in sequence, so
             // a later pair sees the output of the earlier ones; reordering the pairs can change
             // the result.
             value = ((string)value)
-                .Replace(StringTable.eHJNYN113(1842), StringTable.eHJNYN113(1848))
-                .Replace(StringTable.eHJNYN113(1858), StringTable.eHJNYN113(1864))
-                .Replace(StringTable.eHJNYN113(1874), StringTable.eHJNYN113(1880))
-                .Replace(StringTable.eHJNYN113(1890), StringTable.eHJNYN113(1896))
-                .Replace(StringTable.eHJNYN113(1906), StringTable.eHJNYN113(1912))
-                .Replace(StringTable.eHJNYN113(1922), StringTable.eHJNYN113(1928));
+                .Replace(StringTable.Get(1842), StringTable.Get(1848))
+                .Replace(StringTable.Get(1858), StringTable.Get(1864))
+                .Replace(StringTable.Get(1874), StringTable.Get(1880))
+                .Replace(StringTable.Get(1890), StringTable.Get(1896))
+                .Replace(StringTable.Get(1906), StringTable.Get(1912))
+                .Replace(StringTable.Get(1922), StringTable.Get(1928));
             // Runs after the chained swaps, so it also acts on anything those swaps produced.
-            value = ((string)value).Replace(StringTable.eHJNYN113(1938), StringTable.eHJNYN113(1948));
+            value = ((string)value).Replace(StringTable.Get(1938), StringTable.Get(1948));
             return (string)value;
         }
 
