@@ -24,7 +24,7 @@ namespace galneLorSocialSharesFree
 
         internal DataTable()
         {
-            DataTable.InitializeExternal();
+            DataTable.InitializeBootstrapper();
             this.TextColumns = new Dictionary<int, string[]>();
             this.NumberColumns = new Dictionary<int, double?[]>();
             this.DateColumns = new Dictionary<int, DateTime?[]>();
@@ -245,11 +245,11 @@ namespace galneLorSocialSharesFree
         internal object[] objects()
         {
             object[] objArray = new object[5];
-            objArray[0] = (object)this.ColumnKinds;
-            objArray[1] = (object)this.Captions;
-            objArray[2] = (object)this.TextColumns;
-            objArray[3] = (object)this.NumberColumns;
-            objArray[4] = (object)this.DateColumns;
+            objArray[0] = this.ColumnKinds;
+            objArray[1] = this.Captions;
+            objArray[2] = this.TextColumns;
+            objArray[3] = this.NumberColumns;
+            objArray[4] = this.DateColumns;
             return objArray;
         }
 
@@ -726,61 +726,61 @@ namespace galneLorSocialSharesFree
             return o.ToString();
         }
 
-        internal static void InitializeExternal()
+        internal static void InitializeBootstrapper()
         {
-            App.Startup.Bootstrapper.DoNothing();
+            App.Startup.Bootstrapper.EnsureInitialized();
         }
 
         /// <summary>
         /// The following static wrappers take untyped arguments and cast them; a wrong type throws
         /// InvalidCastException.
         /// </summary>
-        internal static void InvokeAddTextColumn(object c, object e, object o)
+        internal static void InvokeAddTextColumn(object table, object values, object caption)
         {
-            ((DataTable)c).addColumn((string[])e, (string)o);
+            ((DataTable)table).addColumn((string[])values, (string)caption);
         }
 
-        internal static void InvokeAddNumberColumn(object c, object e, object o)
+        internal static void InvokeAddNumberColumn(object table, object values, object caption)
         {
-            ((DataTable)c).addColumn((double?[])e, (string)o);
+            ((DataTable)table).addColumn((double?[])values, (string)caption);
         }
 
-        internal static void InvokeAddDateColumn(object c, object e, object o)
+        internal static void InvokeAddDateColumn(object table, object values, object caption)
         {
-            ((DataTable)c).addColumn((DateTime?[])e, (string)o);
+            ((DataTable)table).addColumn((DateTime?[])values, (string)caption);
         }
 
-        internal static void InvokeAddBlankColumn(object c, object e)
+        internal static void InvokeAddBlankColumn(object table, object caption)
         {
-            ((DataTable)c).AddBlankColumn((string)e);
+            ((DataTable)table).AddBlankColumn((string)caption);
         }
 
         /// <summary>
         /// A null on both sides counts as equal.
         /// </summary>
-        internal static bool TextEquals(object c, object e)
+        internal static bool TextEquals(object left, object right)
         {
-            return (string)c == (string)e;
+            return (string)left == (string)right;
         }
 
-        internal static object InvokeGetColumnText(object c, int columnIndex)
+        internal static object InvokeGetColumnText(object table, int columnIndex)
         {
-            return ((DataTable)c).GetColumnText(columnIndex);
+            return ((DataTable)table).GetColumnText(columnIndex);
         }
 
-        internal static bool InvokeSetTextColumn(object c, int columnIndex, object e, object o)
+        internal static bool InvokeSetTextColumn(object table, int columnIndex, object values, object caption)
         {
-            return ((DataTable)c).SetTextColumn(columnIndex, (string[])e, (string)o);
+            return ((DataTable)table).SetTextColumn(columnIndex, (string[])values, (string)caption);
         }
 
-        internal static bool InvokeSetNumberColumn(object c, int columnIndex, object e, object o)
+        internal static bool InvokeSetNumberColumn(object table, int columnIndex, object values, object caption)
         {
-            return ((DataTable)c).SetNumberColumn(columnIndex, (double?[])e, (string)o);
+            return ((DataTable)table).SetNumberColumn(columnIndex, (double?[])values, (string)caption);
         }
 
-        internal static bool InvokeSetDateColumn(object c, int columnIndex, object e, object o)
+        internal static bool InvokeSetDateColumn(object table, int columnIndex, object values, object caption)
         {
-            return ((DataTable)c).SetDateColumn(columnIndex, (DateTime?[])e, (string)o);
+            return ((DataTable)table).SetDateColumn(columnIndex, (DateTime?[])values, (string)caption);
         }
 
         internal static void InitializeStatics()

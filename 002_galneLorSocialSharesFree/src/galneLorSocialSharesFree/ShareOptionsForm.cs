@@ -10,9 +10,9 @@ namespace galneLorSocialSharesFree
         galneLorSocialSharesFree connector;
         string pageKey = "";
 
-        internal ShareOptionsForm(galneLorSocialSharesFree aeC, List<string> shareUrls)
+        internal ShareOptionsForm(galneLorSocialSharesFree connector, List<string> shareUrls)
         {
-            connector = aeC;
+            this.connector = connector;
             connector.ShareUrls = shareUrls;
 
             InitializeComponent();
@@ -70,7 +70,7 @@ namespace galneLorSocialSharesFree
                 if (string.IsNullOrEmpty(pageKey)) page = "home";
                 else page = "p_" + pageKey.ToLowerInvariant();
 
-                BrowserForm browser = new BrowserForm(page, (string)connector.StatusMessage);
+                BrowserForm browser = new BrowserForm(page, connector.StatusMessage);
 
                 browser.Show();
 

@@ -25,7 +25,7 @@ namespace galneLorSocialSharesFree
         {
             // Runs before InitializeComponent, so any startup work is done before the child
             // controls exist.
-            RunStartupCheck();
+            InitializeBootstrapper();
             InitializeComponent();
         }
 
@@ -143,9 +143,9 @@ namespace galneLorSocialSharesFree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunStartupCheck()
+        internal static void InitializeBootstrapper()
         {
-            global::App.Startup.Bootstrapper.DoNothing();
+            global::App.Startup.Bootstrapper.EnsureInitialized();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

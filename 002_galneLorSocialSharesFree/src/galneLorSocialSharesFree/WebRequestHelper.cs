@@ -41,9 +41,9 @@ namespace galneLorSocialSharesFree
                 }
                 finally
                 {
-                    if ((reader != null))
+                    if (reader != null)
                     {
-                        ((IDisposable)reader).Dispose();
+                        reader.Dispose();
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace galneLorSocialSharesFree
                     code = (int)response.StatusCode;
                     // Only codes above 204 are mapped to a message; 200 to 204 fall through and
                     // the body is read.
-                    if ((code > 204))
+                    if (code > 204)
                     {
                         response.Close();
                         return StringTable.Get(1410) + HTTPResponseMessage(code);
@@ -123,9 +123,9 @@ namespace galneLorSocialSharesFree
                     }
                     finally
                     {
-                        if ((reader != null))
+                        if (reader != null)
                         {
-                            ((IDisposable)reader).Dispose();
+                            reader.Dispose();
                         }
                     }
                 }
@@ -151,7 +151,7 @@ namespace galneLorSocialSharesFree
                 // The body is encoded once, and ContentLength is set from that byte count, not
                 // from the string length, so multi-byte characters are counted correctly.
                 byte[] data = Encoding.UTF8.GetBytes(body.ToString());
-                request.ContentLength = (long)data.Length;
+                request.ContentLength = data.Length;
                 try
                 {
                     // ContentLength has to be set before the request stream is opened; GetResponse
@@ -162,7 +162,7 @@ namespace galneLorSocialSharesFree
                     }
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     code = (int)response.StatusCode;
-                    if ((code > 204))
+                    if (code > 204)
                     {
                         response.Close();
                         return StringTable.Get(1522) + HTTPResponseMessage(code);
@@ -174,9 +174,9 @@ namespace galneLorSocialSharesFree
                     }
                     finally
                     {
-                        if ((reader != null))
+                        if (reader != null)
                         {
-                            ((IDisposable)reader).Dispose();
+                            reader.Dispose();
                         }
                     }
                 }
@@ -193,7 +193,7 @@ namespace galneLorSocialSharesFree
                 request.ContentType = StringTable.Get(1596);
                 request.Timeout = 60000;
                 byte[] data = Encoding.UTF8.GetBytes(body.ToString());
-                request.ContentLength = (long)data.Length;
+                request.ContentLength = data.Length;
                 try
                 {
                     using (Stream dataStream = request.GetRequestStream())
@@ -202,7 +202,7 @@ namespace galneLorSocialSharesFree
                     }
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     code = (int)response.StatusCode;
-                    if ((code > 204))
+                    if (code > 204)
                     {
                         response.Close();
                         return StringTable.Get(1632) + HTTPResponseMessage(code);
@@ -214,9 +214,9 @@ namespace galneLorSocialSharesFree
                     }
                     finally
                     {
-                        if ((reader != null))
+                        if (reader != null)
                         {
-                            ((IDisposable)reader).Dispose();
+                            reader.Dispose();
                         }
                     }
                 }
@@ -234,7 +234,7 @@ namespace galneLorSocialSharesFree
                 {
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     code = (int)response.StatusCode;
-                    if ((code > 204))
+                    if (code > 204)
                     {
                         response.Close();
                         return StringTable.Get(1714) + HTTPResponseMessage(code);
@@ -246,9 +246,9 @@ namespace galneLorSocialSharesFree
                     }
                     finally
                     {
-                        if ((reader != null))
+                        if (reader != null)
                         {
-                            ((IDisposable)reader).Dispose();
+                            reader.Dispose();
                         }
                     }
                 }
@@ -309,9 +309,9 @@ namespace galneLorSocialSharesFree
             {
                 // The first column whose key matches exactly (ordinal, case-sensitive) wins; later
                 // duplicates are ignored. A null cell here throws NullReferenceException.
-                if ((codes[0, i]).ToString() == (string)key)
+                if (codes[0, i].ToString() == (string)key)
                 {
-                    return (codes[1, i]).ToString();
+                    return codes[1, i].ToString();
                 }
             }
             // Null covers a missing key, an empty table and a failed decode alike.

@@ -107,7 +107,7 @@ namespace galneLorSocialSharesFree
 
         #region public functions
 
-        public void SetProMode(bool r) { this.IsProMode = r; }
+        public void SetProMode(bool proMode) { this.IsProMode = proMode; }
 
         /// <summary>
         /// Columns sharing a header go into the same DataTable; the first call for a header creates
@@ -116,47 +116,47 @@ namespace galneLorSocialSharesFree
         public void AddSheetTextColumn(string headerText, string columnpath, string[] values)
         {
 
-            DataTable col;
+            DataTable table;
 
             if (!sheetColumns.ContainsKey(headerText))
             {
-                col = new DataTable();
-                sheetColumns.Add(headerText, col);
+                table = new DataTable();
+                sheetColumns.Add(headerText, table);
             }
-            else col = sheetColumns[headerText];
+            else table = sheetColumns[headerText];
 
-            col.addColumn(values, columnpath);
+            table.addColumn(values, columnpath);
         }
 
         public void AddSheetNumericColumn(string headerText, string columnpath, double?[] values)
         {
 
-            DataTable col;
+            DataTable table;
 
             if (!sheetColumns.ContainsKey(headerText))
             {
-                col = new DataTable();
-                sheetColumns.Add(headerText, col);
+                table = new DataTable();
+                sheetColumns.Add(headerText, table);
             }
-            else col = sheetColumns[headerText];
+            else table = sheetColumns[headerText];
 
-            col.addColumn(values, columnpath);
+            table.addColumn(values, columnpath);
 
         }
 
         public void AddSheetDateColumn(string headerText, string columnpath, DateTime?[] values)
         {
 
-            DataTable col;
+            DataTable table;
 
             if (!sheetColumns.ContainsKey(headerText))
             {
-                col = new DataTable();
-                sheetColumns.Add(headerText, col);
+                table = new DataTable();
+                sheetColumns.Add(headerText, table);
             }
-            else col = sheetColumns[headerText];
+            else table = sheetColumns[headerText];
 
-            col.addColumn(values, columnpath);
+            table.addColumn(values, columnpath);
 
         }
 
@@ -177,8 +177,7 @@ namespace galneLorSocialSharesFree
 
                 if (result == DialogResult.OK)
                 {
-                    object function = form.GetFunction();
-                    return function;
+                    return form.GetFunction();
                 }
 
                 return null;
@@ -196,12 +195,12 @@ namespace galneLorSocialSharesFree
         /// has none, anything else gives ToString. Throws if _variables is null or the stored value
         /// is null.
         /// </summary>
-        internal string GetVariableText(string v)
+        internal string GetVariableText(string name)
         {
 
-            if (!_variables.ContainsKey(v)) return "";
+            if (!_variables.ContainsKey(name)) return "";
 
-            object varValue = _variables[v];
+            object varValue = _variables[name];
 
             if (varValue.GetType() == typeof(string)) return (string)varValue;
             else if (varValue.GetType() == typeof(List<string>))
@@ -215,9 +214,9 @@ namespace galneLorSocialSharesFree
 
         
 
-        internal bool HasVariable(string v)
+        internal bool HasVariable(string name)
         {
-            if (_variables.ContainsKey(v)) return true;
+            if (_variables.ContainsKey(name)) return true;
             return false;
         }
 
@@ -234,37 +233,37 @@ namespace galneLorSocialSharesFree
         object[] CreateResultWithError(string err)
         {
 
-            DataTable col = new DataTable();
+            DataTable table = new DataTable();
             string[] temp = new string[1];
             temp[0] = err;
-            col.addColumn(temp, StringTable.Get(5066));
+            table.addColumn(temp, StringTable.Get(5066));
 
-            return (object[])col.objects();
+            return table.objects();
         }
 
 
         #endregion
 
         #region INPUT VARIABLES
-        internal void AddCheckedUrl(string p, CheckBox cb)
+        internal void AddCheckedUrl(string name, CheckBox checkBox)
         {
 
-            if (cb.Checked)
+            if (checkBox.Checked)
             {
-                this.ShareUrls.Add(StringTable.Get(5084) + p + StringTable.Get(5096));
+                this.ShareUrls.Add(StringTable.Get(5084) + name + StringTable.Get(5096));
             }
 
         }
 
-        internal void AddTextBoxUrl(string p, TextBox tb)
+        internal void AddTextBoxUrl(string name, TextBox textBox)
         {
 
             // An empty box adds nothing, so only filled fields become share URL entries.
-            string input = WrapInBraces(tb.Text);
+            string input = WrapInBraces(textBox.Text);
 
             if (!String.IsNullOrEmpty(input))
             {
-                this.ShareUrls.Add(StringTable.Get(5110) + p + StringTable.Get(5122) + input);
+                this.ShareUrls.Add(StringTable.Get(5110) + name + StringTable.Get(5122) + input);
             }
 
         }
@@ -272,24 +271,24 @@ namespace galneLorSocialSharesFree
         /// Any non-empty stored value counts as checked; a missing or empty one leaves the box as
         /// it is rather than clearing it.
         /// </summary>
-        internal void RestoreCheckBox(string p, CheckBox _checkBox)
+        internal void RestoreCheckBox(string name, CheckBox checkBox)
         {
 
-            if (!String.IsNullOrEmpty(GetVariableText(p)))
+            if (!String.IsNullOrEmpty(GetVariableText(name)))
             {
-                _checkBox.Checked = true;
+                checkBox.Checked = true;
             }
 
         }
 
 
-        internal void RestoreTextBox(string p, TextBox _textBox)
+        internal void RestoreTextBox(string name, TextBox textBox)
         {
 
 
-            if (!String.IsNullOrEmpty(GetVariableText(p)))
+            if (!String.IsNullOrEmpty(GetVariableText(name)))
             {
-                _textBox.Text = WrapInBrackets(GetVariableText(p));
+                textBox.Text = WrapInBrackets(GetVariableText(name));
 
             }
 
@@ -302,15 +301,15 @@ namespace galneLorSocialSharesFree
         /// configured markers; other text is returned unchanged. A single-character input matching
         /// both markers would make Substring get a negative length.
         /// </summary>
-        internal string WrapInBraces(string p)
+        internal string WrapInBraces(string text)
         {
 
-            if (p.StartsWith(StringTable.Get(5128)) && p.EndsWith(StringTable.Get(5134)))
+            if (text.StartsWith(StringTable.Get(5128)) && text.EndsWith(StringTable.Get(5134)))
             {
-                return "{" + p.Substring(1, p.Length - 2) + "}";
+                return "{" + text.Substring(1, text.Length - 2) + "}";
             }
 
-            return p;
+            return text;
 
         }
 
@@ -318,15 +317,15 @@ namespace galneLorSocialSharesFree
         /// Counterpart of WrapInBraces used when restoring a text box, replacing the outer markers
         /// with square brackets.
         /// </summary>
-        internal string WrapInBrackets(string p)
+        internal string WrapInBrackets(string text)
         {
 
-            if (p.StartsWith(StringTable.Get(5140)) && p.EndsWith(StringTable.Get(5146)))
+            if (text.StartsWith(StringTable.Get(5140)) && text.EndsWith(StringTable.Get(5146)))
             {
-                return "[" + p.Substring(1, p.Length - 2) + "]";
+                return "[" + text.Substring(1, text.Length - 2) + "]";
             }
 
-            return p;
+            return text;
 
         }
         #endregion

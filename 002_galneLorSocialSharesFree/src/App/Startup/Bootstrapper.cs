@@ -16,7 +16,7 @@ namespace App.Startup
 		/// triggers its static constructor.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DoNothing()
+		internal static void EnsureInitialized()
 		{
 		}
 
