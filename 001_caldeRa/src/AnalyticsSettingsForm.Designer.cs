@@ -6,7 +6,7 @@ namespace caldeRa
     partial class AnalyticsSettingsForm
     {
         /// <summary>
-        /// Creates the controls the form's code reads and wires the handlers of .2.cs to them:
+        /// Creates the controls the form's code reads and wires the handlers of Handlers.cs to them:
         /// the mode combo and the option check boxes with their interlocks. The boxes that only
         /// follow an option start disabled, as the handlers leave them while that option is off.
         /// </summary>
