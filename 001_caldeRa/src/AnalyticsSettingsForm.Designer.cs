@@ -13,8 +13,8 @@ namespace caldeRa
         private void InitializeComponent()
         {
             this.tabControl = new TabControl();
-            this.control1 = new TabPage();
-            this.statusControl = new ComboBox();
+            this.settingsPage = new TabPage();
+            this.modeComboBox = new ComboBox();
             this.enableOptionTwoBox = new CheckBox();
             this.fieldSelectorBox = new ComboBox();
             this.enableNoticeBox = new CheckBox();
@@ -23,52 +23,52 @@ namespace caldeRa
             this.checkBoxOne = new CheckBox();
             this.checkBoxTwo = new CheckBox();
             this.checkBoxThree = new CheckBox();
-            this.advancedPanel = new CheckBox();
+            this.enableAdvancedBox = new CheckBox();
             this.enableOptionFiveBox = new CheckBox();
             this.checkBoxFour = new CheckBox();
-            this.advancedTab = new CheckBox();
+            this.checkBoxFive = new CheckBox();
             this.checkBoxSix = new CheckBox();
             this.tabControl.SuspendLayout();
-            this.control1.SuspendLayout();
+            this.settingsPage.SuspendLayout();
             this.SuspendLayout();
             //
             //tabControl
             //
-            this.tabControl.Controls.Add(this.control1);
+            this.tabControl.Controls.Add(this.settingsPage);
             this.tabControl.Dock = DockStyle.Fill;
             this.tabControl.DrawMode = TabDrawMode.OwnerDrawFixed;
             this.tabControl.Name = "tabControl";
             this.tabControl.SelectedIndex = 0;
             this.tabControl.DrawItem += new DrawItemEventHandler(this.DrawTabItem);
             //
-            //control1
+            //settingsPage
             //
-            this.control1.Controls.Add(this.statusControl);
-            this.control1.Controls.Add(this.enableOptionTwoBox);
-            this.control1.Controls.Add(this.fieldSelectorBox);
-            this.control1.Controls.Add(this.enableNoticeBox);
-            this.control1.Controls.Add(this.enableOptionThreeBox);
-            this.control1.Controls.Add(this.enableOptionFourBox);
-            this.control1.Controls.Add(this.checkBoxOne);
-            this.control1.Controls.Add(this.checkBoxTwo);
-            this.control1.Controls.Add(this.checkBoxThree);
-            this.control1.Controls.Add(this.advancedPanel);
-            this.control1.Controls.Add(this.enableOptionFiveBox);
-            this.control1.Controls.Add(this.checkBoxFour);
-            this.control1.Controls.Add(this.advancedTab);
-            this.control1.Controls.Add(this.checkBoxSix);
-            this.control1.Name = "control1";
-            this.control1.Text = "Settings";
-            SetTabPageVisualStyleBackColor(this.control1, true);
+            this.settingsPage.Controls.Add(this.modeComboBox);
+            this.settingsPage.Controls.Add(this.enableOptionTwoBox);
+            this.settingsPage.Controls.Add(this.fieldSelectorBox);
+            this.settingsPage.Controls.Add(this.enableNoticeBox);
+            this.settingsPage.Controls.Add(this.enableOptionThreeBox);
+            this.settingsPage.Controls.Add(this.enableOptionFourBox);
+            this.settingsPage.Controls.Add(this.checkBoxOne);
+            this.settingsPage.Controls.Add(this.checkBoxTwo);
+            this.settingsPage.Controls.Add(this.checkBoxThree);
+            this.settingsPage.Controls.Add(this.enableAdvancedBox);
+            this.settingsPage.Controls.Add(this.enableOptionFiveBox);
+            this.settingsPage.Controls.Add(this.checkBoxFour);
+            this.settingsPage.Controls.Add(this.checkBoxFive);
+            this.settingsPage.Controls.Add(this.checkBoxSix);
+            this.settingsPage.Name = "settingsPage";
+            this.settingsPage.Text = "Settings";
+            SetTabPageVisualStyleBackColor(this.settingsPage, true);
             //
-            //statusControl
+            //modeComboBox
             //
-            SetComboBoxDropDownStyle(this.statusControl, ComboBoxStyle.DropDownList);
-            AddComboBoxItems(GetComboBoxItems(this.statusControl), new object[] { "OptionA", "OptionB", "OptionC", "OptionD" });
-            this.statusControl.Location = new Point(20, 20);
-            this.statusControl.Name = "statusControl";
-            this.statusControl.Size = new Size(200, 23);
-            AddComboBoxSelectedIndexChanged(this.statusControl, new System.EventHandler(this.UpdateControlStates));
+            SetComboBoxDropDownStyle(this.modeComboBox, ComboBoxStyle.DropDownList);
+            AddComboBoxItems(GetComboBoxItems(this.modeComboBox), new object[] { "OptionA", "OptionB", "OptionC", "OptionD" });
+            this.modeComboBox.Location = new Point(20, 20);
+            this.modeComboBox.Name = "statusControl";
+            this.modeComboBox.Size = new Size(200, 23);
+            AddComboBoxSelectedIndexChanged(this.modeComboBox, new System.EventHandler(this.UpdateControlStates));
             //
             //Option Two, its field selector and notice box
             //
@@ -77,26 +77,26 @@ namespace caldeRa
             this.fieldSelectorBox.Location = new Point(40, 80);
             this.fieldSelectorBox.Name = "fieldSelectorBox";
             this.fieldSelectorBox.Size = new Size(180, 23);
-            AddControlTextChanged(this.fieldSelectorBox, new System.EventHandler(this.OnNoticeBoxChanged));
-            this.SetCheckBox((CheckBox)this.enableNoticeBox, "enableNoticeBox", "Notice", 40, 110, this.OnOptionTwoBoxChanged, null);
+            AddControlTextChanged(this.fieldSelectorBox, new System.EventHandler(this.OnFieldSelectorChanged));
+            this.SetCheckBox(this.enableNoticeBox, "enableNoticeBox", "Notice", 40, 110, this.OnNoticeBoxChanged, null);
             this.enableNoticeBox.Enabled = false;
             //
             //Option Three, Option Four and boxes One to Three
             //
             this.SetCheckBox(this.enableOptionThreeBox, "enableOptionThreeBox", "Option Three", 20, 140, this.SyncOptionStates, null);
-            this.SetCheckBox((CheckBox)this.enableOptionFourBox, "enableOptionFourBox", "Option Four", 40, 165, null, null);
+            this.SetCheckBox(this.enableOptionFourBox, "enableOptionFourBox", "Option Four", 40, 165, null, null);
             this.enableOptionFourBox.Enabled = false;
             this.SetCheckBox(this.checkBoxOne, "checkBoxOne", "One", 40, 190, this.OnCheckBoxOneChanged, this.OnCheckBoxOneClicked);
             this.SetCheckBox(this.checkBoxTwo, "checkBoxTwo", "Two", 40, 215, this.OnCheckBoxTwoChanged, this.OnCheckBoxTwoClicked);
             this.SetCheckBox(this.checkBoxThree, "checkBoxThree", "Three", 40, 240, this.OnCheckBoxThreeChanged, this.OnCheckBoxThreeClicked);
             //
-            //advancedPanel, Option Five and boxes Four to Six
+            //Advanced, Option Five and boxes Four to Six
             //
-            this.SetCheckBox(this.advancedPanel, "advancedPanel", "Advanced", 260, 55, this.UpdateButtonStates, null);
-            this.SetCheckBox((CheckBox)this.enableOptionFiveBox, "enableOptionFiveBox", "Option Five", 280, 80, null, null);
+            this.SetCheckBox(this.enableAdvancedBox, "advancedPanel", "Advanced", 260, 55, this.SyncAdvancedStates, null);
+            this.SetCheckBox(this.enableOptionFiveBox, "enableOptionFiveBox", "Option Five", 280, 80, null, null);
             this.enableOptionFiveBox.Enabled = false;
             this.SetCheckBox(this.checkBoxFour, "checkBoxFour", "Four", 280, 105, this.OnCheckBoxFourChanged, this.OnCheckBoxFourClicked);
-            this.SetCheckBox(this.advancedTab, "advancedTab", "Five", 280, 130, this.OnCheckBoxFiveChanged, this.OnCheckBoxFiveClicked);
+            this.SetCheckBox(this.checkBoxFive, "advancedTab", "Five", 280, 130, this.OnCheckBoxFiveChanged, this.OnCheckBoxFiveClicked);
             this.SetCheckBox(this.checkBoxSix, "checkBoxSix", "Six", 280, 155, this.OnCheckBoxSixChanged, this.OnCheckBoxSixClicked);
             //
             //AnalyticsSettingsForm
@@ -107,7 +107,7 @@ namespace caldeRa
             SetFormBorderStyle(this, FormBorderStyle.FixedDialog);
             this.Name = "AnalyticsSettingsForm";
             this.Text = "Settings";
-            ResumeControlLayout(this.control1, false);
+            ResumeControlLayout(this.settingsPage, false);
             ResumeControlLayout(this.tabControl, false);
             ResumeControlLayout(this, false);
         }

@@ -96,17 +96,17 @@ namespace caldeRa
         /// in its current state.
         /// </summary>
         private void UpdateControlStates(object sender, EventArgs e) {
-            string mode = statusControl.Text;
+            string mode = modeComboBox.Text;
             if (mode == "OptionA") {
                 enableOptionThreeBox.Enabled = true;
                 enableOptionTwoBox.Enabled = true;
-                advancedPanel.Enabled = true;
+                enableAdvancedBox.Enabled = true;
                 enableOptionFourBox.Enabled = true;
                 enableOptionFiveBox.Enabled = true;
             } else if (mode == "OptionB" || mode == "OptionC") {
                 enableOptionThreeBox.Enabled = true;
                 enableOptionTwoBox.Enabled = false;
-                advancedPanel.Enabled = false;
+                enableAdvancedBox.Enabled = false;
                 enableOptionFourBox.Enabled = true;
                 enableOptionFiveBox.Enabled = false;
                 // Checking here fires that box's own handlers, so the other enable and check rules
@@ -115,23 +115,23 @@ namespace caldeRa
             } else if (mode == "OptionD") {
                 enableOptionThreeBox.Enabled = false;
                 enableOptionTwoBox.Enabled = false;
-                advancedPanel.Enabled = true;
+                enableAdvancedBox.Enabled = true;
                 enableOptionFourBox.Enabled = false;
                 enableOptionFiveBox.Enabled = true;
-                advancedPanel.Checked = true;
+                enableAdvancedBox.Checked = true;
             }
         }
 
         /// <summary>
         /// Option Four is available only while Option Three is ticked. Three and Two together clear
-        /// advancedPanel, and the handlers below clear Three when Two and advancedPanel are both
+        /// Advanced, and the handlers below clear Three when Two and Advanced are both
         /// ticked.
         /// </summary>
         private void SyncOptionStates(object sender, EventArgs e) {
             if (enableOptionThreeBox.Checked) {
                 enableOptionFourBox.Enabled = true;
                 if (enableOptionTwoBox.Checked) {
-                    advancedPanel.Checked = false;
+                    enableAdvancedBox.Checked = false;
                 }
             } else {
                 enableOptionFourBox.Enabled = false;
@@ -139,14 +139,14 @@ namespace caldeRa
         }
 
         /// <summary>
-        /// The field selector and notice box follow Option Two. Turning on Two while advancedPanel
+        /// The field selector and notice box follow Option Two. Turning on Two while Advanced
         /// is ticked clears Option Three.
         /// </summary>
         private void UpdateFieldStates(object sender, EventArgs e) {
             if (enableOptionTwoBox.Checked) {
                 fieldSelectorBox.Enabled = true;
                 enableNoticeBox.Enabled = true;
-                if (advancedPanel.Checked) {
+                if (enableAdvancedBox.Checked) {
                     enableOptionThreeBox.Checked = false;
                 }
             } else {
@@ -156,10 +156,10 @@ namespace caldeRa
         }
 
         /// <summary>
-        /// Option Five is available only while advancedPanel is ticked.
+        /// Option Five is available only while Advanced is ticked.
         /// </summary>
-        private void UpdateButtonStates(object sender, EventArgs e) {
-            if (advancedPanel.Checked) {
+        private void SyncAdvancedStates(object sender, EventArgs e) {
+            if (enableAdvancedBox.Checked) {
                 enableOptionFiveBox.Enabled = true;
                 if (enableOptionTwoBox.Checked) {
                     enableOptionThreeBox.Checked = false;
@@ -190,17 +190,17 @@ namespace caldeRa
 
         private void OnCheckBoxSixChanged(object sender, EventArgs e) {
             checkBoxSix.Checked = true;
-            advancedPanel.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         private void OnCheckBoxFiveChanged(object sender, EventArgs e) {
-            advancedTab.Checked = true;
-            advancedPanel.Checked = true;
+            checkBoxFive.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         private void OnCheckBoxFourChanged(object sender, EventArgs e) {
             checkBoxFour.Checked = true;
-            advancedPanel.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         /// <summary>
@@ -231,35 +231,35 @@ namespace caldeRa
             if (!checkBoxSix.Checked) {
                 return;
             }
-            advancedPanel.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         private void OnCheckBoxFiveClicked(object sender, EventArgs e) {
-            if (!advancedTab.Checked) {
+            if (!checkBoxFive.Checked) {
                 return;
             }
-            advancedPanel.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         private void OnCheckBoxFourClicked(object sender, EventArgs e) {
             if (!checkBoxFour.Checked) {
                 return;
             }
-            advancedPanel.Checked = true;
+            enableAdvancedBox.Checked = true;
         }
 
         /// <summary>
         /// Option Two is ticked only when a field has been chosen, so an empty selector leaves it
         /// unchanged.
         /// </summary>
-        private void OnNoticeBoxChanged(object sender, EventArgs e) {
+        private void OnFieldSelectorChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(fieldSelectorBox.Text)) {
                 return;
             }
             enableOptionTwoBox.Checked = true;
         }
 
-        private void OnOptionTwoBoxChanged(object sender, EventArgs e) {
+        private void OnNoticeBoxChanged(object sender, EventArgs e) {
             enableOptionTwoBox.Checked = true;
         }
 

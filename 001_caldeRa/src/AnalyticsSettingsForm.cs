@@ -19,7 +19,7 @@ namespace caldeRa
         /// </summary>
         private IContainer components;
         private TabControl tabControl;
-        private TabPage control1;
+        private TabPage settingsPage;
         private Control control2;
         private Control control3;
         private Control control4;
@@ -116,11 +116,11 @@ namespace caldeRa
         private Control dimensionBox;
         private Control metricBox;
         private Control control49;
-        private ComboBox statusControl;
-        private CheckBox advancedPanel;
+        private ComboBox modeComboBox;
+        private CheckBox enableAdvancedBox;
         private CheckBox enableOptionTwoBox;
         private CheckBox enableOptionThreeBox;
-        private Control enableOptionFourBox;
+        private CheckBox enableOptionFourBox;
         private Control control50;
         private CheckBox checkBoxOne;
         private CheckBox checkBoxTwo;
@@ -128,15 +128,15 @@ namespace caldeRa
         private Control notesBox;
         private Control hostnameBox;
         private Control timeoutBox;
-        private Control enableOptionFiveBox;
+        private CheckBox enableOptionFiveBox;
         private Control control51;
         private CheckBox checkBoxFour;
-        private CheckBox advancedTab;
+        private CheckBox checkBoxFive;
         private CheckBox checkBoxSix;
         private Control scriptUrlBox;
         private Control pathBox;
         private Control retryBox;
-        private Control enableNoticeBox;
+        private CheckBox enableNoticeBox;
         private ComboBox fieldSelectorBox;
         private Control portBox;
         private Control queueBox;
@@ -197,9 +197,9 @@ namespace caldeRa
         /// Stores the owning add-in before InitializeComponent runs, so designer code and
         /// ApplySettings can already reach it through owner.
         /// </summary>
-        internal AnalyticsSettingsForm(caldeRa ae, bool pro)
+        internal AnalyticsSettingsForm(caldeRa owner, bool pro)
         {
-            owner=ae;
+            this.owner=owner;
             // Builds every control declared above; no control field may be touched before this
             // call returns.
             InitializeComponent();
@@ -220,14 +220,14 @@ namespace caldeRa
             List<String> ret = new List<String>();
             // Reads Columns2 at call time, so later changes to the add-in's list are not reflected
             // in a list already returned. Each call takes a fresh snapshot.
-            foreach(String s in (owner).Columns2 ) ret.Add(s);
+            foreach(String s in owner.Columns2 ) ret.Add(s);
             return ret;
         }
 
         /// <summary>
         /// Leaves the form's state unchanged whatever value is passed.
         /// </summary>
-        internal void SetProMode(bool bret) {
+        internal void SetProMode(bool proMode) {
   
         }
 
@@ -238,11 +238,11 @@ namespace caldeRa
         /// </summary>
         private void ApplySettings()
         {
-            owner.RestoreComboSelection(statusControl.Name, statusControl);
+            owner.RestoreComboSelection(modeComboBox.Name, modeComboBox);
             owner.RestoreComboSelection(fieldSelectorBox.Name, fieldSelectorBox);
-            foreach (CheckBox box in new CheckBox[] { enableOptionTwoBox, enableOptionThreeBox, advancedPanel,
-                (CheckBox)enableOptionFourBox, (CheckBox)enableOptionFiveBox, (CheckBox)enableNoticeBox,
-                checkBoxOne, checkBoxTwo, checkBoxThree, checkBoxFour, advancedTab, checkBoxSix })
+            foreach (CheckBox box in new CheckBox[] { enableOptionTwoBox, enableOptionThreeBox, enableAdvancedBox,
+                enableOptionFourBox, enableOptionFiveBox, enableNoticeBox,
+                checkBoxOne, checkBoxTwo, checkBoxThree, checkBoxFour, checkBoxFive, checkBoxSix })
                 owner.RestoreCheckBoxState(box.Name, box);
         }
     }
