@@ -345,7 +345,7 @@ namespace caldeRa
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlName2(object b, object c)
+		internal static void SetControlName(object b, object c)
 		{
 			((Control)b).Name = (string)c;
 		}

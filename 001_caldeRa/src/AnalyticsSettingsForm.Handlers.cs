@@ -11,7 +11,7 @@ namespace caldeRa
         /// Pages are removed from the end so the remaining indices never shift during the loop.
         /// Afterwards only the given page is left.
         /// </summary>
-        private void RefreshTabPages(TabControl tc, TabPage tp) {
+        private void ShowOnlyPage(TabControl tc, TabPage tp) {
             for (int index = tc.TabPages.Count - 1; index >= 0; index--) {
                 tc.TabPages.RemoveAt(index);
             }

@@ -193,7 +193,7 @@ namespace caldeRa
 		{
 		}
 
-		private void tab(TabControl tc, TabPage tp)
+		private void ShowOnlyPage(TabControl tc, TabPage tp)
 		{
 			// Pages are removed from the end so the remaining indices stay valid during removal.
 			for (int index = tc.TabPages.Count - 1; index >= 0; index--)

@@ -110,7 +110,7 @@ namespace caldeRa
             return (string)LiteralTable.StringResources.GetString(id);
         }
 
-        void tab(TabControl tc, TabPage tp)
+        void ShowOnlyPage(TabControl tc, TabPage tp)
         {
             // Removing every page and adding just one means only that page is visible. The tab
             // strip is one pixel high, so this is the only way pages change.
@@ -370,7 +370,7 @@ namespace caldeRa
             authorizationUrl = url.ToString();
 
             // The browser page is shown before navigating so the sign-in is visible when it loads.
-            tab(tabControl, browserPage);
+            ShowOnlyPage(tabControl, browserPage);
 
             try
             {
@@ -398,7 +398,7 @@ namespace caldeRa
 
             if (string.IsNullOrEmpty(code))
             {
-                tab(tabControl, settingsPage);
+                ShowOnlyPage(tabControl, settingsPage);
 
                 string error = (string)GoogleAnalyticsClient.ExtractRegexGroup(LookupString(50872), webBrowser.Url.Query);
 
@@ -406,7 +406,7 @@ namespace caldeRa
                 return;
             }
 
-            tab(tabControl, settingsPage);
+            ShowOnlyPage(tabControl, settingsPage);
 
             // The code comes URL-encoded in the query and is decoded before it is exchanged.
             code = (string)GoogleAnalyticsClient.UrlDecode(code);
@@ -699,14 +699,14 @@ namespace caldeRa
             string code = codeTextBox.Text;
 
             // The code is exchanged exactly as typed, so surrounding spaces are sent too.
-            tab(tabControl, settingsPage);
+            ShowOnlyPage(tabControl, settingsPage);
 
             RequestAccessToken(code);
         }
 
         void OnAuthorizationLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            tab(tabControl, codePage);
+            ShowOnlyPage(tabControl, codePage);
             // The authorization URL opens in the system's default handler, and the code page waits
             // for the pasted code.
             Process.Start(authorizationUrl);
