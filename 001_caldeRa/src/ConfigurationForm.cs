@@ -36,9 +36,9 @@ namespace caldeRa
 
 		#region Form Initialization
 		
-		internal ConfigurationForm(caldeRa ae, List<string> names)
+		internal ConfigurationForm(caldeRa connector, List<string> names)
 		{
-			this.connector = ae;
+			this.connector = connector;
 			this.InitializeComponent();
 			this.rows = this.connector.BuildRows();
 			this.runButton.Enabled = false;
@@ -385,7 +385,7 @@ namespace caldeRa
 							// URL decoding happens only after the escapes are restored. That way
 							// encoded text cannot be mistaken for a break or separator during
 							// splitting.
-							entry = (string)GoogleAnalyticsClient.UrlDecode(entry);
+							entry = GoogleAnalyticsClient.UrlDecode(entry);
 
 							// The first entry gets an empty joiner. Each later entry is prefixed
 							// with the joiner chosen by the marker that ended the entry before it.
@@ -640,7 +640,7 @@ namespace caldeRa
 		}
 		#endregion
 
-		#region Constructor
+		#region Disposal
 
 		protected override void Dispose(bool disposing)
 		{

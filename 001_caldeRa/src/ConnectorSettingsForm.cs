@@ -67,9 +67,9 @@ namespace caldeRa
           int dwBufferLength);
 
 
-        internal ConnectorSettingsForm(caldeRa ae, List<string> existingFunction)
+        internal ConnectorSettingsForm(caldeRa connector, List<string> existingFunction)
         {
-            connector = ae;
+            this.connector = connector;
 
             InitializeComponent();
 
@@ -84,10 +84,10 @@ namespace caldeRa
             if (existingFunction != null) function = existingFunction;
         }
 
-        internal ConnectorSettingsForm(caldeRa ae)
+        internal ConnectorSettingsForm(caldeRa connector)
         {
 
-            connector = ae;
+            this.connector = connector;
 
             InitializeComponent();
 
@@ -107,7 +107,7 @@ namespace caldeRa
 
         static string LookupString(int id)
         {
-            return (string)LiteralTable.StringResources.GetString(id);
+            return LiteralTable.StringResources.GetString(id);
         }
 
         void ShowOnlyPage(TabControl tc, TabPage tp)
@@ -394,13 +394,13 @@ namespace caldeRa
             // prefix carries a code or an error in its query.
             if (!webBrowser.Url.ToString().StartsWith(caldeRa.ProVersionKey)) return;
 
-            string code = (string)GoogleAnalyticsClient.ExtractRegexGroup(LookupString(50860), webBrowser.Url.Query);
+            string code = GoogleAnalyticsClient.ExtractRegexGroup(LookupString(50860), webBrowser.Url.Query);
 
             if (string.IsNullOrEmpty(code))
             {
                 ShowOnlyPage(tabControl, settingsPage);
 
-                string error = (string)GoogleAnalyticsClient.ExtractRegexGroup(LookupString(50872), webBrowser.Url.Query);
+                string error = GoogleAnalyticsClient.ExtractRegexGroup(LookupString(50872), webBrowser.Url.Query);
 
                 errorLabel.Text = LookupString(50886) + error;
                 return;
@@ -409,7 +409,7 @@ namespace caldeRa
             ShowOnlyPage(tabControl, settingsPage);
 
             // The code comes URL-encoded in the query and is decoded before it is exchanged.
-            code = (string)GoogleAnalyticsClient.UrlDecode(code);
+            code = GoogleAnalyticsClient.UrlDecode(code);
 
             RequestAccessToken(code);
         }
@@ -425,7 +425,7 @@ namespace caldeRa
             parameters.Add(LookupString(50904), caldeRa.ProVersionKey);
             parameters.Add(LookupString(12208), LookupString(50932));
 
-            string response = (string)GoogleAnalyticsClient.SendHttpRequest(LookupString(12314), caldeRa.EndpointFormat, headers, parameters);
+            string response = GoogleAnalyticsClient.SendHttpRequest(LookupString(12314), caldeRa.EndpointFormat, headers, parameters);
 
             // A response that starts with the error prefix is shown as is, and the stored token
             // values are left untouched.
@@ -437,13 +437,13 @@ namespace caldeRa
 
             errorLabel.Text = "";
 
-            accessToken = (string)GoogleAnalyticsClient.FindValueByKey(LookupString(12148), response);
+            accessToken = GoogleAnalyticsClient.FindValueByKey(LookupString(12148), response);
 
             int expiresIn = 0;
 
-            int.TryParse((string)GoogleAnalyticsClient.FindValueByKey(LookupString(12176), response), out expiresIn);
+            int.TryParse(GoogleAnalyticsClient.FindValueByKey(LookupString(12176), response), out expiresIn);
 
-            string refreshToken = (string)GoogleAnalyticsClient.FindValueByKey(LookupString(12232), response);
+            string refreshToken = GoogleAnalyticsClient.FindValueByKey(LookupString(12232), response);
 
             // The stored expiry is moved five minutes early so the token is renewed before it
             // really lapses. For example, 3600 becomes 3300. Values of 300 or less are kept as
