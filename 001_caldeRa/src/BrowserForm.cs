@@ -83,7 +83,7 @@ namespace caldeRa
             SetFont(this, new System.Drawing.Font((string)GetResourceString(366), 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0));
             SetForeColor(this, GetDimGray());
             SetBorderStyle(this, System.Windows.Forms.FormBorderStyle.FixedDialog);
-            SetFormPadding(this, new System.Windows.Forms.Padding(4));
+            SetFormMargin(this, new System.Windows.Forms.Padding(4));
             SetFormName(this, GetResourceString(410));
             SetControlText(this, GetResourceString(298));
             AddLoadHandler(this, new EventHandler(OnFormLoad));
@@ -221,7 +221,7 @@ namespace caldeRa
             ((Form)b).FormBorderStyle = c;
         }
 
-        internal static void SetFormPadding(object b, System.Windows.Forms.Padding c)
+        internal static void SetFormMargin(object b, System.Windows.Forms.Padding c)
         {
             ((Form)b).Margin = c;
         }
