@@ -63,6 +63,7 @@ namespace caldeRa
             //
             //modeComboBox
             //
+            // Its Name, like each check box's, is the key ApplySettings reads its saved value under.
             SetComboBoxDropDownStyle(this.modeComboBox, ComboBoxStyle.DropDownList);
             AddComboBoxItems(GetComboBoxItems(this.modeComboBox), new object[] { "OptionA", "OptionB", "OptionC", "OptionD" });
             this.modeComboBox.Location = new Point(20, 20);
