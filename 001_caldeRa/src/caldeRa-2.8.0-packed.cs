@@ -35,11 +35,11 @@ namespace caldeRa {
             ((List<string>)list).RemoveAt(index);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField1026(object record, object value) {
+        internal static void SetHitHostName(object record, object value) {
             ((HitDetails)record).HostName = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField641(object record, object value) {
+        internal static void SetHitScreenResolution(object record, object value) {
             ((HitDetails)record).ScreenResolution = (string)value;
         }
         /// <summary>
@@ -74,11 +74,11 @@ namespace caldeRa {
             return left < right;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField641(object record) {
+        internal static object GetHitScreenResolution(object record) {
             return ((HitDetails)record).ScreenResolution;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField1026(object record) {
+        internal static object GetHitHostName(object record) {
             return ((HitDetails)record).HostName;
         }
         /// <summary>
@@ -104,11 +104,11 @@ namespace caldeRa {
             return ((StringBuilder)builder).Clear();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetItemId(object item) {
+        internal static object GetProfileId(object item) {
             return ((ProfileSummary)item).Id;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetItem1104(object item) {
+        internal static object GetProfileName(object item) {
             return ((ProfileSummary)item).Name;
         }
         /// <summary>
@@ -314,135 +314,135 @@ namespace caldeRa {
             return ((Array)array).GetLength(dimension);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetEntryId(object account, object value) {
+        internal static void SetAccountId(object account, object value) {
             ((AccountSummary)account).Id = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetEntryId(object account) {
+        internal static object GetAccountId(object account) {
             return ((AccountSummary)account).Id;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetEntry1104(object account, object value) {
+        internal static void SetAccountName(object account, object value) {
             ((AccountSummary)account).Name = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConfigId(object property, object value) {
+        internal static void SetWebPropertyId(object property, object value) {
             ((WebProperty)property).Id = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetConfigId(object property) {
+        internal static object GetWebPropertyId(object property) {
             return ((WebProperty)property).Id;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConfig1104(object property, object value) {
+        internal static void SetWebPropertyName(object property, object value) {
             ((WebProperty)property).Name = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConfig100(object property, object value) {
+        internal static void SetInternalWebPropertyId(object property, object value) {
             ((WebProperty)property).InternalWebPropertyId = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConfig1034(object property, object value) {
+        internal static void SetWebPropertyLevel(object property, object value) {
             ((WebProperty)property).Level = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConfig603(object property, object value) {
+        internal static void SetWebsiteUrl(object property, object value) {
             ((WebProperty)property).WebsiteUrl = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetItemId(object item, object value) {
+        internal static void SetProfileId(object item, object value) {
             ((ProfileSummary)item).Id = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetItem1104(object item, object value) {
+        internal static void SetProfileName(object item, object value) {
             ((ProfileSummary)item).Name = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetItem1114(object item, object value) {
+        internal static void SetProfileType(object item, object value) {
             ((ProfileSummary)item).Type = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOption754(object campaign, object value) {
+        internal static void SetCampaignSource(object campaign, object value) {
             ((CampaignInfo)campaign).Source = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOption572(object campaign, object value) {
+        internal static void SetCampaignMedium(object campaign, object value) {
             ((CampaignInfo)campaign).Medium = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOption197(object campaign, object value) {
+        internal static void SetCampaignTerm(object campaign, object value) {
             ((CampaignInfo)campaign).Term = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOption573(object campaign, object value) {
+        internal static void SetCampaignContent(object campaign, object value) {
             ((CampaignInfo)campaign).Content = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField855(object record, object value) {
+        internal static void SetHitPagePath(object record, object value) {
             ((HitDetails)record).PagePath = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField483(object record, object value) {
+        internal static void SetHitQueryString(object record, object value) {
             ((HitDetails)record).QueryString = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField752(object record, object value) {
+        internal static void SetHitReferrer(object record, object value) {
             ((HitDetails)record).Referrer = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField640(object record, object value) {
+        internal static void SetHitLanguage(object record, object value) {
             ((HitDetails)record).Language = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField287(object record, object value) {
+        internal static void SetHitColorDepth(object record, object value) {
             ((HitDetails)record).ColorDepth = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField114(object record, object value) {
+        internal static void SetHitUserAgent(object record, object value) {
             ((HitDetails)record).UserAgent = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField113(object record, object value) {
+        internal static void SetHitPlatform(object record, object value) {
             ((HitDetails)record).Platform = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField134(object record, object value) {
+        internal static void SetHitRegion(object record, object value) {
             ((HitDetails)record).Region = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRecordField48(object record, object value) {
+        internal static void SetHitCampaign(object record, object value) {
             ((HitDetails)record).Campaign = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField640(object record) {
+        internal static object GetHitLanguage(object record) {
             return ((HitDetails)record).Language;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField855(object record) {
+        internal static object GetHitPagePath(object record) {
             return ((HitDetails)record).PagePath;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField134(object record) {
+        internal static object GetHitRegion(object record) {
             return ((HitDetails)record).Region;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField48(object record) {
+        internal static object GetHitCampaign(object record) {
             return ((HitDetails)record).Campaign;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField483(object record) {
+        internal static object GetHitQueryString(object record) {
             return ((HitDetails)record).QueryString;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField752(object record) {
+        internal static object GetHitReferrer(object record) {
             return ((HitDetails)record).Referrer;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField287(object record) {
+        internal static object GetHitColorDepth(object record) {
             return ((HitDetails)record).ColorDepth;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField114(object record) {
+        internal static object GetHitUserAgent(object record) {
             return ((HitDetails)record).UserAgent;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -450,7 +450,7 @@ namespace caldeRa {
             ((List<HitDetails>)list).RemoveAt(index);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordField113(object record) {
+        internal static object GetHitPlatform(object record) {
             return ((HitDetails)record).Platform;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
