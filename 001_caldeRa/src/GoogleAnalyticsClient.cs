@@ -115,7 +115,7 @@ namespace caldeRa {
             return lines;
         }
 
-        internal static string SendWithRetry(object method, object url, object headers, object data) {
+        internal static string SendWebRequestWithBody(object method, object url, object headers, object data) {
             string result = string.Empty;
             int statusCode = 200;
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)CreateWebRequest(url.ToString());
@@ -203,7 +203,7 @@ namespace caldeRa {
             return result;
         }
 
-        internal static string SendWithRetryUrl(object url, object headers, object data) {
+        internal static string PostWithBody(object url, object headers, object data) {
             string result = string.Empty;
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)CreateWebRequest(url);
             SetMethod(request, StringById(12314));
@@ -413,8 +413,8 @@ namespace caldeRa {
             }
             // The first column whose key matches wins; later duplicates are ignored.
             for (int column = 0; column < GetArrayLength(table, 1); column++) {
-                if (StringEquals(UPUxWXVA8eAy9iI9CHB(table, 0, column).ToString(), key)) {
-                    return UPUxWXVA8eAy9iI9CHB(table, 1, column).ToString();
+                if (StringEquals(GetTableCell(table, 0, column).ToString(), key)) {
+                    return GetTableCell(table, 1, column).ToString();
                 }
             }
             return null;
@@ -666,7 +666,7 @@ namespace caldeRa {
             return ((System.Array)array).GetLength(dimension);
         }
 
-        internal static object UPUxWXVA8eAy9iI9CHB(object table, int row, int column) {
+        internal static object GetTableCell(object table, int row, int column) {
             return ((object[,])table)[row, column];
         }
 
