@@ -120,8 +120,8 @@ namespace caldeRa {
             return ((StringBuilder)builder).Replace((string)oldValue, (string)newValue);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardToHelper158(object first, object second, object third, object fourth) {
-            return GoogleAnalyticsClient.SendWithRetry(first, second, third, fourth);
+        internal static object SendWebRequestWithBody(object first, object second, object third, object fourth) {
+            return GoogleAnalyticsClient.SendWebRequestWithBody(first, second, third, fourth);
         }
         /// <summary>
         /// Blocks the calling thread. On the UI thread, open forms stop repainting for the whole
@@ -155,7 +155,7 @@ namespace caldeRa {
             return ((ArrayList)list)[index];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetGridValue(object table, int column, int scale) {
+        internal static object GetGridScaledNumbers(object table, int column, int scale) {
             return ((ColumnTable)table).GetScaledNumbers(column, scale);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,11 +170,11 @@ namespace caldeRa {
             return (string)left != (string)right;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetGridRow(object table, int column) {
+        internal static object GetGridNumbers(object table, int column) {
             return ((ColumnTable)table).GetNumbers(column);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SetGridString(object table, int column, object format) {
+        internal static object GetGridDatesWithFormat(object table, int column, object format) {
             return ((ColumnTable)table).GetDatesWithFormat(column, (string)format);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +195,7 @@ namespace caldeRa {
             return ((List<StringBuilder>)list).Count;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddEntry(object dialog, object text) {
+        internal static void SetDialogTitle(object dialog, object text) {
             ((MessageDialog)dialog).SetTitle((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +211,7 @@ namespace caldeRa {
             return GC.GetTotalMemory(forceFullCollection);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetEntry(object dialog, object text) {
+        internal static void SetDialogMessage(object dialog, object text) {
             ((MessageDialog)dialog).SetMessage((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -262,7 +262,7 @@ namespace caldeRa {
             return ((List<int>)list).Count;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RemoveGridRow(object table, int column) {
+        internal static void ParseGridNumbers(object table, int column) {
             ((ColumnTable)table).ParseNumbers(column);
         }
         /// <summary>
@@ -275,7 +275,7 @@ namespace caldeRa {
             return DateTime.ParseExact((string)text, (string)format, (IFormatProvider)provider);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardToHelper662(object first, object second) {
+        internal static object FindValueByKey(object first, object second) {
             return GoogleAnalyticsClient.FindValueByKey(first, second);
         }
         /// <summary>
@@ -291,7 +291,7 @@ namespace caldeRa {
             return ((Assembly)assembly).FullName;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardToHelper316(object first, object second, object third, object fourth) {
+        internal static object SendHttpRequest(object first, object second, object third, object fourth) {
             return GoogleAnalyticsClient.SendHttpRequest(first, second, third, fourth);
         }
         /// <summary>
@@ -458,7 +458,7 @@ namespace caldeRa {
             ((TextWriter)writer).Write((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteLine2(object writer) {
+        internal static void WriteLine(object writer) {
             ((TextWriter)writer).WriteLine();
         }
         /// <summary>
