@@ -139,7 +139,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  object GetLiteral(int id) => LoadString(id);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static  bool MoveNext4(object enumerator)
+        internal static  bool MoveNext(object enumerator)
         {
             return ((System.Collections.IEnumerator)enumerator).MoveNext();
         }
@@ -348,7 +348,7 @@ namespace caldeRa
         /// The index is into all items, not into the selected ones.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static  void SetSelected2(object listBox, int index, bool value)
+        internal static  void SetSelected(object listBox, int index, bool value)
         {
             ((ListBox)listBox).SetSelected(index, value);
         }
@@ -501,7 +501,7 @@ namespace caldeRa
         /// This uses the algorithm's current Key and IV, so SetKey and SetIV must be called first.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static  object CreateDecryptor2(object algorithm)
+        internal static  object CreateDecryptor(object algorithm)
         {
             return ((SymmetricAlgorithm)algorithm).CreateDecryptor();
         }
@@ -542,12 +542,12 @@ namespace caldeRa
         /// IV.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static  object CreateEncryptor2(object algorithm, object key, object iv)
+        internal static  object CreateEncryptor(object algorithm, object key, object iv)
         {
             return ((SymmetricAlgorithm)algorithm).CreateEncryptor((byte[])key, (byte[])iv);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static  object GetBytes3(object encoding, object text)
+        internal static  object GetBytes(object encoding, object text)
         {
             return ((Encoding)encoding).GetBytes((string)text);
         }

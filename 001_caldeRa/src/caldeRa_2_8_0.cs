@@ -17,7 +17,7 @@ namespace caldeRa
         /// key is absent or its type does not match, the builder is returned unchanged.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private StringBuilder AppendParameter2(StringBuilder builder, string key) {
+        private StringBuilder AppendKnownValueParameter(StringBuilder builder, string key) {
             string value;
             if (!_variables.ContainsKey(key)) {
                 return builder;
