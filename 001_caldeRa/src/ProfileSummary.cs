@@ -9,10 +9,10 @@ namespace caldeRa
         /// </summary>
         private string name;
         /// <summary>
-        /// Code is kept as a separate string from Id, so neither may be assumed to derive from the
+        /// Type is kept as a separate string from Id, so neither may be assumed to derive from the
         /// other; both are stored exactly as set.
         /// </summary>
-        private string code;
+        private string type;
 
         // Properties
         internal string Id
@@ -48,13 +48,13 @@ namespace caldeRa
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.code;
+                return this.type;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.code = value;
+                this.type = value;
             }
         }
 
@@ -62,7 +62,7 @@ namespace caldeRa
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ProfileSummary()
         {
-            // The constructor body sets nothing itself, so Id, Name and Code stay as this call
+            // The constructor body sets nothing itself, so Id, Name and Type stay as this call
             // leaves them.
         }
     }

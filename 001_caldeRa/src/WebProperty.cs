@@ -5,17 +5,17 @@ namespace caldeRa
         // Fields
         private string id;
         private string name;
+        private string internalWebPropertyId;
+        /// <summary>
+        /// Level is free text with no check on its value; any comparison elsewhere must match its
+        /// exact spelling and case.
+        /// </summary>
+        private string level;
         /// <summary>
         /// Url is stored as given, without parsing or normalising, so a trailing slash or scheme
         /// difference makes two values unequal.
         /// </summary>
-        private string url;
-        private string description;
-        /// <summary>
-        /// Status is free text with no check on its value; any comparison elsewhere must match its
-        /// exact spelling and case.
-        /// </summary>
-        private string status;
+        private string websiteUrl;
         /// <summary>
         /// Profiles belong to this web property; the getter hands back the same list, so adding to
         /// it through any caller changes this object.
@@ -58,13 +58,13 @@ namespace caldeRa
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.url;
+                return this.internalWebPropertyId;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.url = value;
+                this.internalWebPropertyId = value;
             }
         }
         internal string Level
@@ -72,13 +72,13 @@ namespace caldeRa
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.description;
+                return this.level;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.description = value;
+                this.level = value;
             }
         }
         internal string WebsiteUrl
@@ -86,13 +86,13 @@ namespace caldeRa
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.status;
+                return this.websiteUrl;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.status = value;
+                this.websiteUrl = value;
             }
         }
         internal System.Collections.Generic.List<ProfileSummary> Profiles
