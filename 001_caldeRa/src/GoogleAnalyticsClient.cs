@@ -59,7 +59,7 @@ namespace caldeRa {
             SetCredentials(GetProxy(postRequest), GetDefaultCredentials());
             // The body is written before the response is requested, since the request cannot be
             // sent without it.
-            using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(postRequest)) {
+            using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream(postRequest)) {
                 WriteBytes(requestStream, bytes, 0, bytes.Length);
             }
             try {
@@ -144,7 +144,7 @@ namespace caldeRa {
                 // Only the body-carrying methods write to the request stream; writing to a GET
                 // request would throw.
                 if (bytes != null) {
-                    using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(request)) {
+                    using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream(request)) {
                         WriteBytes(requestStream, bytes, 0, bytes.Length);
                     }
                 }
@@ -216,7 +216,7 @@ namespace caldeRa {
             SetProxy(request, GetSystemProxy());
             SetCredentials(GetProxy(request), GetDefaultCredentials());
             try {
-                using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream2(request)) {
+                using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream(request)) {
                     WriteBytes(requestStream, bytes, 0, bytes.Length);
                 }
                 System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(request)));
@@ -404,7 +404,7 @@ namespace caldeRa {
         internal static string FindValueByKey(object key, object text) {
             // The decoder is expected to return two rows, keys in row 0 and values in row 1; any
             // other shape gives null.
-            object[,] table = (object[,])JsonDecode2(new ConnectorOptions(), text, "", key);
+            object[,] table = (object[,])JsonDecode(new ConnectorOptions(), text, "", key);
             if (table == null) {
                 return null;
             }
@@ -542,7 +542,7 @@ namespace caldeRa {
             ((System.Net.WebRequest)request).ContentLength = length;
         }
 
-        internal static object GetRequestStream2(object request) {
+        internal static object GetRequestStream(object request) {
             return ((System.Net.WebRequest)request).GetRequestStream();
         }
 
@@ -658,7 +658,7 @@ namespace caldeRa {
             return ((System.Text.RegularExpressions.Capture)capture).Value;
         }
 
-        internal static object JsonDecode2(object options, object text, object path, object key) {
+        internal static object JsonDecode(object options, object text, object path, object key) {
             return ((ConnectorOptions)options).JsonDecode((string)text, (string)path, (string)key);
         }
 
