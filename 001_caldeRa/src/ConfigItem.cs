@@ -4,11 +4,11 @@ using System.Xml.Serialization;
 
 namespace caldeRa
 {
+    /// <summary>
+    /// Holds one setting as a key, a value and a tag.
+    /// </summary>
     internal partial class ConfigItem
     {
-        /// <summary>
-        /// Holds one setting as a key, a value and a tag.
-        /// </summary>
         private string itemKey;
         private object itemValue;
         private object itemTag;

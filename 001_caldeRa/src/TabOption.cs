@@ -8,12 +8,12 @@ using System.Windows.Forms;
 
 namespace caldeRa
 {
+    /// <summary>
+    /// Pairs a radio button with the tab page it selects, and with the report items shown
+    /// there.
+    /// </summary>
     internal partial class TabOption
     {
-        /// <summary>
-        /// Pairs a radio button with the tab page it selects, and with the report items shown
-        /// there.
-        /// </summary>
         private RadioButton radioButton;
         private TabPage tabPage;
         private List<ConfigItem> reportItems;

@@ -634,13 +634,13 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  object GetBaseDirectory(object domain)
         {
-            // DeleteFile does not throw when the file is absent, but it throws when the directory
-            // is missing.
             return ((AppDomain)domain).BaseDirectory;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  void DeleteFile(object path)
         {
+            // DeleteFile does not throw when the file is absent, but it throws when the directory
+            // is missing.
             File.Delete((string)path);
         }
 
