@@ -22,14 +22,14 @@ namespace caldeRa
       if (canSave)
       {
         galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, false);
-        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, true);
-        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.saveButton2);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.okButton, true);
+        AnalyticsSettingsForm.SetFormAcceptButton(this, this.okButton);
       }
       else
       {
         galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, true);
-        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, false);
-        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.cancelButton);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.okButton, false);
+        AnalyticsSettingsForm.SetFormAcceptButton(this, this.cancelButton);
       }
     }
   }

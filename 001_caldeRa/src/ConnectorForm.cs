@@ -42,7 +42,7 @@ namespace caldeRa
         private TabPage tabPage2;
         private TabPage tabPage3;
         private object control4;
-        private Button saveButton2;
+        private Button okButton;
         private object control5;
         private object control6;
         private object control7;
@@ -131,7 +131,7 @@ namespace caldeRa
         private Label trackingLabel;
         private object control59;
         private TextBox itemKeys;
-        private Label control60;
+        private Label filterLabel;
         private ListBox filterList;
         private object control61;
         private object control62;
@@ -233,7 +233,7 @@ namespace caldeRa
             // The filter controls are enabled only when PRO is set, so a free session sees them
             // disabled after connecting.
             galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterList, PRO);
-            galneLorSocialSharesFree.StatusForm.SetControlEnabled(control60, PRO);
+            galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterLabel, PRO);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshFunctionList(object sender, EventArgs e)
