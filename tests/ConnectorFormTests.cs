@@ -110,11 +110,11 @@ public class ConnectorFormTests
     static void Choose(ConnectorForm form)
     {
         Field<CheckBox>(form, "eventCheckBox").Checked = true;
-        Field<RadioButton>(form, "hintLabelTwo").Checked = true;
+        Field<RadioButton>(form, "eventFlagRadio").Checked = true;
         Field<TextBox>(form, "flagValueOne").Text = "7";
         Field<CheckBox>(form, "isProfileSelected").Checked = true;
         Field<CheckBox>(form, "logCheckBox").Checked = true;
-        Field<TextBox>(form, "trackCheckBox").Text = "t";
+        Field<TextBox>(form, "trackTextBox").Text = "t";
         Field<CheckBox>(form, "rangeStartOne").Checked = true;
         Field<TextBox>(form, "rangeEndOne").Text = "r1";
         Field<TextBox>(form, "textValueOne").Text = "x";
@@ -153,7 +153,7 @@ public class ConnectorFormTests
             flag = Field<TextBox>(form, "flagValueOne").Text;
             eventGroup = Field<CheckBox>(form, "eventCheckBox").Checked;
             log = Field<CheckBox>(form, "logCheckBox").Checked;
-            track = Field<TextBox>(form, "trackCheckBox").Text;
+            track = Field<TextBox>(form, "trackTextBox").Text;
             rangeChecked = Field<CheckBox>(form, "rangeStartOne").Checked;
             range = Field<TextBox>(form, "rangeEndOne").Text;
             text = Field<TextBox>(form, "textValueOne").Text;

@@ -14,7 +14,7 @@ namespace caldeRa
         canSave = false;
       else if (caldeRa.IsCheckBoxChecked(this.isViewSelected))
         canSave = true;
-      else if (caldeRa.IsCheckBoxChecked(this.addButton))
+      else if (caldeRa.IsCheckBoxChecked(this.pageCheckBox))
         canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
       else
         canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);

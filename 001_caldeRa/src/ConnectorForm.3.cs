@@ -206,27 +206,27 @@ internal partial class ConnectorForm : Form
 
         if (caldeRa.IsCheckBoxChecked(eventCheckBox))
         {
-            if (caldeRa.IsRadioChecked(hintLabelThree))
+            if (caldeRa.IsRadioChecked(eventOptionRadio))
                 SaveOption(connector, GetString(660), optionValueOne);
-            else if (caldeRa.IsRadioChecked(hintLabelTwo))
+            else if (caldeRa.IsRadioChecked(eventFlagRadio))
                 SaveFlag(connector, GetString(682), flagValueOne);
-            else if (caldeRa.IsRadioChecked(hintLabelOne))
+            else if (caldeRa.IsRadioChecked(eventCheckRadio))
                 SaveCheck(connector, GetString(700), checkValueOne);
         }
 
         if (caldeRa.IsCheckBoxChecked(isProfileSelected))
         {
             SaveCheck(connector, GetString(1144), logCheckBox);
-            SaveFlag(connector, GetString(1176), trackCheckBox);
+            SaveFlag(connector, GetString(1176), trackTextBox);
         }
 
-        if (caldeRa.IsCheckBoxChecked(addButton))
+        if (caldeRa.IsCheckBoxChecked(pageCheckBox))
         {
-            if (caldeRa.IsRadioChecked(hintLabelSix))
+            if (caldeRa.IsRadioChecked(pageOptionRadio))
                 SaveOption(connector, GetString(1074), optionValueTwo);
-            else if (caldeRa.IsRadioChecked(hintLabelFive))
+            else if (caldeRa.IsRadioChecked(pageFlagRadio))
                 SaveFlag(connector, GetString(1092), flagValueTwo);
-            else if (caldeRa.IsRadioChecked(hintLabelFour))
+            else if (caldeRa.IsRadioChecked(pageCheckRadio))
                 SaveCheck(connector, GetString(1106), checkValueTwo);
         }
 

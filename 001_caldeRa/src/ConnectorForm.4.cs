@@ -62,7 +62,7 @@ namespace caldeRa {
             connector.ApplyToControls(GetString(682), null, flagValueOne);
             connector.RestoreCheckBoxState(GetString(700), checkValueOne);
             connector.RestoreCheckBoxState(GetString(1144), logCheckBox);
-            connector.ApplyToControls(GetString(1176), null, trackCheckBox);
+            connector.ApplyToControls(GetString(1176), null, trackTextBox);
             connector.ApplyToControls(GetString(1074), null, optionValueTwo);
             connector.ApplyToControls(GetString(1092), null, flagValueTwo);
             connector.RestoreCheckBoxState(GetString(1106), checkValueTwo);

@@ -170,7 +170,7 @@ namespace caldeRa
             {
                 eventCheckBox.Checked = false;
                 isProfileSelected.Checked = false;
-                addButton.Checked = false;
+                pageCheckBox.Checked = false;
 
                 UpdateControlStates();
             }
@@ -183,18 +183,18 @@ namespace caldeRa
             if (eventCheckBox.Checked)
             {
                 isViewSelected.Checked = false;
-                enableCheckBox.Enabled = true;
+                eventPanel.Enabled = true;
 
-                // The check box and addButton cannot both stay checked while isProfileSelected is
+                // The check box and pageCheckBox cannot both stay checked while isProfileSelected is
                 // on.
                 if (isProfileSelected.Checked)
                 {
-                    addButton.Checked = false;
+                    pageCheckBox.Checked = false;
                 }
             }
             else
             {
-                enableCheckBox.Enabled = false;
+                eventPanel.Enabled = false;
             }
 
             UpdateControlStates();
@@ -208,11 +208,11 @@ namespace caldeRa
             {
                 isViewSelected.Checked = false;
                 logCheckBox.Enabled = true;
-                trackCheckBox.Enabled = true;
+                trackTextBox.Enabled = true;
 
                 // This mirrors the rule in UpdateCheckStates: with isProfileSelected on,
-                // eventCheckBox and addButton are never both checked.
-                if (addButton.Checked)
+                // eventCheckBox and pageCheckBox are never both checked.
+                if (pageCheckBox.Checked)
                 {
                     eventCheckBox.Checked = false;
                 }
@@ -220,7 +220,7 @@ namespace caldeRa
             else
             {
                 logCheckBox.Enabled = false;
-                trackCheckBox.Enabled = false;
+                trackTextBox.Enabled = false;
             }
 
             UpdateControlStates();
@@ -230,10 +230,10 @@ namespace caldeRa
 
         private void UpdateRemoveButtons(object sender, EventArgs e)
         {
-            if (addButton.Checked)
+            if (pageCheckBox.Checked)
             {
                 isViewSelected.Checked = false;
-                saveCheckBox.Enabled = true;
+                pagePanel.Enabled = true;
 
                 if (isProfileSelected.Checked)
                 {
@@ -242,7 +242,7 @@ namespace caldeRa
             }
             else
             {
-                saveCheckBox.Enabled = false;
+                pagePanel.Enabled = false;
             }
 
             UpdateControlStates();
@@ -252,7 +252,7 @@ namespace caldeRa
 
         private void OnHoverMoveUp(object sender, EventArgs e)
         {
-            hintLabelThree.Visible = true;
+            eventOptionRadio.Visible = true;
             // Setting Checked raises the CheckedChanged handler if it is wired, so hovering also
             // runs the exclusivity rules and the control refresh.
             eventCheckBox.Checked = true;
@@ -264,7 +264,7 @@ namespace caldeRa
         {
             if (!isLoaded)
             {
-                hintLabelTwo.Visible = true;
+                eventFlagRadio.Visible = true;
                 eventCheckBox.Checked = true;
             }
         }
@@ -273,7 +273,7 @@ namespace caldeRa
 
         private void OnHoverFilter(object sender, EventArgs e)
         {
-            hintLabelOne.Visible = true;
+            eventCheckRadio.Visible = true;
             eventCheckBox.Checked = true;
         }
 
@@ -281,8 +281,8 @@ namespace caldeRa
 
         private void OnHoverAdd(object sender, EventArgs e)
         {
-            hintLabelSix.Visible = true;
-            addButton.Checked = true;
+            pageOptionRadio.Visible = true;
+            pageCheckBox.Checked = true;
         }
 
 
@@ -291,8 +291,8 @@ namespace caldeRa
         {
             if (!isLoaded)
             {
-                hintLabelFive.Visible = true;
-                addButton.Checked = true;
+                pageFlagRadio.Visible = true;
+                pageCheckBox.Checked = true;
             }
         }
 
@@ -300,8 +300,8 @@ namespace caldeRa
 
         private void OnHoverSave(object sender, EventArgs e)
         {
-            hintLabelFour.Visible = true;
-            addButton.Checked = true;
+            pageCheckRadio.Visible = true;
+            pageCheckBox.Checked = true;
         }
 
 

@@ -81,19 +81,19 @@ namespace caldeRa
 
         private void OnPageCheckBoxChanged(object sender, EventArgs e)
         {
-            // Same rule for the page option: every change, click or entry leaves addButton
+            // Same rule for the page option: every change, click or entry leaves pageCheckBox
             // checked.
-            addButton.Checked = true;
+            pageCheckBox.Checked = true;
         }
 
         private void OnPageCheckBoxClicked(object sender, EventArgs e)
         {
-            addButton.Checked = true;
+            pageCheckBox.Checked = true;
         }
 
         private void OnPageCheckBoxEntered(object sender, EventArgs e)
         {
-            addButton.Checked = true;
+            pageCheckBox.Checked = true;
         }
 
         /// <summary>

@@ -49,24 +49,24 @@ namespace caldeRa
         private object control8;
         private Button cancelButton;
         private TextBox segmentBox;
-        private CheckBox addButton;
+        private CheckBox pageCheckBox;
         private CheckBox isProfileSelected;
         private CheckBox eventCheckBox;
-        private Panel enableCheckBox;
-        private RadioButton hintLabelOne;
-        private RadioButton hintLabelTwo;
-        private RadioButton hintLabelThree;
+        private Panel eventPanel;
+        private RadioButton eventCheckRadio;
+        private RadioButton eventFlagRadio;
+        private RadioButton eventOptionRadio;
         private TextBox flagValueOne;
         private object control11;
         private object control12;
-        private Panel saveCheckBox;
-        private RadioButton hintLabelFour;
-        private RadioButton hintLabelFive;
-        private RadioButton hintLabelSix;
+        private Panel pagePanel;
+        private RadioButton pageCheckRadio;
+        private RadioButton pageFlagRadio;
+        private RadioButton pageOptionRadio;
         private TextBox flagValueTwo;
         private object control14;
         private object control15;
-        private TextBox trackCheckBox;
+        private TextBox trackTextBox;
         private CheckBox logCheckBox;
         private CheckBox isViewSelected;
         private object control16;
@@ -225,7 +225,7 @@ namespace caldeRa
             // load a flag to check. It is cleared right after Connect returns.
             isLoaded = true;
             caldeRa.SetControlText(flagValueOne, LiteralTable.StringResources.GetString(714));
-            caldeRa.SetControlText(trackCheckBox, LiteralTable.StringResources.GetString(1226));
+            caldeRa.SetControlText(trackTextBox, LiteralTable.StringResources.GetString(1226));
             caldeRa.SetControlText(flagValueTwo, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(segmentBox, LiteralTable.StringResources.GetString(3612));
             Connect(connector);
@@ -466,11 +466,11 @@ namespace caldeRa
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(isProfileSelected))
+                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(isProfileSelected))
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
