@@ -6,7 +6,7 @@ namespace caldeRa
 {
     partial class ConnectorForm : Form
     {
-        private void OnIncludeApply(object sender, EventArgs e)
+        private void OnClearFields(object sender, EventArgs e)
         {
             //- clear both lists
             includeList.Items.Clear();
@@ -28,7 +28,7 @@ namespace caldeRa
 
 
 
-        private void OnSaveSettings(object sender, EventArgs e)
+        private void OnAddFields(object sender, EventArgs e)
         {
             //- for each selected group
             foreach (KeyValuePair<string, string> selected in resultTarget.SelectedItems)
@@ -162,7 +162,7 @@ namespace caldeRa
 
 
 
-        private void UpdateMoveButtons(object sender, EventArgs e)
+        private void OnViewToggled(object sender, EventArgs e)
         {
             // Only checking this box clears the other three. Unchecking it leaves them as they
             // are.
@@ -178,7 +178,7 @@ namespace caldeRa
 
 
 
-        private void UpdateCheckStates(object sender, EventArgs e)
+        private void OnEventToggled(object sender, EventArgs e)
         {
             if (eventCheckBox.Checked)
             {
@@ -202,7 +202,7 @@ namespace caldeRa
 
 
 
-        private void UpdateRuleStates(object sender, EventArgs e)
+        private void OnProfileToggled(object sender, EventArgs e)
         {
             if (isProfileSelected.Checked)
             {
@@ -210,7 +210,7 @@ namespace caldeRa
                 logCheckBox.Enabled = true;
                 trackTextBox.Enabled = true;
 
-                // This mirrors the rule in UpdateCheckStates: with isProfileSelected on,
+                // This mirrors the rule in OnEventToggled: with isProfileSelected on,
                 // eventCheckBox and pageCheckBox are never both checked.
                 if (pageCheckBox.Checked)
                 {
@@ -228,7 +228,7 @@ namespace caldeRa
 
 
 
-        private void UpdateRemoveButtons(object sender, EventArgs e)
+        private void OnPageToggled(object sender, EventArgs e)
         {
             if (pageCheckBox.Checked)
             {
@@ -250,17 +250,17 @@ namespace caldeRa
 
 
 
-        private void OnHoverMoveUp(object sender, EventArgs e)
+        private void OnEventOptionEntered(object sender, EventArgs e)
         {
             eventOptionRadio.Visible = true;
-            // Setting Checked raises the CheckedChanged handler if it is wired, so hovering also
+            // Setting Checked raises the CheckedChanged handler if it is wired, so entering the field also
             // runs the exclusivity rules and the control refresh.
             eventCheckBox.Checked = true;
         }
 
 
 
-        private void OnHoverInclude(object sender, EventArgs e)
+        private void OnEventFlagChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {
@@ -271,7 +271,7 @@ namespace caldeRa
 
 
 
-        private void OnHoverFilter(object sender, EventArgs e)
+        private void OnEventCheckEntered(object sender, EventArgs e)
         {
             eventCheckRadio.Visible = true;
             eventCheckBox.Checked = true;
@@ -279,7 +279,7 @@ namespace caldeRa
 
 
 
-        private void OnHoverAdd(object sender, EventArgs e)
+        private void OnPageOptionEntered(object sender, EventArgs e)
         {
             pageOptionRadio.Visible = true;
             pageCheckBox.Checked = true;
@@ -287,7 +287,7 @@ namespace caldeRa
 
 
 
-        private void OnHoverRemove(object sender, EventArgs e)
+        private void OnPageFlagChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {
@@ -298,7 +298,7 @@ namespace caldeRa
 
 
 
-        private void OnHoverSave(object sender, EventArgs e)
+        private void OnPageCheckEntered(object sender, EventArgs e)
         {
             pageCheckRadio.Visible = true;
             pageCheckBox.Checked = true;
@@ -306,7 +306,7 @@ namespace caldeRa
 
 
 
-        private void OnValidateExclude(object sender, EventArgs e)
+        private void OnSegmentTextChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {

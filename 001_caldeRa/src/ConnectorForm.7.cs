@@ -275,7 +275,7 @@ namespace caldeRa
             headerPairs.ValueMember = GetString(51054);
         }
 
-        private void HandleProcessRequested(object sender, EventArgs e)
+        private void OnFirstGroupChanged(object sender, EventArgs e)
         {
             ApplyVariableMappings();
         }

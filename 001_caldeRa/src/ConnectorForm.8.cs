@@ -7,7 +7,7 @@ namespace caldeRa
 {
     partial class ConnectorForm : Form
     {
-        private void RefreshEntries(object sender, EventArgs e)
+        private void DeleteSelectedEntries(object sender, EventArgs e)
         {
             // Walks backwards so removing an item never shifts the indices still to be visited.
             for (int index = itemsList.Items.Count - 1; index >= 0; index--)
@@ -100,7 +100,7 @@ namespace caldeRa
         /// Field list colouring: gray when the key is not in connector or the caption contains the
         /// marker text, green or black by its cached status otherwise.
         /// </summary>
-        private void DrawSettingsItem(object sender, DrawItemEventArgs e)
+        private void DrawFieldItem(object sender, DrawItemEventArgs e)
         {
             if (e.Index < 0)
             {
@@ -147,7 +147,7 @@ namespace caldeRa
         /// Account list styling: one prefix draws plain black, another dark blue, and any other
         /// line is drawn bold as a group heading.
         /// </summary>
-        private void DrawHeaderItem(object sender, DrawItemEventArgs e)
+        private void DrawTreeItem(object sender, DrawItemEventArgs e)
         {
             if (e.Index < 0)
             {
@@ -191,7 +191,7 @@ namespace caldeRa
             e.DrawBackground();
             KeyValuePair<string, string> row = (KeyValuePair<string, string>)headerPairs.Items[e.Index];
             string caption = row.Value;
-            // Same colouring rule as DrawSettingsItem, applied to headerPairs.
+            // Same colouring rule as DrawFieldItem, applied to headerPairs.
             if (connector.FindCandidateIndex(row.Key) >= 0 && !caption.Contains(LookupString(654)))
             {
                 HitDetails[] details = cachedArray;

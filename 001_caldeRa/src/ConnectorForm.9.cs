@@ -257,17 +257,17 @@ namespace caldeRa
             secondText.Text = "";
         }
 
-        private void OnRefreshRequested(object sender, EventArgs e)
+        private void OnSecondGroupChanged(object sender, EventArgs e)
         {
             RefreshOptions();
         }
 
-        private void OnUpdateRequested(object sender, EventArgs e)
+        private void OnSecondTextChanged(object sender, EventArgs e)
         {
             RefreshOptions();
         }
 
-        private void OnSaveRequested(object sender, EventArgs e)
+        private void OnFirstTextChanged(object sender, EventArgs e)
         {
             ApplyVariableMappings();
         }
@@ -285,7 +285,7 @@ namespace caldeRa
             }
         }
 
-        private void ApplySettings(object sender, EventArgs e)
+        private void OnKeyNamesChanged(object sender, EventArgs e)
         {
             string key = keyNames.Text;
             if (string.IsNullOrEmpty(key))

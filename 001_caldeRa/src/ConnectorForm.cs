@@ -219,7 +219,7 @@ namespace caldeRa
             ((caldeRa)connector).Columns2 = new List<string>();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnConnectClick(object sender, EventArgs e)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             // isLoaded stays true only while Connect runs, which gives handlers fired during the
             // load a flag to check. It is cleared right after Connect returns.
@@ -236,7 +236,7 @@ namespace caldeRa
             galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterLabel, PRO);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RefreshFunctionList(object sender, EventArgs e)
+        private void OnFormShown(object sender, EventArgs e)
         {
             // DoEvents lets the wait cursor repaint before ListKeys blocks the UI thread.
             SetWaitCursor(this, true);
@@ -402,7 +402,7 @@ namespace caldeRa
             caldeRa.SetControlText(tp, LiteralTable.StringResources.GetString(38838));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnFieldValidating(object sender, EventArgs e)
+        private void OnButtonClick(object sender, EventArgs e)
         {
             string name = GetControlName((System.Windows.Forms.Control)sender).ToString();
             if (caldeRa.StringEquals(name, LiteralTable.StringResources.GetString(37784)))
