@@ -69,7 +69,7 @@ public class ConnectorFormRulesTests
         return messages;
     }
 
-    /// <summary>Offers the fields in the field list as ApplyVariableMappings does and selects them all.</summary>
+    /// <summary>Offers the fields in the field list as RefreshFieldList does and selects them all.</summary>
     static void Offer(ConnectorForm form, IEnumerable<HitDetails> fields)
     {
         Field<TabControl>(form, "tabControl").SelectedTab = Field<TabPage>(form, "tabPage1");

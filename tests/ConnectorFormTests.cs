@@ -132,7 +132,7 @@ public class ConnectorFormTests
         var result = (List<string>)Reports(connector, new List<string> { S(53496) }, new List<string>(), form =>
         {
             Choose(form);
-            typeof(ConnectorForm).GetMethod("BuildTagOutput", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { S(37864) });
+            typeof(ConnectorForm).GetMethod("BuildFunction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { S(37864) });
         });
         Assert.Equal(S(53496), result[0]);
         // No metric or dimension was chosen: the dimension line stays empty, then come the Save* lines.

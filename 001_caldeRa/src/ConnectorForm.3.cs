@@ -8,7 +8,7 @@ namespace caldeRa;
 internal partial class ConnectorForm : Form
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void BuildTagOutput(string tag)
+    private void BuildFunction(string tag)
     {
         // Columns2 is rebuilt from scratch on every call, so lines from an earlier attempt never
         // leak into this one.
@@ -121,7 +121,7 @@ internal partial class ConnectorForm : Form
                 HitDetails detail = details[index];
                 if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!caldeRa.StringEquals(GetGroup(detail), GetString(54072)))
+                if (!caldeRa.StringEquals(GetFieldType(detail), GetString(54072)))
                     continue;
 
                 // The separator goes in only before the second and later keys, so "a" then "b"
@@ -168,7 +168,7 @@ internal partial class ConnectorForm : Form
                 HitDetails detail = details[index];
                 if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!caldeRa.StringEquals(GetGroup(detail), GetString(1214)))
+                if (!caldeRa.StringEquals(GetFieldType(detail), GetString(1214)))
                     continue;
 
                 if (aliasKeys.Length > 0)

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace caldeRa {
     internal partial class ConnectorForm : System.Windows.Forms.Form {
         /// <summary>
-        /// Runs from Load while isLoaded is set. The limit box starts at the value BuildTagOutput
+        /// Runs from Load while isLoaded is set. The limit box starts at the value BuildFunction
         /// treats as untouched, so no limit line is written unless the user changes it.
         /// </summary>
         private void Connect(object connector)
@@ -16,7 +16,7 @@ namespace caldeRa {
         /// <summary>
         /// Restores a saved function: the entries the Save* helpers wrote are read back into
         /// _variables (a repeated name becomes a List&lt;string&gt;), then each control is
-        /// filled from its name. These pairs must match the Save* calls in BuildTagOutput one for one.
+        /// filled from its name. These pairs must match the Save* calls in BuildFunction one for one.
         /// </summary>
         private void ApplyConfiguration()
         {
@@ -93,7 +93,7 @@ namespace caldeRa {
 
         // HitDetails under the names BuildRows gives them: Id, Type, Name.
         private static object GetName(object hit) => ((HitDetails)hit).HostName;
-        private static object GetGroup(object hit) => ((HitDetails)hit).PagePath;
+        private static object GetFieldType(object hit) => ((HitDetails)hit).PagePath;
         private static object GetValue(object hit) => ((HitDetails)hit).ScreenResolution;
 
         private static IList GetItems(object listBox) => ((ListBox)listBox).Items;

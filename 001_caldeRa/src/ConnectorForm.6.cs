@@ -305,7 +305,7 @@ namespace caldeRa
 
 			lastSelection = connector.AccountId;
 			RefreshPropertyList();
-			BuildExportText();
+			FillPendingQueue();
 
 			isLoaded = false;
 		}

@@ -13,7 +13,7 @@ namespace caldeRa
         /// kinds, each kind preceded by a header entry and sorted by name. The isLoaded flag guards
         /// against re-entry while the list is being changed.
         /// </summary>
-        private void BuildExportText()
+        private void FillPendingQueue()
         {
             if (isLoaded)
             {
@@ -131,7 +131,7 @@ namespace caldeRa
             isLoaded = false;
         }
 
-        private void ApplyVariableMappings()
+        private void RefreshFieldList()
         {
             ((Control)outputBox).Text = "";
             // The group combo is filled without a data source, so its text is the chosen group.
@@ -219,7 +219,7 @@ namespace caldeRa
         }
 
         /// <summary>
-        /// Fills the second field list (headerPairs) the way ApplyVariableMappings fills the first,
+        /// Fills the second field list (headerPairs) the way RefreshFieldList fills the first,
         /// from errorLog, secondText and the three options.
         /// </summary>
         private void RefreshOptions()
@@ -277,7 +277,7 @@ namespace caldeRa
 
         private void OnFirstGroupChanged(object sender, EventArgs e)
         {
-            ApplyVariableMappings();
+            RefreshFieldList();
         }
     }
 }

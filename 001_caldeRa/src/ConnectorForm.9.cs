@@ -99,7 +99,7 @@ namespace caldeRa
         {
             if (firstInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -107,7 +107,7 @@ namespace caldeRa
         {
             if (secondInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -115,7 +115,7 @@ namespace caldeRa
         {
             if (thirdInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -269,7 +269,7 @@ namespace caldeRa
 
         private void OnFirstTextChanged(object sender, EventArgs e)
         {
-            ApplyVariableMappings();
+            RefreshFieldList();
         }
 
         private void ClearThirdText(object sender, EventArgs e)

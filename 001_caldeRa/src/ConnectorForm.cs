@@ -483,7 +483,7 @@ namespace caldeRa
             }
             if (caldeRa.StartsWithString(name, LiteralTable.StringResources.GetString(37864)))
             {
-                BuildTagOutput(name);
+                BuildFunction(name);
             }
         }
     }
