@@ -9,7 +9,7 @@ using ExcelDna.Integration;
 using Xunit;
 using Connector = caldeRa.caldeRa;
 
-/// <summary>The rules of the Core Reports dialog's field pages (ConnectorForm.5-.9).</summary>
+/// <summary>The rules of the Core Reports dialog's field pages (ConnectorForm.Selections, .Connection, .FieldLists, .Drawing and .Report).</summary>
 public class ConnectorFormRulesTests
 {
     static string S(int id) => LiteralTable.StringResources.GetString(id);
