@@ -112,7 +112,7 @@ public class ConnectorFormTests
         Field<CheckBox>(form, "eventCheckBox").Checked = true;
         Field<RadioButton>(form, "eventFlagRadio").Checked = true;
         Field<TextBox>(form, "flagValueOne").Text = "7";
-        Field<CheckBox>(form, "isProfileSelected").Checked = true;
+        Field<CheckBox>(form, "profileCheckBox").Checked = true;
         Field<CheckBox>(form, "logCheckBox").Checked = true;
         Field<TextBox>(form, "trackTextBox").Text = "t";
         Field<CheckBox>(form, "rangeStartOne").Checked = true;

@@ -12,12 +12,12 @@ namespace caldeRa
       // Incomplete settings or an empty account list rule out saving, whatever is selected.
       if (caldeRa.IsNullOrEmpty(this.accountSettings) || caldeRa.GetObjectCount(caldeRa.GetListBoxItems(this.accountList)) == 0)
         canSave = false;
-      else if (caldeRa.IsCheckBoxChecked(this.isViewSelected))
+      else if (caldeRa.IsCheckBoxChecked(this.viewCheckBox))
         canSave = true;
       else if (caldeRa.IsCheckBoxChecked(this.pageCheckBox))
-        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
+        canSave = caldeRa.IsCheckBoxChecked(this.profileCheckBox) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
       else
-        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);
+        canSave = caldeRa.IsCheckBoxChecked(this.profileCheckBox) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);
 
       if (canSave)
       {

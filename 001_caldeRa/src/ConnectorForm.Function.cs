@@ -201,7 +201,7 @@ internal partial class ConnectorForm : Form
         // the list after it is empty.
         connector.Columns2.Add(GetString(47032) + aliasKeys.ToString());
 
-        if (caldeRa.IsCheckBoxChecked(isViewSelected))
+        if (caldeRa.IsCheckBoxChecked(viewCheckBox))
             connector.Columns2.Add(GetString(54136) + caldeRa.GetControlText(segmentBox));
 
         if (caldeRa.IsCheckBoxChecked(eventCheckBox))
@@ -214,7 +214,7 @@ internal partial class ConnectorForm : Form
                 SaveCheck(connector, GetString(700), checkValueOne);
         }
 
-        if (caldeRa.IsCheckBoxChecked(isProfileSelected))
+        if (caldeRa.IsCheckBoxChecked(profileCheckBox))
         {
             SaveCheck(connector, GetString(1144), logCheckBox);
             SaveFlag(connector, GetString(1176), trackTextBox);

@@ -166,10 +166,10 @@ namespace caldeRa
         {
             // Only checking this box clears the other three. Unchecking it leaves them as they
             // are.
-            if (isViewSelected.Checked)
+            if (viewCheckBox.Checked)
             {
                 eventCheckBox.Checked = false;
-                isProfileSelected.Checked = false;
+                profileCheckBox.Checked = false;
                 pageCheckBox.Checked = false;
 
                 UpdateControlStates();
@@ -182,12 +182,12 @@ namespace caldeRa
         {
             if (eventCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
+                viewCheckBox.Checked = false;
                 eventPanel.Enabled = true;
 
-                // The check box and pageCheckBox cannot both stay checked while isProfileSelected is
+                // The check box and pageCheckBox cannot both stay checked while profileCheckBox is
                 // on.
-                if (isProfileSelected.Checked)
+                if (profileCheckBox.Checked)
                 {
                     pageCheckBox.Checked = false;
                 }
@@ -204,13 +204,13 @@ namespace caldeRa
 
         private void OnProfileToggled(object sender, EventArgs e)
         {
-            if (isProfileSelected.Checked)
+            if (profileCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
+                viewCheckBox.Checked = false;
                 logCheckBox.Enabled = true;
                 trackTextBox.Enabled = true;
 
-                // This mirrors the rule in OnEventToggled: with isProfileSelected on,
+                // This mirrors the rule in OnEventToggled: with profileCheckBox on,
                 // eventCheckBox and pageCheckBox are never both checked.
                 if (pageCheckBox.Checked)
                 {
@@ -232,10 +232,10 @@ namespace caldeRa
         {
             if (pageCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
+                viewCheckBox.Checked = false;
                 pagePanel.Enabled = true;
 
-                if (isProfileSelected.Checked)
+                if (profileCheckBox.Checked)
                 {
                     eventCheckBox.Checked = false;
                 }
@@ -310,7 +310,7 @@ namespace caldeRa
         {
             if (!isLoaded)
             {
-                isViewSelected.Checked = true;
+                viewCheckBox.Checked = true;
             }
         }
 

@@ -50,7 +50,7 @@ namespace caldeRa
         private Button cancelButton;
         private TextBox segmentBox;
         private CheckBox pageCheckBox;
-        private CheckBox isProfileSelected;
+        private CheckBox profileCheckBox;
         private CheckBox eventCheckBox;
         private Panel eventPanel;
         private RadioButton eventCheckRadio;
@@ -68,7 +68,7 @@ namespace caldeRa
         private object control15;
         private TextBox trackTextBox;
         private CheckBox logCheckBox;
-        private CheckBox isViewSelected;
+        private CheckBox viewCheckBox;
         private object control16;
         private object control17;
         private ListBox itemsList;
@@ -460,13 +460,13 @@ namespace caldeRa
                     return;
                 }
                 // The user stays on the current page if the view option is checked or if any two
-                // of the add, profile and event options are both checked. Otherwise the user is
+                // of the page, profile and event options are both checked. Otherwise the user is
                 // moved to tabPage3.
-                if (caldeRa.IsCheckBoxChecked(isViewSelected))
+                if (caldeRa.IsCheckBoxChecked(viewCheckBox))
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(isProfileSelected))
+                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(profileCheckBox))
                 {
                     return;
                 }
@@ -474,7 +474,7 @@ namespace caldeRa
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(isProfileSelected) && caldeRa.IsCheckBoxChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(profileCheckBox) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
