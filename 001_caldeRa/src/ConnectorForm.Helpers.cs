@@ -144,11 +144,11 @@ namespace caldeRa
             => ((caldeRa)connector).RunHitExport();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddFilterValueTo(object dialog, object message)
+        internal static void SetDialogMessage(object dialog, object message)
             => ((MessageDialog)dialog).SetMessage((string)message);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RemoveFilterValueFrom(object dialog, object title)
+        internal static void SetDialogTitle(object dialog, object title)
             => ((MessageDialog)dialog).SetTitle((string)title);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,15 +160,15 @@ namespace caldeRa
             => ((Form)form).Close();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetOptionMinWidth(object campaign)
+        internal static object GetCampaignContent(object campaign)
             => ((CampaignInfo)campaign).Content;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetOptionMaxWidth(object campaign)
+        internal static object GetCampaignMedium(object campaign)
             => ((CampaignInfo)campaign).Medium;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetOptionColor(object campaign)
+        internal static object GetCampaignSource(object campaign)
             => ((CampaignInfo)campaign).Source;
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace caldeRa
             => ((Form)form).ShowDialog();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetOptionCaption(object campaign)
+        internal static object GetCampaignTerm(object campaign)
             => ((CampaignInfo)campaign).Term;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -452,7 +452,7 @@ namespace caldeRa
             => ((TabControl)tabControl).Multiline = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlName2(object control, object value)
+        internal static void SetControlName(object control, object value)
             => ((Control)control).Name = (string)value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
