@@ -9,7 +9,7 @@ using ExcelDna.Integration;
 using Xunit;
 using Connector = caldeRa.caldeRa;
 
-/// <summary>The rules of the Core Reports dialog's field pages (ConnectorForm.5-.9).</summary>
+/// <summary>The rules of the Core Reports dialog's field pages (ConnectorForm.Selections, .Connection, .FieldLists, .Drawing and .Report).</summary>
 public class ConnectorFormRulesTests
 {
     static string S(int id) => LiteralTable.StringResources.GetString(id);
@@ -69,7 +69,7 @@ public class ConnectorFormRulesTests
         return messages;
     }
 
-    /// <summary>Offers the fields in the field list as ApplyVariableMappings does and selects them all.</summary>
+    /// <summary>Offers the fields in the field list as RefreshFieldList does and selects them all.</summary>
     static void Offer(ConnectorForm form, IEnumerable<HitDetails> fields)
     {
         Field<TabControl>(form, "tabControl").SelectedTab = Field<TabPage>(form, "tabPage1");

@@ -110,11 +110,11 @@ public class ConnectorFormTests
     static void Choose(ConnectorForm form)
     {
         Field<CheckBox>(form, "eventCheckBox").Checked = true;
-        Field<RadioButton>(form, "hintLabelTwo").Checked = true;
+        Field<RadioButton>(form, "eventFlagRadio").Checked = true;
         Field<TextBox>(form, "flagValueOne").Text = "7";
-        Field<CheckBox>(form, "isProfileSelected").Checked = true;
+        Field<CheckBox>(form, "profileCheckBox").Checked = true;
         Field<CheckBox>(form, "logCheckBox").Checked = true;
-        Field<TextBox>(form, "trackCheckBox").Text = "t";
+        Field<TextBox>(form, "trackTextBox").Text = "t";
         Field<CheckBox>(form, "rangeStartOne").Checked = true;
         Field<TextBox>(form, "rangeEndOne").Text = "r1";
         Field<TextBox>(form, "textValueOne").Text = "x";
@@ -132,7 +132,7 @@ public class ConnectorFormTests
         var result = (List<string>)Reports(connector, new List<string> { S(53496) }, new List<string>(), form =>
         {
             Choose(form);
-            typeof(ConnectorForm).GetMethod("BuildTagOutput", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { S(37864) });
+            typeof(ConnectorForm).GetMethod("BuildFunction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { S(37864) });
         });
         Assert.Equal(S(53496), result[0]);
         // No metric or dimension was chosen: the dimension line stays empty, then come the Save* lines.
@@ -153,7 +153,7 @@ public class ConnectorFormTests
             flag = Field<TextBox>(form, "flagValueOne").Text;
             eventGroup = Field<CheckBox>(form, "eventCheckBox").Checked;
             log = Field<CheckBox>(form, "logCheckBox").Checked;
-            track = Field<TextBox>(form, "trackCheckBox").Text;
+            track = Field<TextBox>(form, "trackTextBox").Text;
             rangeChecked = Field<CheckBox>(form, "rangeStartOne").Checked;
             range = Field<TextBox>(form, "rangeEndOne").Text;
             text = Field<TextBox>(form, "textValueOne").Text;

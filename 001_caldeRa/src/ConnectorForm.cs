@@ -42,33 +42,33 @@ namespace caldeRa
         private TabPage tabPage2;
         private TabPage tabPage3;
         private object control4;
-        private Button saveButton2;
+        private Button okButton;
         private object control5;
         private object control6;
         private object control7;
         private object control8;
         private Button cancelButton;
         private TextBox segmentBox;
-        private CheckBox addButton;
-        private CheckBox isProfileSelected;
+        private CheckBox pageCheckBox;
+        private CheckBox profileCheckBox;
         private CheckBox eventCheckBox;
-        private Panel enableCheckBox;
-        private RadioButton hintLabelOne;
-        private RadioButton hintLabelTwo;
-        private RadioButton hintLabelThree;
+        private Panel eventPanel;
+        private RadioButton eventCheckRadio;
+        private RadioButton eventFlagRadio;
+        private RadioButton eventOptionRadio;
         private TextBox flagValueOne;
         private object control11;
         private object control12;
-        private Panel saveCheckBox;
-        private RadioButton hintLabelFour;
-        private RadioButton hintLabelFive;
-        private RadioButton hintLabelSix;
+        private Panel pagePanel;
+        private RadioButton pageCheckRadio;
+        private RadioButton pageFlagRadio;
+        private RadioButton pageOptionRadio;
         private TextBox flagValueTwo;
         private object control14;
         private object control15;
-        private TextBox trackCheckBox;
+        private TextBox trackTextBox;
         private CheckBox logCheckBox;
-        private CheckBox isViewSelected;
+        private CheckBox viewCheckBox;
         private object control16;
         private object control17;
         private ListBox itemsList;
@@ -131,7 +131,7 @@ namespace caldeRa
         private Label trackingLabel;
         private object control59;
         private TextBox itemKeys;
-        private Label control60;
+        private Label filterLabel;
         private ListBox filterList;
         private object control61;
         private object control62;
@@ -219,13 +219,13 @@ namespace caldeRa
             ((caldeRa)connector).Columns2 = new List<string>();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnConnectClick(object sender, EventArgs e)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             // isLoaded stays true only while Connect runs, which gives handlers fired during the
             // load a flag to check. It is cleared right after Connect returns.
             isLoaded = true;
             caldeRa.SetControlText(flagValueOne, LiteralTable.StringResources.GetString(714));
-            caldeRa.SetControlText(trackCheckBox, LiteralTable.StringResources.GetString(1226));
+            caldeRa.SetControlText(trackTextBox, LiteralTable.StringResources.GetString(1226));
             caldeRa.SetControlText(flagValueTwo, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(segmentBox, LiteralTable.StringResources.GetString(3612));
             Connect(connector);
@@ -233,10 +233,10 @@ namespace caldeRa
             // The filter controls are enabled only when PRO is set, so a free session sees them
             // disabled after connecting.
             galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterList, PRO);
-            galneLorSocialSharesFree.StatusForm.SetControlEnabled(control60, PRO);
+            galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterLabel, PRO);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RefreshFunctionList(object sender, EventArgs e)
+        private void OnFormShown(object sender, EventArgs e)
         {
             // DoEvents lets the wait cursor repaint before ListKeys blocks the UI thread.
             SetWaitCursor(this, true);
@@ -402,7 +402,7 @@ namespace caldeRa
             caldeRa.SetControlText(tp, LiteralTable.StringResources.GetString(38838));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnFieldValidating(object sender, EventArgs e)
+        private void OnButtonClick(object sender, EventArgs e)
         {
             string name = GetControlName((System.Windows.Forms.Control)sender).ToString();
             if (caldeRa.StringEquals(name, LiteralTable.StringResources.GetString(37784)))
@@ -460,21 +460,21 @@ namespace caldeRa
                     return;
                 }
                 // The user stays on the current page if the view option is checked or if any two
-                // of the add, profile and event options are both checked. Otherwise the user is
+                // of the page, profile and event options are both checked. Otherwise the user is
                 // moved to tabPage3.
-                if (caldeRa.IsCheckBoxChecked(isViewSelected))
+                if (caldeRa.IsCheckBoxChecked(viewCheckBox))
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(isProfileSelected))
+                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(profileCheckBox))
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(addButton) && caldeRa.IsCheckBoxChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(pageCheckBox) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
-                if (caldeRa.IsCheckBoxChecked(isProfileSelected) && caldeRa.IsCheckBoxChecked(eventCheckBox))
+                if (caldeRa.IsCheckBoxChecked(profileCheckBox) && caldeRa.IsCheckBoxChecked(eventCheckBox))
                 {
                     return;
                 }
@@ -483,7 +483,7 @@ namespace caldeRa
             }
             if (caldeRa.StartsWithString(name, LiteralTable.StringResources.GetString(37864)))
             {
-                BuildTagOutput(name);
+                BuildFunction(name);
             }
         }
     }

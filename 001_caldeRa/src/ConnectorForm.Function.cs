@@ -8,7 +8,7 @@ namespace caldeRa;
 internal partial class ConnectorForm : Form
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void BuildTagOutput(string tag)
+    private void BuildFunction(string tag)
     {
         // Columns2 is rebuilt from scratch on every call, so lines from an earlier attempt never
         // leak into this one.
@@ -121,7 +121,7 @@ internal partial class ConnectorForm : Form
                 HitDetails detail = details[index];
                 if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!caldeRa.StringEquals(GetGroup(detail), GetString(54072)))
+                if (!caldeRa.StringEquals(GetFieldType(detail), GetString(54072)))
                     continue;
 
                 // The separator goes in only before the second and later keys, so "a" then "b"
@@ -168,7 +168,7 @@ internal partial class ConnectorForm : Form
                 HitDetails detail = details[index];
                 if (!caldeRa.StringEquals(GetName(detail), entry.Key))
                     continue;
-                if (!caldeRa.StringEquals(GetGroup(detail), GetString(1214)))
+                if (!caldeRa.StringEquals(GetFieldType(detail), GetString(1214)))
                     continue;
 
                 if (aliasKeys.Length > 0)
@@ -201,32 +201,32 @@ internal partial class ConnectorForm : Form
         // the list after it is empty.
         connector.Columns2.Add(GetString(47032) + aliasKeys.ToString());
 
-        if (caldeRa.IsCheckBoxChecked(isViewSelected))
+        if (caldeRa.IsCheckBoxChecked(viewCheckBox))
             connector.Columns2.Add(GetString(54136) + caldeRa.GetControlText(segmentBox));
 
         if (caldeRa.IsCheckBoxChecked(eventCheckBox))
         {
-            if (caldeRa.IsRadioChecked(hintLabelThree))
+            if (caldeRa.IsRadioChecked(eventOptionRadio))
                 SaveOption(connector, GetString(660), optionValueOne);
-            else if (caldeRa.IsRadioChecked(hintLabelTwo))
+            else if (caldeRa.IsRadioChecked(eventFlagRadio))
                 SaveFlag(connector, GetString(682), flagValueOne);
-            else if (caldeRa.IsRadioChecked(hintLabelOne))
+            else if (caldeRa.IsRadioChecked(eventCheckRadio))
                 SaveCheck(connector, GetString(700), checkValueOne);
         }
 
-        if (caldeRa.IsCheckBoxChecked(isProfileSelected))
+        if (caldeRa.IsCheckBoxChecked(profileCheckBox))
         {
             SaveCheck(connector, GetString(1144), logCheckBox);
-            SaveFlag(connector, GetString(1176), trackCheckBox);
+            SaveFlag(connector, GetString(1176), trackTextBox);
         }
 
-        if (caldeRa.IsCheckBoxChecked(addButton))
+        if (caldeRa.IsCheckBoxChecked(pageCheckBox))
         {
-            if (caldeRa.IsRadioChecked(hintLabelSix))
+            if (caldeRa.IsRadioChecked(pageOptionRadio))
                 SaveOption(connector, GetString(1074), optionValueTwo);
-            else if (caldeRa.IsRadioChecked(hintLabelFive))
+            else if (caldeRa.IsRadioChecked(pageFlagRadio))
                 SaveFlag(connector, GetString(1092), flagValueTwo);
-            else if (caldeRa.IsRadioChecked(hintLabelFour))
+            else if (caldeRa.IsRadioChecked(pageCheckRadio))
                 SaveCheck(connector, GetString(1106), checkValueTwo);
         }
 

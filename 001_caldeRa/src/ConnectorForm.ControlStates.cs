@@ -12,24 +12,24 @@ namespace caldeRa
       // Incomplete settings or an empty account list rule out saving, whatever is selected.
       if (caldeRa.IsNullOrEmpty(this.accountSettings) || caldeRa.GetObjectCount(caldeRa.GetListBoxItems(this.accountList)) == 0)
         canSave = false;
-      else if (caldeRa.IsCheckBoxChecked(this.isViewSelected))
+      else if (caldeRa.IsCheckBoxChecked(this.viewCheckBox))
         canSave = true;
-      else if (caldeRa.IsCheckBoxChecked(this.addButton))
-        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
+      else if (caldeRa.IsCheckBoxChecked(this.pageCheckBox))
+        canSave = caldeRa.IsCheckBoxChecked(this.profileCheckBox) || caldeRa.IsCheckBoxChecked(this.eventCheckBox);
       else
-        canSave = caldeRa.IsCheckBoxChecked(this.isProfileSelected) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);
+        canSave = caldeRa.IsCheckBoxChecked(this.profileCheckBox) && caldeRa.IsCheckBoxChecked(this.eventCheckBox);
 
       if (canSave)
       {
         galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, false);
-        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, true);
-        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.saveButton2);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.okButton, true);
+        AnalyticsSettingsForm.SetFormAcceptButton(this, this.okButton);
       }
       else
       {
         galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.cancelButton, true);
-        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.saveButton2, false);
-        AnalyticsSettingsForm.SetFormAcceptButton((Control) this, this.cancelButton);
+        galneLorSocialSharesFree.StatusForm.SetControlEnabled(this.okButton, false);
+        AnalyticsSettingsForm.SetFormAcceptButton(this, this.cancelButton);
       }
     }
   }

@@ -6,7 +6,7 @@ namespace caldeRa
 {
     partial class ConnectorForm : Form
     {
-        private void OnIncludeApply(object sender, EventArgs e)
+        private void OnClearFields(object sender, EventArgs e)
         {
             //- clear both lists
             includeList.Items.Clear();
@@ -28,7 +28,7 @@ namespace caldeRa
 
 
 
-        private void OnSaveSettings(object sender, EventArgs e)
+        private void OnAddFields(object sender, EventArgs e)
         {
             //- for each selected group
             foreach (KeyValuePair<string, string> selected in resultTarget.SelectedItems)
@@ -162,15 +162,15 @@ namespace caldeRa
 
 
 
-        private void UpdateMoveButtons(object sender, EventArgs e)
+        private void OnViewToggled(object sender, EventArgs e)
         {
             // Only checking this box clears the other three. Unchecking it leaves them as they
             // are.
-            if (isViewSelected.Checked)
+            if (viewCheckBox.Checked)
             {
                 eventCheckBox.Checked = false;
-                isProfileSelected.Checked = false;
-                addButton.Checked = false;
+                profileCheckBox.Checked = false;
+                pageCheckBox.Checked = false;
 
                 UpdateControlStates();
             }
@@ -178,23 +178,23 @@ namespace caldeRa
 
 
 
-        private void UpdateCheckStates(object sender, EventArgs e)
+        private void OnEventToggled(object sender, EventArgs e)
         {
             if (eventCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
-                enableCheckBox.Enabled = true;
+                viewCheckBox.Checked = false;
+                eventPanel.Enabled = true;
 
-                // The check box and addButton cannot both stay checked while isProfileSelected is
+                // The check box and pageCheckBox cannot both stay checked while profileCheckBox is
                 // on.
-                if (isProfileSelected.Checked)
+                if (profileCheckBox.Checked)
                 {
-                    addButton.Checked = false;
+                    pageCheckBox.Checked = false;
                 }
             }
             else
             {
-                enableCheckBox.Enabled = false;
+                eventPanel.Enabled = false;
             }
 
             UpdateControlStates();
@@ -202,17 +202,17 @@ namespace caldeRa
 
 
 
-        private void UpdateRuleStates(object sender, EventArgs e)
+        private void OnProfileToggled(object sender, EventArgs e)
         {
-            if (isProfileSelected.Checked)
+            if (profileCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
+                viewCheckBox.Checked = false;
                 logCheckBox.Enabled = true;
-                trackCheckBox.Enabled = true;
+                trackTextBox.Enabled = true;
 
-                // This mirrors the rule in UpdateCheckStates: with isProfileSelected on,
-                // eventCheckBox and addButton are never both checked.
-                if (addButton.Checked)
+                // This mirrors the rule in OnEventToggled: with profileCheckBox on,
+                // eventCheckBox and pageCheckBox are never both checked.
+                if (pageCheckBox.Checked)
                 {
                     eventCheckBox.Checked = false;
                 }
@@ -220,7 +220,7 @@ namespace caldeRa
             else
             {
                 logCheckBox.Enabled = false;
-                trackCheckBox.Enabled = false;
+                trackTextBox.Enabled = false;
             }
 
             UpdateControlStates();
@@ -228,21 +228,21 @@ namespace caldeRa
 
 
 
-        private void UpdateRemoveButtons(object sender, EventArgs e)
+        private void OnPageToggled(object sender, EventArgs e)
         {
-            if (addButton.Checked)
+            if (pageCheckBox.Checked)
             {
-                isViewSelected.Checked = false;
-                saveCheckBox.Enabled = true;
+                viewCheckBox.Checked = false;
+                pagePanel.Enabled = true;
 
-                if (isProfileSelected.Checked)
+                if (profileCheckBox.Checked)
                 {
                     eventCheckBox.Checked = false;
                 }
             }
             else
             {
-                saveCheckBox.Enabled = false;
+                pagePanel.Enabled = false;
             }
 
             UpdateControlStates();
@@ -250,67 +250,67 @@ namespace caldeRa
 
 
 
-        private void OnHoverMoveUp(object sender, EventArgs e)
+        private void OnEventOptionEntered(object sender, EventArgs e)
         {
-            hintLabelThree.Visible = true;
-            // Setting Checked raises the CheckedChanged handler if it is wired, so hovering also
+            eventOptionRadio.Visible = true;
+            // Setting Checked raises the CheckedChanged handler if it is wired, so entering the field also
             // runs the exclusivity rules and the control refresh.
             eventCheckBox.Checked = true;
         }
 
 
 
-        private void OnHoverInclude(object sender, EventArgs e)
+        private void OnEventFlagChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {
-                hintLabelTwo.Visible = true;
+                eventFlagRadio.Visible = true;
                 eventCheckBox.Checked = true;
             }
         }
 
 
 
-        private void OnHoverFilter(object sender, EventArgs e)
+        private void OnEventCheckEntered(object sender, EventArgs e)
         {
-            hintLabelOne.Visible = true;
+            eventCheckRadio.Visible = true;
             eventCheckBox.Checked = true;
         }
 
 
 
-        private void OnHoverAdd(object sender, EventArgs e)
+        private void OnPageOptionEntered(object sender, EventArgs e)
         {
-            hintLabelSix.Visible = true;
-            addButton.Checked = true;
+            pageOptionRadio.Visible = true;
+            pageCheckBox.Checked = true;
         }
 
 
 
-        private void OnHoverRemove(object sender, EventArgs e)
+        private void OnPageFlagChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {
-                hintLabelFive.Visible = true;
-                addButton.Checked = true;
+                pageFlagRadio.Visible = true;
+                pageCheckBox.Checked = true;
             }
         }
 
 
 
-        private void OnHoverSave(object sender, EventArgs e)
+        private void OnPageCheckEntered(object sender, EventArgs e)
         {
-            hintLabelFour.Visible = true;
-            addButton.Checked = true;
+            pageCheckRadio.Visible = true;
+            pageCheckBox.Checked = true;
         }
 
 
 
-        private void OnValidateExclude(object sender, EventArgs e)
+        private void OnSegmentTextChanged(object sender, EventArgs e)
         {
             if (!isLoaded)
             {
-                isViewSelected.Checked = true;
+                viewCheckBox.Checked = true;
             }
         }
 

@@ -99,7 +99,7 @@ namespace caldeRa
         {
             if (firstInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -107,7 +107,7 @@ namespace caldeRa
         {
             if (secondInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -115,7 +115,7 @@ namespace caldeRa
         {
             if (thirdInput.Focused)
             {
-                ApplyVariableMappings();
+                RefreshFieldList();
             }
         }
 
@@ -257,19 +257,19 @@ namespace caldeRa
             secondText.Text = "";
         }
 
-        private void OnRefreshRequested(object sender, EventArgs e)
+        private void OnSecondGroupChanged(object sender, EventArgs e)
         {
             RefreshOptions();
         }
 
-        private void OnUpdateRequested(object sender, EventArgs e)
+        private void OnSecondTextChanged(object sender, EventArgs e)
         {
             RefreshOptions();
         }
 
-        private void OnSaveRequested(object sender, EventArgs e)
+        private void OnFirstTextChanged(object sender, EventArgs e)
         {
-            ApplyVariableMappings();
+            RefreshFieldList();
         }
 
         private void ClearThirdText(object sender, EventArgs e)
@@ -285,7 +285,7 @@ namespace caldeRa
             }
         }
 
-        private void ApplySettings(object sender, EventArgs e)
+        private void OnKeyNamesChanged(object sender, EventArgs e)
         {
             string key = keyNames.Text;
             if (string.IsNullOrEmpty(key))
