@@ -236,8 +236,8 @@ namespace caldeRa
             this.Parameters = new Dictionary<string, string>();
             this.Aliases = new Dictionary<string, string>();
             this.FilePath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1394>");
-            this.DefaultSheet = "<string1464>";
-            this.FallbackSheet = "<string1556>";
+            this.CipherKey = "<string1464>";
+            this.CipherIv = "<string1556>";
             this.buffer = string.Empty;
             this.Rows = new List<List<string>>();
             this.ColumnIndexes = new Dictionary<string, List<int>>();

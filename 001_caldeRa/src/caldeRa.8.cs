@@ -75,7 +75,7 @@ namespace caldeRa
                 {
                     // If the line has no separator, IndexOf gives -1 and +1 gives 0, so the whole
                     // line becomes the value.
-                    b = Encrypt(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
+                    b = Decrypt(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
                     break;
                 }
             }
@@ -91,7 +91,7 @@ namespace caldeRa
                 string q = d[p];
                 if (q.StartsWith(LiteralTable.StringResources.GetString(620)))
                 {
-                    b = Encrypt(q.Substring(q.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
+                    b = Decrypt(q.Substring(q.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
                     // The prefixed copy is written before the old key is deleted, so a failure
                     // between the two calls leaves the value stored at least once.
                     SetValue(CommentPrefix + LiteralTable.StringResources.GetString(638), b);
@@ -109,9 +109,9 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)] internal void AddUniqueLine(string value)
         {
             bool b = false;
-            // Values are stored in the form Decrypt returns and passed through Encrypt when read
+            // Values are stored in the form Encrypt returns and passed through Decrypt when read
             // back.
-            string c = Decrypt(value);
+            string c = Encrypt(value);
 
             if (!File.Exists(FilePath))
             {
@@ -177,7 +177,7 @@ namespace caldeRa
                 {
                     // Only the first matching line counts, so duplicate keys later in the file are
                     // ignored.
-                    b = Encrypt(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
+                    b = Decrypt(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
                     return b;
                 }
             }
@@ -210,7 +210,7 @@ namespace caldeRa
                 if ((p == 1 && key.StartsWith(LiteralTable.StringResources.GetString(654)))
                     || o.Substring(p).StartsWith(key + LiteralTable.StringResources.GetString(468)))
                 {
-                    b = EncryptWithKeyAndIv(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1), cryptoKey, cryptoIv);
+                    b = DecryptWithKeyAndIv(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1), cryptoKey, cryptoIv);
                     return b;
                 }
             }
@@ -292,7 +292,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)] internal void SetValueInFile(string key, string value, string path)
         {
             bool b = false;
-            string c = Decrypt(value);
+            string c = Encrypt(value);
 
             if (!File.Exists(path))
             {

@@ -41,7 +41,7 @@ namespace caldeRa
      File.WriteAllLines(path, lst, Encoding.UTF8);
     }
    }
-   internal string Encrypt(string text)
+   internal string Decrypt(string text)
    {
     if (String.IsNullOrEmpty(text))
     {
@@ -55,8 +55,8 @@ namespace caldeRa
      rgbcode.KeySize = 256;
      rgbcode.Mode = System.Security.Cryptography.CipherMode.CBC;
      rgbcode.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-     rgbcode.Key = System.Convert.FromBase64String(DefaultSheet);
-     rgbcode.IV = System.Convert.FromBase64String(FallbackSheet);
+     rgbcode.Key = System.Convert.FromBase64String(CipherKey);
+     rgbcode.IV = System.Convert.FromBase64String(CipherIv);
 
      System.Security.Cryptography.ICryptoTransform transform = rgbcode.CreateDecryptor();
 
@@ -77,7 +77,7 @@ namespace caldeRa
      return "";
     }
    }
-   internal string EncryptWithKeyAndIv(string text, string key, string iv)
+   internal string DecryptWithKeyAndIv(string text, string key, string iv)
    {
     if (String.IsNullOrEmpty(text))
     {
@@ -113,7 +113,7 @@ namespace caldeRa
      return "";
     }
    }
-   internal string Decrypt(string text)
+   internal string Encrypt(string text)
    {
     System.Security.Cryptography.ICryptoTransform transform;
     System.Security.Cryptography.RijndaelManaged rgbCode;
@@ -127,8 +127,8 @@ namespace caldeRa
     rgbCode.KeySize = 256;
     rgbCode.Mode = System.Security.Cryptography.CipherMode.CBC;
     rgbCode.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-    rgbCode.Key = System.Convert.FromBase64String(DefaultSheet);
-    rgbCode.IV = System.Convert.FromBase64String(FallbackSheet);
+    rgbCode.Key = System.Convert.FromBase64String(CipherKey);
+    rgbCode.IV = System.Convert.FromBase64String(CipherIv);
     transform = rgbCode.CreateEncryptor(rgbCode.Key, rgbCode.IV);
     System.IO.MemoryStream ms = new System.IO.MemoryStream();
 

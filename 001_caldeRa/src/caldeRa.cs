@@ -53,8 +53,8 @@ namespace caldeRa
 		internal Dictionary<string, string> Aliases;
 		private static string DefaultSheetName;
 		private string FilePath;
-		private string DefaultSheet;
-		private string FallbackSheet;
+		private string CipherKey;
+		private string CipherIv;
 		private static string ScriptVersion;
 		public static string ribbonXmlLarge;
 		public static string ribbonXmlMedium;
