@@ -56,12 +56,12 @@ public class EngineTests : IDisposable
         c.SetValue("gone", "");
         c.DeleteValue("gone");
         Assert.Equal(new[] { "acc", "other" }, c.ListKeys());
-        c.RemoveKeyFromFile("other");
+        c.SelectEntry("other");
         Assert.Equal(new[] { "acc", Marker + "other" }, c.ListKeys());
-        c.RemoveKeyFromFile("acc");
+        c.SelectEntry("acc");
         Assert.Contains(Marker + "acc", c.ListKeys());
         Assert.DoesNotContain(Marker + "other", c.ListKeys());
-        c.RemoveKeyFromFile("missing");
+        c.SelectEntry("missing");
         Assert.Contains(Marker + "acc", c.ListKeys());
         Assert.Equal("", c.GetValue("missing"));
     }

@@ -66,7 +66,7 @@ public class SettingsFormsTests
     {
         var connector = NewConnector();
         AddConnections(connector, "beta", "beta" + S(1834), "alpha", "alpha" + S(1726), "alpha" + S(1746), "alpha" + S(1776), "alpha" + S(1814));
-        connector.RemoveKeyFromFile("beta");
+        connector.SelectEntry("beta");
         string[] listed = null;
         bool deleteEnabled = false, saveEnabled = true;
         int accounts = -1;
@@ -154,7 +154,7 @@ public class SettingsFormsTests
         Assert.False(stillOpen);
         Assert.Null(result);
 
-        connector.RemoveKeyFromFile("beta");
+        connector.SelectEntry("beta");
         bool closed = false;
         Accounts(connector, form =>
         {

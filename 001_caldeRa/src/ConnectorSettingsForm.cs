@@ -175,7 +175,7 @@ namespace caldeRa
 
                         // The old key is removed before the new selection is written. Save and OK
                         // do the same.
-                        connector.RemoveKeyFromFile(name);
+                        connector.SelectEntry(name);
 
                         StringBuilder selection = new StringBuilder();
 
@@ -249,7 +249,7 @@ namespace caldeRa
 
                 if (name.StartsWith(LookupString(654))) name = name.Substring(1);
 
-                connector.RemoveKeyFromFile(name);
+                connector.SelectEntry(name);
 
                 StringBuilder selection = new StringBuilder();
 
@@ -288,7 +288,7 @@ namespace caldeRa
 
                 if (name.StartsWith(LookupString(654))) name = name.Substring(1);
 
-                connector.RemoveKeyFromFile(name);
+                connector.SelectEntry(name);
 
                 KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
                 selection.Append(account.Value).Append(LookupString(2656));

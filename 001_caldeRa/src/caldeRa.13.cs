@@ -340,16 +340,16 @@ namespace caldeRa
                 {
                     name = key + "<string2052>";
                 }
-                string value = this.ReplaceInFile(key, importPath, openMarker, closeMarker);
-                string medium = this.ReplaceInFile(key + "Medium", importPath, openMarker, closeMarker);
-                string campaign = this.ReplaceInFile(key + "Campaign", importPath, openMarker, closeMarker);
-                string content = this.ReplaceInFile(key + "Content", importPath, openMarker, closeMarker);
+                string value = this.GetValueFromFileWithKeyAndIv(key, importPath, openMarker, closeMarker);
+                string medium = this.GetValueFromFileWithKeyAndIv(key + "Medium", importPath, openMarker, closeMarker);
+                string campaign = this.GetValueFromFileWithKeyAndIv(key + "Campaign", importPath, openMarker, closeMarker);
+                string content = this.GetValueFromFileWithKeyAndIv(key + "Content", importPath, openMarker, closeMarker);
                 // An import without a Content entry takes the Campaign value in its place.
                 if (string.IsNullOrEmpty(content))
                 {
                     content = campaign;
                 }
-                string userId = this.ReplaceInFile(key + "UserId", importPath, openMarker, closeMarker);
+                string userId = this.GetValueFromFileWithKeyAndIv(key + "UserId", importPath, openMarker, closeMarker);
                 // Values are written before the marked key is removed and the import file deleted.
                 // If a write throws, the file stays in place and the import runs again on the next
                 // load.
@@ -361,7 +361,7 @@ namespace caldeRa
             // Neither file may have had a marked key; then the selection stays as it is.
             if (firstKey != null)
             {
-                this.RemoveKeyFromFile(firstKey);
+                this.SelectEntry(firstKey);
             }
             File.Delete(importPath);
             MessageBox.Show("<string2066>", "<string2310>");

@@ -188,7 +188,7 @@ namespace caldeRa
         /// Matches lines exactly as GetValueFromFile does, but transforms the value with the
         /// caller's key and IV instead of the default ones.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal string ReplaceInFile(string key, string path, string cryptoKey, string cryptoIv)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal string GetValueFromFileWithKeyAndIv(string key, string path, string cryptoKey, string cryptoIv)
         {
             string b = string.Empty;
             if (!File.Exists(path))
@@ -339,10 +339,10 @@ namespace caldeRa
             File.WriteAllLines(path, e, Encoding.UTF8);
         }
         /// <summary>
-        /// Despite its name, this moves the selected marker. The line for key gets the marker and
+        /// Moves the selected marker: the line for key gets the marker and
         /// every other marked line loses it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal void RemoveKeyFromFile(string key)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal void SelectEntry(string key)
         {
             // A key that already carries the marker is refused, so a line never ends up with two
             // markers.
@@ -389,7 +389,7 @@ namespace caldeRa
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal void DeleteValue(string key)
         {
-            UpdateFileLines(key, FilePath);
+            DeleteValueFromFile(key, FilePath);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace caldeRa
 
  public partial class caldeRa
  {
-   internal void UpdateFileLines(string key, string path)
+   internal void DeleteValueFromFile(string key, string path)
    {
     bool removed = false;
     if (!File.Exists(path))
