@@ -117,7 +117,7 @@ public class EngineTests : IDisposable
         DateTime today = DateTime.Today;
         var month = new DateTime(today.Year, today.Month, 1);
         // Start and end of each set of wizard variables: caldeRa.9 with caldeRa.10, caldeRa.15 with caldeRa.16.
-        foreach (var set in new[] { new object[] { "FormatWeekDate", 660, 682, 700, "ResolvePreviousDateRange", 1074, 1092, 1106 },
+        foreach (var set in new[] { new object[] { "FormatStartDate", 660, 682, 700, "ResolveEndDate", 1074, 1092, 1106 },
                                     new object[] { "FormatPeriodDate", 11614, 11678, 11738, "FormatPeriodEnd", 11792, 11852, 11908 } })
         {
             yield return Case(set, 728, today.AddDays(-1), today.AddDays(-1));
@@ -151,9 +151,9 @@ public class EngineTests : IDisposable
         {
             var c = NewConnector();
             c._variables["<string682>"] = "<string852>";
-            Assert.Equal(DateTime.Today.Year + "-01-01", Call(c, "ResolveDateRange", "yyyy-MM-dd"));
+            Assert.Equal(DateTime.Today.Year + "-01-01", Call(c, "ResolveStartDate", "yyyy-MM-dd"));
             c._variables["<string660>"] = "2024-05-06";
-            Assert.Equal("2024-05-06", Call(c, "ResolveDateRange", "yyyy-MM-dd"));
+            Assert.Equal("2024-05-06", Call(c, "ResolveStartDate", "yyyy-MM-dd"));
         }
         finally
         {
@@ -163,10 +163,10 @@ public class EngineTests : IDisposable
     }
 
     [Theory]
-    [InlineData("FormatWeekDate", 660, 682, 700)]
+    [InlineData("FormatStartDate", 660, 682, 700)]
     [InlineData("FormatPeriodDate", 11614, 11678, 11738)]
     [InlineData("FormatPeriodEnd", 11792, 11852, 11908)]
-    [InlineData("ResolvePreviousDateRange", 1074, 1092, 1106)]
+    [InlineData("ResolveEndDate", 1074, 1092, 1106)]
     public void AFixedDateWinsThenTheKeywordThenTheFallback(string method, int fixedKey, int keywordKey, int fallbackKey)
     {
         var c = NewConnector();

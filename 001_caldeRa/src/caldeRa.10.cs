@@ -7,7 +7,7 @@ namespace caldeRa
         /// <summary>
         /// Resolves the start date of the requested period, formatted.
         /// </summary>
-        private string ResolveDateRange(string format)
+        private string ResolveStartDate(string format)
         {
             string startDateText = GetVariableText((string)GetLiteral(660));
             string keyword = GetVariableText((string)GetLiteral(682));
@@ -179,7 +179,7 @@ namespace caldeRa
         /// <summary>
         /// Resolves the end date of the requested period, formatted.
         /// </summary>
-        private string ResolvePreviousDateRange(string format)
+        private string ResolveEndDate(string format)
         {
             string endDateText = GetVariableText((string)GetLiteral(1074));
             string keyword = GetVariableText((string)GetLiteral(1092));

@@ -150,7 +150,7 @@ namespace caldeRa
     return ((int)dt.DayOfWeek - (int)day + 7) % 7;
    }
 
-   private string FormatWeekDate(string format)
+   private string FormatStartDate(string format)
    {
     string text = GetVariableText(DecodeString(660));
     string period = GetVariableText(DecodeString(682));
