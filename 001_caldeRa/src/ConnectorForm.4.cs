@@ -22,7 +22,7 @@ namespace caldeRa {
         {
             foreach (string line in connector.Columns2)
             {
-                // The three shapes written by caldeRa's writers: "$name=\"value" (AddListItems2),
+                // The three shapes written by caldeRa's writers: "$name=\"value" (AddAllListItems),
                 // "\"name\":value" (AddCheckBoxStatement) and "A" + name + "B" + value (CollectControls).
                 int split;
                 int skip;
@@ -85,7 +85,7 @@ namespace caldeRa {
         private static void SaveFlag(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveText(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveCheck(object connector, object name, object control) => ((caldeRa)connector).AddCheckBoxStatement((string)name, (CheckBox)control);
-        private static void SaveList(object connector, object name, object control) => ((caldeRa)connector).AddListItems2((string)name, (ListBox)control);
+        private static void SaveList(object connector, object name, object control) => ((caldeRa)connector).AddAllListItems((string)name, (ListBox)control);
         private static void SavePair(object connector, object name, object condition, object control) => ((caldeRa)connector).CollectControls((string)name, condition, control);
 
         private string GetTitleText() => Text;

@@ -51,7 +51,7 @@ namespace caldeRa
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal void AddListItems2(string name, ListBox lb)
+    internal void AddAllListItems(string name, ListBox lb)
     {
       for(int index = 0; index < lb.Items.Count; index++)
       {
@@ -78,7 +78,7 @@ namespace caldeRa
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal void AddTextValue2(string name, TextBox tb)
+    internal void AddTextValueIfNotEmpty(string name, TextBox tb)
     {
       string value = ReplaceDelimiters(tb.Text);
       if (!string.IsNullOrEmpty(value))
