@@ -24,7 +24,7 @@ namespace caldeRa
 		private static AssemblyName ExecutingAssemblyName;
 		private Dictionary<string, object> variables;
 		private Dictionary<string, string> options;
-		private string filePath;
+		private string clientIdValue;
 		internal static string ProVersionKey;
 		internal static string CampaignMediumValue;
 		internal static string ApiKeyName;
@@ -108,12 +108,12 @@ namespace caldeRa
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.filePath;
+				return this.clientIdValue;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.filePath = value;
+				this.clientIdValue = value;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
