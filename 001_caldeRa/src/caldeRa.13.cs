@@ -229,7 +229,7 @@ namespace caldeRa
             this.Columns2 = new List<string>();
             this.ExcelApp = (Microsoft.Office.Interop.Excel.Application) ExcelDnaUtil.Application;
             this.LastRefresh = DateTime.Now;
-            this.Options2 = new ConnectorOptions();
+            this.ResponseDecoder = new ConnectorOptions();
             this.ExcludedKeys = new List<string>();
             this.Reports = new List<AccountSummary>();
             this.Charts = new List<ReportRequest>();

@@ -217,7 +217,7 @@ namespace caldeRa
             {
                 return false;
             }
-            object[,] tableData = Options2.ParseResponse(jsonResponse, LiteralTable.StringResources.GetString(12468), "");
+            object[,] tableData = ResponseDecoder.ParseResponse(jsonResponse, LiteralTable.StringResources.GetString(12468), "");
             // An empty or header-only table counts as success, and Reports is left as the empty
             // list created above. A false return means no token is available or the request
             // produced the error text.

@@ -26,7 +26,7 @@ namespace caldeRa
                 return new CampaignInfo[0];
             }
 
-            object[,] table = (object[,])Options2.ParseTable(response, "TABLE_NAME", "");
+            object[,] table = (object[,])ResponseDecoder.ParseTable(response, "TABLE_NAME", "");
             // A null table or one with only the header row yields no campaigns.
             if (table == null || table.GetLength(0) <= 1)
             {

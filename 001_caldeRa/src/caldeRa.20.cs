@@ -36,7 +36,7 @@ namespace caldeRa
                 return response;
             // The response is parsed as a tab-separated table. It is written back out with
             // semicolons.
-            object[,] data = Options2.ParseTable(response, "\t", "");
+            object[,] data = ResponseDecoder.ParseTable(response, "\t", "");
             string sep = ";";
             string quote = "\"";
             int rows = data.GetLength(0);

@@ -45,7 +45,7 @@ namespace caldeRa
 		internal bool FoundMatch;
 		internal bool IsRunning;
 		private DateTime LastRefresh;
-		private ConnectorOptions Options2;
+		private ConnectorOptions ResponseDecoder;
 		private List<string> ExcludedKeys;
 		internal List<AccountSummary> Reports;
 		internal List<ReportRequest> Charts;
