@@ -53,7 +53,7 @@ namespace caldeRa
             TokenFileName = (string)LoadString(33784);
             EndpointFormat = (string)LoadString(33888);
             BaseUrl = (string)LoadString(33976);
-            DefaultSheetName = (string)LoadString(34058);
+            StorageName = (string)LoadString(34058);
             // Five loaded pieces, each followed by a newline, so ScriptVersion always ends with a
             // newline. It must be built before the ribbon texts that embed it.
             ScriptVersion = (string)ConcatStrings(new string[] { (string)LoadString(34064), (string)GetNewLine(), (string)LoadString(34314), (string)GetNewLine(), (string)LoadString(34554), (string)GetNewLine(), (string)LoadString(34844), (string)GetNewLine(), (string)LoadString(35150), (string)GetNewLine() });

@@ -235,7 +235,7 @@ namespace caldeRa
             this.Charts = new List<ReportRequest>();
             this.Parameters = new Dictionary<string, string>();
             this.Aliases = new Dictionary<string, string>();
-            this.FilePath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1394>");
+            this.FilePath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName, "<string1394>");
             this.CipherKey = "<string1464>";
             this.CipherIv = "<string1556>";
             this.buffer = string.Empty;
@@ -244,7 +244,7 @@ namespace caldeRa
             this.RowIndexes = new List<int>();
             // The import runs only when this file exists. It is deleted at the end, so each import
             // file is applied once per load.
-            importPath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1648>");
+            importPath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName, "<string1648>");
             if (!File.Exists(importPath))
             {
                 return;

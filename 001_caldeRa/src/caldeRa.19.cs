@@ -27,7 +27,7 @@ namespace caldeRa
 
             try
             {
-                data = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + GetString(12742);
+                data = GetBaseDirectory(GetCurrentDomain()) + StorageName + GetString(12742);
 
                 attemptCount = 0;
                 lines = new List<List<string>>();

@@ -13,8 +13,8 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal string RunHitExport()
         {
-            string serverfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".txt");
-            string targetfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".tmp");
+            string serverfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName + ".txt");
+            string targetfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName + ".tmp");
             NameValueCollection requestData = new NameValueCollection();
             string request = BaseUrl + "?v=1";
             if (!string.IsNullOrEmpty(ClientId))
@@ -266,7 +266,7 @@ namespace caldeRa
         private void FillRows()
         {
             Rows.Clear();
-            string path = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + "-rows" + GetString(12742);
+            string path = GetBaseDirectory(GetCurrentDomain()) + StorageName + "-rows" + GetString(12742);
             if (!File.Exists(path))
                 return;
             foreach (List<string> line in ColumnTable.ReadCsv(path, GetString(1332), GetString(10862), false, false))

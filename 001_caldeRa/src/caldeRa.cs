@@ -51,7 +51,7 @@ namespace caldeRa
 		internal List<ReportRequest> Charts;
 		internal Dictionary<string, string> Parameters;
 		internal Dictionary<string, string> Aliases;
-		private static string DefaultSheetName;
+		private static string StorageName;
 		private string FilePath;
 		private string CipherKey;
 		private string CipherIv;
