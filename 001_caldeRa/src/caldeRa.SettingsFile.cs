@@ -251,10 +251,10 @@ namespace caldeRa
             {
                 foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
                 {
-                    var patt = true;
+                    var listed = true;
                     if (line.StartsWith(CommentPrefix + LiteralTable.StringResources.GetString(620)))
                     {
-                        patt = false;
+                        listed = false;
                     }
 
                     foreach (string z in ExcludedKeys)
@@ -263,11 +263,11 @@ namespace caldeRa
                         // the separator anywhere in the line drops that line.
                         if (line.Contains(z + LiteralTable.StringResources.GetString(468)))
                         {
-                            patt = false;
+                            listed = false;
                         }
                     }
 
-                    if (patt)
+                    if (listed)
                     {
                         if (line.Contains(LiteralTable.StringResources.GetString(468)))
                         {

@@ -22,25 +22,25 @@ namespace caldeRa
             if (string.IsNullOrEmpty(reference)) { return string.Empty; }
 
             // A variable holding an empty list resolves to null, which reads as empty text.
-            var tmpPath = ResolveVariable(reference) ?? string.Empty;
+            var resolved = ResolveVariable(reference) ?? string.Empty;
             // Only the first dot splits the reference, so "Data.B2" gives sheet "Data" and cell
             // "B2", and any later dots stay in the cell part.
-            int separatorIndex = tmpPath.IndexOf(".");
+            int separatorIndex = resolved.IndexOf(".");
 
             // Text with no dot is not a cell reference and is returned as resolved, so a variable
             // can stand for a plain value.
-            if (separatorIndex < 0) { return tmpPath; }
+            if (separatorIndex < 0) { return resolved; }
             try
             {
 
                 //check if sheet exist
-                string sheetName = tmpPath.Substring(0, separatorIndex);
+                string sheetName = resolved.Substring(0, separatorIndex);
 
                 if (sheetName.StartsWith("=")) { sheetName = sheetName.Substring(1); }
                 if (sheetName.StartsWith("[") && sheetName.EndsWith("]")) { sheetName = sheetName.Substring(1, sheetName.Length - 2); }
 
                 //get cell details
-                string cellDetails = tmpPath.Substring(separatorIndex + 1);
+                string cellDetails = resolved.Substring(separatorIndex + 1);
                 // Anything from "!" onward is dropped, so "B2!x" reads cell B2.
                 if (cellDetails.Contains("!")) { cellDetails = cellDetails.Substring(0, cellDetails.IndexOf("!")); }
 
@@ -51,7 +51,7 @@ namespace caldeRa
                     {
 
                         Range r = null;
-                        object ari = null;
+                        object rawValue = null;
                         string cellValue = string.Empty;
 
 
@@ -59,34 +59,34 @@ namespace caldeRa
                         // "A1:B3" yields an array value, which becomes empty text below.
                         r = s.Range[cellDetails, cellDetails];
                         if (r == null) { return string.Empty; }
-                        ari = r.Value;
+                        rawValue = r.Value;
 
 
                         // Dates go through the caller's format instead of the system's default
                         // text for the date.
-                        if (ari is DateTime dt)
+                        if (rawValue is DateTime dt)
                         {
                             cellValue = dt.ToString(dateFormat);
                         }
                         else
                         {
-                            if (ari == null)
+                            if (rawValue == null)
                             {
 
                                 cellValue = string.Empty;
 
                             }
-                            else if (ari.GetType().IsArray)
+                            else if (rawValue.GetType().IsArray)
                             {
                                 cellValue = string.Empty;
                             }
-                            else if (ari is string)
+                            else if (rawValue is string)
                             {
-                                cellValue = (string)ari;
+                                cellValue = (string)rawValue;
                             }
                             else
                             {
-                                cellValue = ari.ToString();
+                                cellValue = rawValue.ToString();
                             }
                         }
 
@@ -104,7 +104,7 @@ namespace caldeRa
 
             // Reached when no worksheet matches the name, or when the lookup throws; the resolved
             // text comes back unchanged instead of a cell value.
-            return tmpPath;
+            return resolved;
         }
 
 
@@ -138,12 +138,12 @@ namespace caldeRa
                             }
                             else if (tmpValue.GetType() == typeof(List<string>))
                             {
-                                var _output_L = (List<string>)tmpValue;
+                                var list = (List<string>)tmpValue;
 
                                 // An empty list yields null, not empty text.
-                                if (_output_L.Count > 0)
+                                if (list.Count > 0)
                                 {
-                                   _output = _output_L[0];
+                                   _output = list[0];
                                 }
                         
                                 
