@@ -173,7 +173,7 @@ namespace caldeRa
 
                         string profile = profiles.Values[0];
 
-                        // The old key is removed before the new selection is written. Save and OK
+                        // The entry is marked selected before the new selection is written. Save and OK
                         // do the same.
                         connector.SelectEntry(name);
 
