@@ -60,7 +60,7 @@ namespace caldeRa
 
      System.Security.Cryptography.ICryptoTransform transform = rgbcode.CreateDecryptor();
 
-     byte[] encrypted = null;
+     byte[] decrypted = null;
      using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
      {
       using (System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(ms, transform, System.Security.Cryptography.CryptoStreamMode.Write))
@@ -68,9 +68,9 @@ namespace caldeRa
        byte[] bytes = System.Convert.FromBase64String(text);
        cs.Write(bytes, 0, bytes.Length);
       }
-      encrypted = (byte[])ms.ToArray();
+      decrypted = ms.ToArray();
      }
-     return UTF8Encoding.UTF8.GetString(encrypted);
+     return UTF8Encoding.UTF8.GetString(decrypted);
     }
     catch
     {
@@ -96,7 +96,7 @@ namespace caldeRa
 
      System.Security.Cryptography.ICryptoTransform transform = rgbcode.CreateDecryptor();
 
-     byte[] encrypted = null;
+     byte[] decrypted = null;
      using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
      {
       using (System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(ms, transform, System.Security.Cryptography.CryptoStreamMode.Write))
@@ -104,9 +104,9 @@ namespace caldeRa
        byte[] bytes = System.Convert.FromBase64String(text);
        cs.Write(bytes, 0, bytes.Length);
       }
-      encrypted = (byte[])ms.ToArray();
+      decrypted = ms.ToArray();
      }
-     return UTF8Encoding.UTF8.GetString(encrypted);
+     return UTF8Encoding.UTF8.GetString(decrypted);
     }
     catch
     {
