@@ -229,22 +229,22 @@ namespace caldeRa
             this.Columns2 = new List<string>();
             this.ExcelApp = (Microsoft.Office.Interop.Excel.Application) ExcelDnaUtil.Application;
             this.LastRefresh = DateTime.Now;
-            this.Options2 = new ConnectorOptions();
+            this.ResponseDecoder = new ConnectorOptions();
             this.ExcludedKeys = new List<string>();
             this.Reports = new List<AccountSummary>();
             this.Charts = new List<ReportRequest>();
             this.Parameters = new Dictionary<string, string>();
             this.Aliases = new Dictionary<string, string>();
-            this.FilePath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1394>");
-            this.DefaultSheet = "<string1464>";
-            this.FallbackSheet = "<string1556>";
+            this.FilePath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName, "<string1394>");
+            this.CipherKey = "<string1464>";
+            this.CipherIv = "<string1556>";
             this.buffer = string.Empty;
             this.Rows = new List<List<string>>();
             this.ColumnIndexes = new Dictionary<string, List<int>>();
             this.RowIndexes = new List<int>();
             // The import runs only when this file exists. It is deleted at the end, so each import
             // file is applied once per load.
-            importPath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName, "<string1648>");
+            importPath = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName, "<string1648>");
             if (!File.Exists(importPath))
             {
                 return;
@@ -340,16 +340,16 @@ namespace caldeRa
                 {
                     name = key + "<string2052>";
                 }
-                string value = this.ReplaceInFile(key, importPath, openMarker, closeMarker);
-                string medium = this.ReplaceInFile(key + "Medium", importPath, openMarker, closeMarker);
-                string campaign = this.ReplaceInFile(key + "Campaign", importPath, openMarker, closeMarker);
-                string content = this.ReplaceInFile(key + "Content", importPath, openMarker, closeMarker);
+                string value = this.GetValueFromFileWithKeyAndIv(key, importPath, openMarker, closeMarker);
+                string medium = this.GetValueFromFileWithKeyAndIv(key + "Medium", importPath, openMarker, closeMarker);
+                string campaign = this.GetValueFromFileWithKeyAndIv(key + "Campaign", importPath, openMarker, closeMarker);
+                string content = this.GetValueFromFileWithKeyAndIv(key + "Content", importPath, openMarker, closeMarker);
                 // An import without a Content entry takes the Campaign value in its place.
                 if (string.IsNullOrEmpty(content))
                 {
                     content = campaign;
                 }
-                string userId = this.ReplaceInFile(key + "UserId", importPath, openMarker, closeMarker);
+                string userId = this.GetValueFromFileWithKeyAndIv(key + "UserId", importPath, openMarker, closeMarker);
                 // Values are written before the marked key is removed and the import file deleted.
                 // If a write throws, the file stays in place and the import runs again on the next
                 // load.
@@ -361,7 +361,7 @@ namespace caldeRa
             // Neither file may have had a marked key; then the selection stays as it is.
             if (firstKey != null)
             {
-                this.RemoveKeyFromFile(firstKey);
+                this.SelectEntry(firstKey);
             }
             File.Delete(importPath);
             MessageBox.Show("<string2066>", "<string2310>");

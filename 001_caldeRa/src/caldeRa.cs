@@ -24,7 +24,7 @@ namespace caldeRa
 		private static AssemblyName ExecutingAssemblyName;
 		private Dictionary<string, object> variables;
 		private Dictionary<string, string> options;
-		private string filePath;
+		private string clientIdValue;
 		internal static string ProVersionKey;
 		internal static string CampaignMediumValue;
 		internal static string ApiKeyName;
@@ -45,16 +45,16 @@ namespace caldeRa
 		internal bool FoundMatch;
 		internal bool IsRunning;
 		private DateTime LastRefresh;
-		private ConnectorOptions Options2;
+		private ConnectorOptions ResponseDecoder;
 		private List<string> ExcludedKeys;
 		internal List<AccountSummary> Reports;
 		internal List<ReportRequest> Charts;
 		internal Dictionary<string, string> Parameters;
 		internal Dictionary<string, string> Aliases;
-		private static string DefaultSheetName;
+		private static string StorageName;
 		private string FilePath;
-		private string DefaultSheet;
-		private string FallbackSheet;
+		private string CipherKey;
+		private string CipherIv;
 		private static string ScriptVersion;
 		public static string ribbonXmlLarge;
 		public static string ribbonXmlMedium;
@@ -108,12 +108,12 @@ namespace caldeRa
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.filePath;
+				return this.clientIdValue;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.filePath = value;
+				this.clientIdValue = value;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]

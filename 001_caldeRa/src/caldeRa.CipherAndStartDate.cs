@@ -9,7 +9,7 @@ namespace caldeRa
 
  public partial class caldeRa
  {
-   internal void UpdateFileLines(string key, string path)
+   internal void DeleteValueFromFile(string key, string path)
    {
     bool removed = false;
     if (!File.Exists(path))
@@ -41,7 +41,7 @@ namespace caldeRa
      File.WriteAllLines(path, lst, Encoding.UTF8);
     }
    }
-   internal string Encrypt(string text)
+   internal string Decrypt(string text)
    {
     if (String.IsNullOrEmpty(text))
     {
@@ -55,12 +55,12 @@ namespace caldeRa
      rgbcode.KeySize = 256;
      rgbcode.Mode = System.Security.Cryptography.CipherMode.CBC;
      rgbcode.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-     rgbcode.Key = System.Convert.FromBase64String(DefaultSheet);
-     rgbcode.IV = System.Convert.FromBase64String(FallbackSheet);
+     rgbcode.Key = System.Convert.FromBase64String(CipherKey);
+     rgbcode.IV = System.Convert.FromBase64String(CipherIv);
 
      System.Security.Cryptography.ICryptoTransform transform = rgbcode.CreateDecryptor();
 
-     byte[] encrypted = null;
+     byte[] decrypted = null;
      using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
      {
       using (System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(ms, transform, System.Security.Cryptography.CryptoStreamMode.Write))
@@ -68,16 +68,16 @@ namespace caldeRa
        byte[] bytes = System.Convert.FromBase64String(text);
        cs.Write(bytes, 0, bytes.Length);
       }
-      encrypted = (byte[])ms.ToArray();
+      decrypted = ms.ToArray();
      }
-     return UTF8Encoding.UTF8.GetString(encrypted);
+     return UTF8Encoding.UTF8.GetString(decrypted);
     }
     catch
     {
      return "";
     }
    }
-   internal string EncryptWithKeyAndIv(string text, string key, string iv)
+   internal string DecryptWithKeyAndIv(string text, string key, string iv)
    {
     if (String.IsNullOrEmpty(text))
     {
@@ -96,7 +96,7 @@ namespace caldeRa
 
      System.Security.Cryptography.ICryptoTransform transform = rgbcode.CreateDecryptor();
 
-     byte[] encrypted = null;
+     byte[] decrypted = null;
      using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
      {
       using (System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(ms, transform, System.Security.Cryptography.CryptoStreamMode.Write))
@@ -104,16 +104,16 @@ namespace caldeRa
        byte[] bytes = System.Convert.FromBase64String(text);
        cs.Write(bytes, 0, bytes.Length);
       }
-      encrypted = (byte[])ms.ToArray();
+      decrypted = ms.ToArray();
      }
-     return UTF8Encoding.UTF8.GetString(encrypted);
+     return UTF8Encoding.UTF8.GetString(decrypted);
     }
     catch
     {
      return "";
     }
    }
-   internal string Decrypt(string text)
+   internal string Encrypt(string text)
    {
     System.Security.Cryptography.ICryptoTransform transform;
     System.Security.Cryptography.RijndaelManaged rgbCode;
@@ -127,8 +127,8 @@ namespace caldeRa
     rgbCode.KeySize = 256;
     rgbCode.Mode = System.Security.Cryptography.CipherMode.CBC;
     rgbCode.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-    rgbCode.Key = System.Convert.FromBase64String(DefaultSheet);
-    rgbCode.IV = System.Convert.FromBase64String(FallbackSheet);
+    rgbCode.Key = System.Convert.FromBase64String(CipherKey);
+    rgbCode.IV = System.Convert.FromBase64String(CipherIv);
     transform = rgbCode.CreateEncryptor(rgbCode.Key, rgbCode.IV);
     System.IO.MemoryStream ms = new System.IO.MemoryStream();
 
@@ -150,7 +150,7 @@ namespace caldeRa
     return ((int)dt.DayOfWeek - (int)day + 7) % 7;
    }
 
-   private string FormatWeekDate(string format)
+   private string FormatStartDate(string format)
    {
     string text = GetVariableText(DecodeString(660));
     string period = GetVariableText(DecodeString(682));
