@@ -116,7 +116,7 @@ public class EngineTests : IDisposable
     {
         DateTime today = DateTime.Today;
         var month = new DateTime(today.Year, today.Month, 1);
-        // Start and end of each set of wizard variables: caldeRa.9 with caldeRa.10, caldeRa.15 with caldeRa.16.
+        // Start and end of each set of wizard variables: caldeRa.9 with caldeRa.10, caldeRa.PeriodStart with caldeRa.PeriodEnd.
         foreach (var set in new[] { new object[] { "FormatWeekDate", 660, 682, 700, "ResolvePreviousDateRange", 1074, 1092, 1106 },
                                     new object[] { "FormatPeriodDate", 11614, 11678, 11738, "FormatPeriodEnd", 11792, 11852, 11908 } })
         {
