@@ -278,11 +278,11 @@ namespace caldeRa
 					// its first three characters. The three breaks stop every level at that first
 					// match.
 					success = false;
-					foreach (string hitKey in this.connector.GetHitParameters().Values)
+					foreach (string hitKey in this.connector.ListAccounts().Values)
 					{
-						foreach (string itemKey in this.connector.GetItemParameters(hitKey).Values)
+						foreach (string itemKey in this.connector.ListWebProperties(hitKey).Values)
 						{
-							foreach (string value in this.connector.GetParameterMap(hitKey, itemKey).Values)
+							foreach (string value in this.connector.ListProfiles(hitKey, itemKey).Values)
 							{
 								if (value != profileId) {continue;}
 								columns.Add(LookupString(46660) + hitKey);

@@ -82,7 +82,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CheckHasData(object connector)
-            => ((caldeRa)connector).BuildHitGroups();
+            => ((caldeRa)connector).LoadAccounts();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReadValueByKey(object connector, object key)

@@ -120,7 +120,7 @@ namespace caldeRa
 				}
 
 				connector.AccountId = profile;
-				connector.BuildHitGroups();
+				connector.LoadAccounts();
 
 				firstPart = string.Empty;
 				secondPart = string.Empty;
@@ -288,7 +288,7 @@ namespace caldeRa
 				Refresh();
 				Application.DoEvents();
 
-				connector.BuildHitGroups();
+				connector.LoadAccounts();
 
 				dialog.SetMessage("Processing user input... ");
 				Refresh();

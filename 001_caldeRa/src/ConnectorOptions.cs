@@ -13,7 +13,7 @@ namespace caldeRa
         /// <summary>
         /// Decodes JSON text. The value under path (the whole text when path is empty) gives one
         /// row per array element, or one row for an object. Nested names are joined the way
-        /// BuildHitGroups reads them: parent, index separator and index for every array element
+        /// LoadAccounts reads them: parent, index separator and index for every array element
         /// after the first, level separator, child. Text that is not JSON, or a missing path,
         /// gives null.
         /// </summary>

@@ -153,20 +153,20 @@ namespace caldeRa
 
                     if (string.IsNullOrEmpty(connector.GetValue(name + LookupString(1834))))
                     {
-                        SortedList<string, string> accounts = connector.GetHitParameters();
+                        SortedList<string, string> accounts = connector.ListAccounts();
 
                         // Any empty level stops the default selection; the dialog still closes.
                         if (accounts == null) { Close(); return; }
                         if (accounts.Count == 0) { Close(); return; }
 
                         string account = accounts.Values[0];
-                        SortedList<string, string> properties = connector.GetItemParameters(account);
+                        SortedList<string, string> properties = connector.ListWebProperties(account);
 
                         if (properties == null) { Close(); return; }
                         if (properties.Count == 0) { Close(); return; }
 
                         string property = properties.Values[0];
-                        SortedList<string, string> profiles = connector.GetParameterMap(account, property);
+                        SortedList<string, string> profiles = connector.ListProfiles(account, property);
 
                         if (profiles == null) { Close(); return; }
                         if (profiles.Count == 0) { Close(); return; }
@@ -523,7 +523,7 @@ namespace caldeRa
 
                 string[] ids = selection.Split(new char[] { '.' });
 
-                SortedList<string, string> accounts = connector.GetHitParameters();
+                SortedList<string, string> accounts = connector.ListAccounts();
 
                 if (accounts == null || accounts.Count == 0)
                 {
@@ -558,7 +558,7 @@ namespace caldeRa
                 KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
                 string accountId = account.Value;
 
-                SortedList<string, string> properties = connector.GetItemParameters(accountId);
+                SortedList<string, string> properties = connector.ListWebProperties(accountId);
 
                 propertyComboBox.DataSource = new BindingSource(properties, null);
 
@@ -591,7 +591,7 @@ namespace caldeRa
                 KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
                 string propertyId = property.Value;
 
-                SortedList<string, string> profiles = connector.GetParameterMap(accountId, propertyId);
+                SortedList<string, string> profiles = connector.ListProfiles(accountId, propertyId);
 
                 // With no profiles only the profile list is cleared, and Save and OK stay
                 // disabled.
@@ -637,7 +637,7 @@ namespace caldeRa
             KeyValuePair<string, string> account = (KeyValuePair<string, string>)accountComboBox.SelectedItem;
             string accountId = account.Value;
 
-            SortedList<string, string> properties = connector.GetItemParameters(accountId);
+            SortedList<string, string> properties = connector.ListWebProperties(accountId);
 
             propertyComboBox.DataSource = new BindingSource(properties, null);
             propertyComboBox.DisplayMember = LookupString(51054);
@@ -653,7 +653,7 @@ namespace caldeRa
             KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
             string propertyId = property.Value;
 
-            SortedList<string, string> profiles = connector.GetParameterMap(accountId, propertyId);
+            SortedList<string, string> profiles = connector.ListProfiles(accountId, propertyId);
 
             profileComboBox.DataSource = new BindingSource(profiles, null);
             profileComboBox.DisplayMember = LookupString(51054);
@@ -673,7 +673,7 @@ namespace caldeRa
             KeyValuePair<string, string> property = (KeyValuePair<string, string>)propertyComboBox.SelectedItem;
             string propertyId = property.Value;
 
-            SortedList<string, string> profiles = connector.GetParameterMap(accountId, propertyId);
+            SortedList<string, string> profiles = connector.ListProfiles(accountId, propertyId);
 
             profileComboBox.DataSource = new BindingSource(profiles, null);
             profileComboBox.DisplayMember = LookupString(51054);

@@ -183,7 +183,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool BuildHitGroups()
+        internal bool LoadAccounts()
         {
             string suffix = LiteralTable.StringResources.GetString(10912);
             Reports = new List<AccountSummary>();
@@ -291,11 +291,11 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetHitParameters()
+        internal SortedList<string, string> ListAccounts()
         {
             // The account list is downloaded again on every call. Whatever the download returns,
             // Reports is replaced, so the other lookups below read the result of this call.
-            BuildHitGroups();
+            LoadAccounts();
             SortedList<string, string> jsonResults = new SortedList<string, string>();
             foreach (AccountSummary item in Reports)
             {
@@ -318,11 +318,11 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetItemParameters(string accountId)
+        internal SortedList<string, string> ListWebProperties(string accountId)
         {
             SortedList<string, string> jsonResults = new SortedList<string, string>();
-            // This relies on Reports having been filled by an earlier call to BuildHitGroups or
-            // GetHitParameters. It returns an empty list when no account matches.
+            // This relies on Reports having been filled by an earlier call to LoadAccounts or
+            // ListAccounts. It returns an empty list when no account matches.
             foreach (AccountSummary item in Reports)
             {
                 if (accountId == item.Id)
@@ -385,7 +385,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetParameterMap(string accountId, string webPropertyId)
+        internal SortedList<string, string> ListProfiles(string accountId, string webPropertyId)
         {
             SortedList<string, string> jsonResults = new SortedList<string, string>();
             foreach (AccountSummary item in Reports)
