@@ -9,7 +9,7 @@ namespace caldeRa
     public partial class caldeRa
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ProcessCookies()
+        private void RefreshAccessToken()
         {
             // The stored values are read again only when the account has changed since the last
             // call. Repeated calls for the same account reuse the values already held in the
@@ -29,7 +29,7 @@ namespace caldeRa
                     DateTime expires = DateTime.ParseExact(CookieTimestamp, LiteralTable.StringResources.GetString(12106), CultureInfo.InvariantCulture);
                     if (DateTime.UtcNow > expires)
                     {
-                        string response = BuildQueryString();
+                        string response = RequestTokenRefresh();
                         string token = GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12148), response);
                         int delay;
                         if (int.TryParse(GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12176), response), out delay))
@@ -127,7 +127,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string BuildQueryString()
+        internal string RequestTokenRefresh()
         {
             if (!string.IsNullOrEmpty(ClientSecret))
             {
@@ -193,7 +193,7 @@ namespace caldeRa
             {
                 url = url + LiteralTable.StringResources.GetString(12396) + ClientId;
             }
-            // ClientId2 is read here before ProcessCookies runs. If the account has nothing
+            // ClientId2 is read here before RefreshAccessToken runs. If the account has nothing
             // stored, the method returns without sending any request.
             ClientId2 = GetValue(AccountId);
             if (string.IsNullOrEmpty(ClientId2))
@@ -203,7 +203,7 @@ namespace caldeRa
             CookieTimestamp = GetValue(AccountId + LiteralTable.StringResources.GetString(1726));
             ClientSecret = GetValue(AccountId + LiteralTable.StringResources.GetString(1746));
             AccessToken = GetValue(AccountId + LiteralTable.StringResources.GetString(1776));
-            ProcessCookies();
+            RefreshAccessToken();
             if (string.IsNullOrEmpty(ClientId2))
             {
                 return false;
@@ -347,7 +347,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string FindGroupValue(string key)
+        internal string FindAccountIdOfProfile(string profileId)
         {
             foreach (AccountSummary item in Reports)
             {
@@ -355,7 +355,7 @@ namespace caldeRa
                 {
                     foreach (ProfileSummary item3 in item2.Profiles)
                     {
-                        if (key == item3.Id)
+                        if (profileId == item3.Id)
                         {
                             return item.Id;
                         }
@@ -366,7 +366,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string FindItemValue(string key)
+        internal string FindPropertyIdOfProfile(string profileId)
         {
             foreach (AccountSummary item in Reports)
             {
@@ -374,7 +374,7 @@ namespace caldeRa
                 {
                     foreach (ProfileSummary item3 in item2.Profiles)
                     {
-                        if (key == item3.Id)
+                        if (profileId == item3.Id)
                         {
                             return item2.Id;
                         }

@@ -13,7 +13,7 @@ namespace caldeRa
                 url = url + "CLIENT_ID_PARAMETER" + ClientId;
             }
 
-            ProcessCookies();
+            RefreshAccessToken();
             NameValueCollection headers = new NameValueCollection();
             headers.Add("HEADER_NAME", "HEADER_PREFIX" + ClientId2);
             SyncLastSentTime();

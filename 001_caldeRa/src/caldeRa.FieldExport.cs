@@ -19,8 +19,8 @@ namespace caldeRa
             string request = BaseUrl + "?v=1";
             if (!string.IsNullOrEmpty(ClientId))
                 request = request + "&cid=" + ClientId;
-            ProcessCookies();
-            // This check runs after ProcessCookies, and that order is kept.
+            RefreshAccessToken();
+            // This check runs after RefreshAccessToken, and that order is kept.
             if (string.IsNullOrEmpty(ClientId2))
                 return "Error: The server doesn't know the TrackingID!";
             NameValueCollection ParamMapper = new NameValueCollection();
