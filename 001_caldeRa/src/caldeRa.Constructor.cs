@@ -174,7 +174,7 @@ namespace caldeRa
         /// <summary>
         /// Backed by the tokenType field.
         /// </summary>
-        internal string ViewId
+        internal string TokenType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -223,8 +223,8 @@ namespace caldeRa
             string firstKey;
             List<string> existingKeys;
             List<string> importKeys;
-            string openMarker;
-            string closeMarker;
+            string cryptoKey;
+            string cryptoIv;
             this.Columns = new Dictionary<string, ColumnTable>();
             this.Columns2 = new List<string>();
             this.ExcelApp = (Microsoft.Office.Interop.Excel.Application) ExcelDnaUtil.Application;
@@ -329,8 +329,8 @@ namespace caldeRa
                     }
                 }
             }
-            openMarker = "<string1868>";
-            closeMarker = "<string1960>";
+            cryptoKey = "<string1868>";
+            cryptoIv = "<string1960>";
             foreach (string key in importKeys)
             {
                 string name = key;
@@ -340,16 +340,16 @@ namespace caldeRa
                 {
                     name = key + "<string2052>";
                 }
-                string value = this.ReplaceInFile(key, importPath, openMarker, closeMarker);
-                string medium = this.ReplaceInFile(key + "Medium", importPath, openMarker, closeMarker);
-                string campaign = this.ReplaceInFile(key + "Campaign", importPath, openMarker, closeMarker);
-                string content = this.ReplaceInFile(key + "Content", importPath, openMarker, closeMarker);
+                string value = this.ReplaceInFile(key, importPath, cryptoKey, cryptoIv);
+                string medium = this.ReplaceInFile(key + "Medium", importPath, cryptoKey, cryptoIv);
+                string campaign = this.ReplaceInFile(key + "Campaign", importPath, cryptoKey, cryptoIv);
+                string content = this.ReplaceInFile(key + "Content", importPath, cryptoKey, cryptoIv);
                 // An import without a Content entry takes the Campaign value in its place.
                 if (string.IsNullOrEmpty(content))
                 {
                     content = campaign;
                 }
-                string userId = this.ReplaceInFile(key + "UserId", importPath, openMarker, closeMarker);
+                string userId = this.ReplaceInFile(key + "UserId", importPath, cryptoKey, cryptoIv);
                 // Values are written before the marked key is removed and the import file deleted.
                 // If a write throws, the file stays in place and the import runs again on the next
                 // load.
