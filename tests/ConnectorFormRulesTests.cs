@@ -37,7 +37,7 @@ public class ConnectorFormRulesTests
             var form = new ConnectorForm(connector, new List<string> { S(53496) });
             form.SetProMode(false);
             // As if the fallback selection had been loaded already: LoadInitialState then skips
-            // the service (LoadAccounts, BuildParameters), whose address is hidden.
+            // the service (LoadAccounts, LoadCampaigns), whose address is hidden.
             Member("lastSelection").SetValue(form, S(654));
             return form.ShowDialog();
         }, form =>

@@ -11,7 +11,7 @@ public class EngineDataTests : IDisposable
 {
     readonly string folder = Path.Combine(Path.GetTempPath(), "engine-data-" + Guid.NewGuid().ToString("N"));
     readonly Excel.Worksheet sheet;
-    // The field list sits beside the program, named by hidden strings (BuildRows).
+    // The field list sits beside the program, named by hidden strings (LoadFieldList).
     readonly string fieldList = AppDomain.CurrentDomain.BaseDirectory + "<string34058><string12742>";
 
     public EngineDataTests()
@@ -124,7 +124,7 @@ public class EngineDataTests : IDisposable
             "x<string12940>" + s + "ok" + s + "" + s + "",
             "x<string12978>" + s + "" + s + "" + s + "",
         });
-        var hits = NewConnector().BuildRows();
+        var hits = NewConnector().LoadFieldList();
         // The third entry has no data type, so it is dropped; the second takes its Id as name.
         Assert.Equal(2, hits.Length);
         var first = hits[0];
@@ -143,7 +143,7 @@ public class EngineDataTests : IDisposable
             "x<string12830>" + s + "g", "x<string12844>" + s + "c", "x<string12860>" + s + "Name",
             "x<string12876>" + s, "x<string12902>" + s, "x<string12940>" + s,
         });
-        Assert.Equal("Name", Assert.Single(NewConnector().BuildRows()).ScreenResolution);
+        Assert.Equal("Name", Assert.Single(NewConnector().LoadFieldList()).ScreenResolution);
     }
 
     [Fact]
@@ -157,6 +157,6 @@ public class EngineDataTests : IDisposable
             "x<string12844>" + s + "c" + s + "c", "x<string12860>" + s + s, "x<string12876>" + s + s,
             "x<string12902>" + s + s, "x<string12940>" + s + s + "<string13188>", "x<string12978>" + s + s + "2",
         });
-        Assert.Equal(new[] { "p1" }, NewConnector().BuildRows().Select(h => h.HostName));
+        Assert.Equal(new[] { "p1" }, NewConnector().LoadFieldList().Select(h => h.HostName));
     }
 }

@@ -215,7 +215,7 @@ public class EngineTests : IDisposable
         var c = NewConnector();
         c.AccountId = "";
         c.ClientId2 = "token";
-        Assert.ThrowsAny<Exception>(() => c.BuildParameters());
+        Assert.ThrowsAny<Exception>(() => c.LoadCampaigns());
         Assert.NotEqual("token", c.ClientId2);
         Assert.Equal("token".Length, c.ClientId2.Length);
     }

@@ -40,7 +40,7 @@ namespace caldeRa
 		{
 			this.connector = ae;
 			this.InitializeComponent();
-			this.rows = this.connector.BuildRows();
+			this.rows = this.connector.LoadFieldList();
 			this.runButton.Enabled = false;
 			this.configComboBox.Enabled = false;
 			this.statusLabel.Text = "";
@@ -261,7 +261,7 @@ namespace caldeRa
 			// later successful parameter can clear an earlier failure that did not break out of
 			// the loop.
 			bool success = false;
-			HitDetails[] hitRows = (HitDetails[])this.connector.BuildRows();
+			HitDetails[] hitRows = (HitDetails[])this.connector.LoadFieldList();
 
 			foreach (string parameter in parameters)
 			{

@@ -50,7 +50,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallLoadSelectedItems(object connector)
-            => ((caldeRa)connector).BuildRows();
+            => ((caldeRa)connector).LoadFieldList();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRecordTitle(object hit)
@@ -141,7 +141,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReadColumnNames(object connector)
-            => ((caldeRa)connector).RunHitExport();
+            => ((caldeRa)connector).ExportFieldList();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddFilterValueTo(object dialog, object message)
@@ -153,7 +153,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallBuildParameters(object connector)
-            => ((caldeRa)connector).BuildParameters();
+            => ((caldeRa)connector).LoadCampaigns();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CloseWindow(object form)

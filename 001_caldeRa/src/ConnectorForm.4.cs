@@ -91,7 +91,7 @@ namespace caldeRa {
         private string GetTitleText() => Text;
         private string GetHintText() => reportOutput.Text;
 
-        // HitDetails under the names BuildRows gives them: Id, Type, Name.
+        // HitDetails under the names LoadFieldList gives them: Id, Type, Name.
         private static object GetName(object hit) => ((HitDetails)hit).HostName;
         private static object GetGroup(object hit) => ((HitDetails)hit).PagePath;
         private static object GetValue(object hit) => ((HitDetails)hit).ScreenResolution;

@@ -382,7 +382,7 @@ namespace caldeRa
 
         private void CommitSettings()
         {
-            ((caldeRa)connector).BuildIndexes();
+            ((caldeRa)connector).ResetCandidates();
 
             //- collect the keys of both lists
             var included = new List<string>();

@@ -11,7 +11,7 @@ namespace caldeRa
 		{
 			keys.Clear();
 			sortedParameters.Clear();
-			cachedArray = connector.BuildRows();
+			cachedArray = connector.LoadFieldList();
 
 			HitDetails[] details = (HitDetails[]) cachedArray;
 			for (int index = 0; index < details.Length; index++) {
@@ -263,7 +263,7 @@ namespace caldeRa
 
 			UseWaitCursor = true;
 			Application.DoEvents();
-			result = connector.RunHitExport();
+			result = connector.ExportFieldList();
 			UseWaitCursor = false;
 
 			if (string.IsNullOrEmpty(result)) {
@@ -294,7 +294,7 @@ namespace caldeRa
 				Refresh();
 				Application.DoEvents();
 
-				currentSession = connector.BuildParameters();
+				currentSession = connector.LoadCampaigns();
 				dialog.Close();
 
 				// isLoaded is cleared here and again at the end. This holds whichever branch runs.

@@ -67,7 +67,7 @@ namespace caldeRa
                         // therefore does not fetch again.
                         if (wasLoggedIn != connector.IsLoggedIn)
                         {
-                            cachedArray = connector.BuildRows();
+                            cachedArray = connector.LoadFieldList();
                             BuildTrackingParameters();
                         }
                         break;

@@ -4,7 +4,7 @@ namespace caldeRa
 {
     public partial class caldeRa
     {
-        internal CampaignInfo[] BuildParameters()
+        internal CampaignInfo[] LoadCampaigns()
         {
             NameValueCollection body = new NameValueCollection();
             string url = BaseUrl + "REQUEST_PATH";

@@ -11,7 +11,7 @@ namespace caldeRa
     public partial class caldeRa
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string RunHitExport()
+        internal string ExportFieldList()
         {
             string serverfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".txt");
             string targetfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), DefaultSheetName + ".tmp");
@@ -179,7 +179,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void BuildIndexes()
+        internal void ResetCandidates()
         {
             // Template expansion and the name index rebuild happen only when fewer than 5 rows
             // exist. Otherwise only RowIndexes is rebuilt.
@@ -259,7 +259,7 @@ namespace caldeRa
 
         /// <summary>
         /// Fills Rows with the sets of field names that can be combined, one set a line of the
-        /// data file beside the field list, read the way BuildRows reads that list. Without the
+        /// data file beside the field list, read the way LoadFieldList reads that list. Without the
         /// file Rows stays empty.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -11,7 +11,7 @@ namespace caldeRa
         /// array when the file cannot be read after re-exporting, and whatever was built so far if
         /// any later step throws.
         /// </summary>
-        internal HitDetails[] BuildRows()
+        internal HitDetails[] LoadFieldList()
         {
             List<HitDetails> hits = new List<HitDetails>();
             HitDetails extraHit;
@@ -34,7 +34,7 @@ namespace caldeRa
                 columnsFirst = 0;
                 parseError = false;
 
-                // At most two failed reads. Each failure triggers RunHitExport before the next
+                // At most two failed reads. Each failure triggers ExportFieldList before the next
                 // try, so after two failures the export has run twice and the method gives up.
                 while (attemptCount < 2)
                 {
@@ -85,7 +85,7 @@ namespace caldeRa
                     if (parseError)
                     {
                         attemptCount++;
-                        RunHitExport();
+                        ExportFieldList();
                     }
                 }
 
