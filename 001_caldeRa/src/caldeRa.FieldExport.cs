@@ -23,11 +23,11 @@ namespace caldeRa
             // This check runs after RefreshAccessToken, and that order is kept.
             if (string.IsNullOrEmpty(ClientId2))
                 return "Error: The server doesn't know the TrackingID!";
-            NameValueCollection ParamMapper = new NameValueCollection();
+            NameValueCollection headers = new NameValueCollection();
             // The tid parameter is sent as "UA-" followed by ClientId2.
-            ParamMapper.Add("tid", "UA-" + ClientId2);
+            headers.Add("tid", "UA-" + ClientId2);
             SyncLastSentTime();
-            string response = GoogleAnalyticsClient.SendHttpRequest("GET", request, ParamMapper, requestData);
+            string response = GoogleAnalyticsClient.SendHttpRequest("GET", request, headers, requestData);
             // The response is logged before the error check, so error responses are logged too.
             AppendLog("Response", 0, 0, response);
             // SendRequest reports failure as a string starting with "Error", which is passed
@@ -291,9 +291,7 @@ namespace caldeRa
                     }
                     else
                     {
-                        List<int> xlStartChunk = ColumnIndexes[key];
-                        xlStartChunk.Add(row);
-                        ColumnIndexes[key] = xlStartChunk;
+                        ColumnIndexes[key].Add(row);
                     }
                 }
             }
