@@ -246,13 +246,13 @@ namespace caldeRa
                 account.Name = GetCell(headerDict, tableData, LiteralTable.StringResources.GetString(10784), row);
                 account.WebProperties = new List<WebProperty>();
                 int count = 0;
-                string strNumber = string.Empty;
+                string propertyIndexText = string.Empty;
                 // Nested entries use numbered column prefixes. The first has no number, and each
                 // later one has a separator followed by its index. Scanning stops at the first
                 // index whose Id column is missing or empty in this row.
                 while (true)
                 {
-                    string propertyString = LiteralTable.StringResources.GetString(12490) + strNumber + suffix;
+                    string propertyString = LiteralTable.StringResources.GetString(12490) + propertyIndexText + suffix;
                     WebProperty property = new WebProperty();
                     property.Id = GetCell(headerDict, tableData, propertyString + LiteralTable.StringResources.GetString(12482), row);
                     if (property.Id == null)
@@ -265,10 +265,10 @@ namespace caldeRa
                     property.WebsiteUrl = GetCell(headerDict, tableData, propertyString + LiteralTable.StringResources.GetString(12580), row);
                     property.Profiles = new List<ProfileSummary>();
                     int i = 0;
-                    string strOkay = string.Empty;
+                    string profileIndexText = string.Empty;
                     while (true)
                     {
-                        string propertyStringValue = propertyString + LiteralTable.StringResources.GetString(12604) + strOkay + suffix;
+                        string propertyStringValue = propertyString + LiteralTable.StringResources.GetString(12604) + profileIndexText + suffix;
                         ProfileSummary profile = new ProfileSummary();
                         profile.Id = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12482), row);
                         if (profile.Id == null)
@@ -279,11 +279,11 @@ namespace caldeRa
                         profile.Type = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12624), row);
                         property.Profiles.Add(profile);
                         i++;
-                        strOkay = LiteralTable.StringResources.GetString(3312) + i.ToString();
+                        profileIndexText = LiteralTable.StringResources.GetString(3312) + i.ToString();
                     }
                     account.WebProperties.Add(property);
                     count++;
-                    strNumber = LiteralTable.StringResources.GetString(3312) + count.ToString();
+                    propertyIndexText = LiteralTable.StringResources.GetString(3312) + count.ToString();
                 }
                 Reports.Add(account);
             }

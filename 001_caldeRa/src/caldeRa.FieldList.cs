@@ -17,7 +17,7 @@ namespace caldeRa
             HitDetails extraHit;
             bool alreadyPresent;
 
-            string data;
+            string path;
             int attemptCount;
             List<List<string>> lines;
             int columnsFirst;
@@ -27,7 +27,7 @@ namespace caldeRa
 
             try
             {
-                data = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + GetString(12742);
+                path = GetBaseDirectory(GetCurrentDomain()) + DefaultSheetName + GetString(12742);
 
                 attemptCount = 0;
                 lines = new List<List<string>>();
@@ -41,7 +41,7 @@ namespace caldeRa
                     // Check if data is present, else export it again
                     parseError = false;
 
-                    if (!File.Exists(data))
+                    if (!File.Exists(path))
                     {
                         parseError = true;
                     }
@@ -49,7 +49,7 @@ namespace caldeRa
                     {
                         // Each inner list is one line of the file. Column 0 holds the attribute
                         // key and columns 1 onward hold one field each.
-                        lines = ColumnTable.ReadCsv(data, GetString(1332), GetString(10862), false, false);
+                        lines = ColumnTable.ReadCsv(path, GetString(1332), GetString(10862), false, false);
 
                         // Fewer than 10 lines counts as a malformed export, as does a null result.
                         if ((lines == null) || (lines.Count() < 10))
