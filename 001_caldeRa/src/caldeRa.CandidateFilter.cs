@@ -12,15 +12,15 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal int FilterCandidates(List<string> includeAttributes, List<string> otherAttributes)
         {
-            foreach (string inc_attr in includeAttributes)
+            foreach (string attribute in includeAttributes)
             {
-                if (ColumnIndexes.ContainsKey(inc_attr))
+                if (ColumnIndexes.ContainsKey(attribute))
                 {
                     // Walks backwards so RemoveAt(i) only shifts entries already checked; a
                     // forward loop would skip the row after each removal.
                     for (int i = (RowIndexes.Count - 1); i >= 0; i--)
                     {
-                        if (!(ColumnIndexes[inc_attr]).Contains(RowIndexes[i]))
+                        if (!(ColumnIndexes[attribute]).Contains(RowIndexes[i]))
                         {
                             RowIndexes.RemoveAt(i);
                         }
@@ -31,13 +31,13 @@ namespace caldeRa
             // Filters exactly like the include pass, so a candidate survives only if every known
             // attribute in either list indexes it; names missing from ColumnIndexes are ignored
             // rather than emptying the list.
-            foreach (string exc_attr in otherAttributes)
+            foreach (string attribute in otherAttributes)
             {
-                if (ColumnIndexes.ContainsKey(exc_attr))
+                if (ColumnIndexes.ContainsKey(attribute))
                 {
                     for (int i = (RowIndexes.Count - 1); i >= 0; i--)
                     {
-                        if (!(ColumnIndexes[exc_attr]).Contains(RowIndexes[i]))
+                        if (!(ColumnIndexes[attribute]).Contains(RowIndexes[i]))
                         {
                             RowIndexes.RemoveAt(i);
                         }
