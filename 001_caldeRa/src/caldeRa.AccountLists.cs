@@ -268,15 +268,15 @@ namespace caldeRa
                     string profileIndexText = string.Empty;
                     while (true)
                     {
-                        string propertyStringValue = propertyString + LiteralTable.StringResources.GetString(12604) + profileIndexText + suffix;
+                        string profilePrefix = propertyString + LiteralTable.StringResources.GetString(12604) + profileIndexText + suffix;
                         ProfileSummary profile = new ProfileSummary();
-                        profile.Id = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12482), row);
+                        profile.Id = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(12482), row);
                         if (profile.Id == null)
                         {
                             break;
                         }
-                        profile.Name = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(10784), row);
-                        profile.Type = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12624), row);
+                        profile.Name = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(10784), row);
+                        profile.Type = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(12624), row);
                         property.Profiles.Add(profile);
                         i++;
                         profileIndexText = LiteralTable.StringResources.GetString(3312) + i.ToString();
