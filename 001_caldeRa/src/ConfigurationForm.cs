@@ -40,7 +40,7 @@ namespace caldeRa
 		{
 			this.connector = connector;
 			this.InitializeComponent();
-			this.rows = this.connector.BuildRows();
+			this.rows = this.connector.LoadFieldList();
 			this.runButton.Enabled = false;
 			this.configComboBox.Enabled = false;
 			this.statusLabel.Text = "";
@@ -261,7 +261,7 @@ namespace caldeRa
 			// later successful parameter can clear an earlier failure that did not break out of
 			// the loop.
 			bool success = false;
-			HitDetails[] hitRows = (HitDetails[])this.connector.BuildRows();
+			HitDetails[] hitRows = (HitDetails[])this.connector.LoadFieldList();
 
 			foreach (string parameter in parameters)
 			{
@@ -278,11 +278,11 @@ namespace caldeRa
 					// its first three characters. The three breaks stop every level at that first
 					// match.
 					success = false;
-					foreach (string hitKey in this.connector.GetHitParameters().Values)
+					foreach (string hitKey in this.connector.ListAccounts().Values)
 					{
-						foreach (string itemKey in this.connector.GetItemParameters(hitKey).Values)
+						foreach (string itemKey in this.connector.ListWebProperties(hitKey).Values)
 						{
-							foreach (string value in this.connector.GetParameterMap(hitKey, itemKey).Values)
+							foreach (string value in this.connector.ListProfiles(hitKey, itemKey).Values)
 							{
 								if (value != profileId) {continue;}
 								columns.Add(LookupString(46660) + hitKey);

@@ -11,7 +11,7 @@ namespace caldeRa
     public partial class caldeRa
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string RunHitExport()
+        internal string ExportFieldList()
         {
             string serverfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName + ".txt");
             string targetfilename = Path.Combine(Path.GetDirectoryName(ExcelDnaUtil.XllPath), StorageName + ".tmp");
@@ -19,15 +19,15 @@ namespace caldeRa
             string request = BaseUrl + "?v=1";
             if (!string.IsNullOrEmpty(ClientId))
                 request = request + "&cid=" + ClientId;
-            ProcessCookies();
-            // This check runs after ProcessCookies, and that order is kept.
+            RefreshAccessToken();
+            // This check runs after RefreshAccessToken, and that order is kept.
             if (string.IsNullOrEmpty(ClientId2))
                 return "Error: The server doesn't know the TrackingID!";
-            NameValueCollection ParamMapper = new NameValueCollection();
+            NameValueCollection headers = new NameValueCollection();
             // The tid parameter is sent as "UA-" followed by ClientId2.
-            ParamMapper.Add("tid", "UA-" + ClientId2);
+            headers.Add("tid", "UA-" + ClientId2);
             SyncLastSentTime();
-            string response = GoogleAnalyticsClient.SendHttpRequest("GET", request, ParamMapper, requestData);
+            string response = GoogleAnalyticsClient.SendHttpRequest("GET", request, headers, requestData);
             // The response is logged before the error check, so error responses are logged too.
             AppendLog("Response", 0, 0, response);
             // SendRequest reports failure as a string starting with "Error", which is passed
@@ -179,7 +179,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void BuildIndexes()
+        internal void ResetCandidates()
         {
             // Template expansion and the name index rebuild happen only when fewer than 5 rows
             // exist. Otherwise only RowIndexes is rebuilt.
@@ -259,7 +259,7 @@ namespace caldeRa
 
         /// <summary>
         /// Fills Rows with the sets of field names that can be combined, one set a line of the
-        /// data file beside the field list, read the way BuildRows reads that list. Without the
+        /// data file beside the field list, read the way LoadFieldList reads that list. Without the
         /// file Rows stays empty.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -291,9 +291,7 @@ namespace caldeRa
                     }
                     else
                     {
-                        List<int> xlStartChunk = ColumnIndexes[key];
-                        xlStartChunk.Add(row);
-                        ColumnIndexes[key] = xlStartChunk;
+                        ColumnIndexes[key].Add(row);
                     }
                 }
             }

@@ -9,7 +9,7 @@ namespace caldeRa
     public partial class caldeRa
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ProcessCookies()
+        private void RefreshAccessToken()
         {
             // The stored values are read again only when the account has changed since the last
             // call. Repeated calls for the same account reuse the values already held in the
@@ -29,7 +29,7 @@ namespace caldeRa
                     DateTime expires = DateTime.ParseExact(CookieTimestamp, LiteralTable.StringResources.GetString(12106), CultureInfo.InvariantCulture);
                     if (DateTime.UtcNow > expires)
                     {
-                        string response = BuildQueryString();
+                        string response = RequestTokenRefresh();
                         string token = GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12148), response);
                         int delay;
                         if (int.TryParse(GoogleAnalyticsClient.FindValueByKey(LiteralTable.StringResources.GetString(12176), response), out delay))
@@ -127,7 +127,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string BuildQueryString()
+        internal string RequestTokenRefresh()
         {
             if (!string.IsNullOrEmpty(ClientSecret))
             {
@@ -183,7 +183,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool BuildHitGroups()
+        internal bool LoadAccounts()
         {
             string suffix = LiteralTable.StringResources.GetString(10912);
             Reports = new List<AccountSummary>();
@@ -193,7 +193,7 @@ namespace caldeRa
             {
                 url = url + LiteralTable.StringResources.GetString(12396) + ClientId;
             }
-            // ClientId2 is read here before ProcessCookies runs. If the account has nothing
+            // ClientId2 is read here before RefreshAccessToken runs. If the account has nothing
             // stored, the method returns without sending any request.
             ClientId2 = GetValue(AccountId);
             if (string.IsNullOrEmpty(ClientId2))
@@ -203,7 +203,7 @@ namespace caldeRa
             CookieTimestamp = GetValue(AccountId + LiteralTable.StringResources.GetString(1726));
             ClientSecret = GetValue(AccountId + LiteralTable.StringResources.GetString(1746));
             AccessToken = GetValue(AccountId + LiteralTable.StringResources.GetString(1776));
-            ProcessCookies();
+            RefreshAccessToken();
             if (string.IsNullOrEmpty(ClientId2))
             {
                 return false;
@@ -246,13 +246,13 @@ namespace caldeRa
                 account.Name = GetCell(headerDict, tableData, LiteralTable.StringResources.GetString(10784), row);
                 account.WebProperties = new List<WebProperty>();
                 int count = 0;
-                string strNumber = string.Empty;
+                string propertyIndexText = string.Empty;
                 // Nested entries use numbered column prefixes. The first has no number, and each
                 // later one has a separator followed by its index. Scanning stops at the first
                 // index whose Id column is missing or empty in this row.
                 while (true)
                 {
-                    string propertyString = LiteralTable.StringResources.GetString(12490) + strNumber + suffix;
+                    string propertyString = LiteralTable.StringResources.GetString(12490) + propertyIndexText + suffix;
                     WebProperty property = new WebProperty();
                     property.Id = GetCell(headerDict, tableData, propertyString + LiteralTable.StringResources.GetString(12482), row);
                     if (property.Id == null)
@@ -265,25 +265,25 @@ namespace caldeRa
                     property.WebsiteUrl = GetCell(headerDict, tableData, propertyString + LiteralTable.StringResources.GetString(12580), row);
                     property.Profiles = new List<ProfileSummary>();
                     int i = 0;
-                    string strOkay = string.Empty;
+                    string profileIndexText = string.Empty;
                     while (true)
                     {
-                        string propertyStringValue = propertyString + LiteralTable.StringResources.GetString(12604) + strOkay + suffix;
+                        string profilePrefix = propertyString + LiteralTable.StringResources.GetString(12604) + profileIndexText + suffix;
                         ProfileSummary profile = new ProfileSummary();
-                        profile.Id = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12482), row);
+                        profile.Id = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(12482), row);
                         if (profile.Id == null)
                         {
                             break;
                         }
-                        profile.Name = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(10784), row);
-                        profile.Type = GetCell(headerDict, tableData, propertyStringValue + LiteralTable.StringResources.GetString(12624), row);
+                        profile.Name = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(10784), row);
+                        profile.Type = GetCell(headerDict, tableData, profilePrefix + LiteralTable.StringResources.GetString(12624), row);
                         property.Profiles.Add(profile);
                         i++;
-                        strOkay = LiteralTable.StringResources.GetString(3312) + i.ToString();
+                        profileIndexText = LiteralTable.StringResources.GetString(3312) + i.ToString();
                     }
                     account.WebProperties.Add(property);
                     count++;
-                    strNumber = LiteralTable.StringResources.GetString(3312) + count.ToString();
+                    propertyIndexText = LiteralTable.StringResources.GetString(3312) + count.ToString();
                 }
                 Reports.Add(account);
             }
@@ -291,11 +291,11 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetHitParameters()
+        internal SortedList<string, string> ListAccounts()
         {
             // The account list is downloaded again on every call. Whatever the download returns,
             // Reports is replaced, so the other lookups below read the result of this call.
-            BuildHitGroups();
+            LoadAccounts();
             SortedList<string, string> jsonResults = new SortedList<string, string>();
             foreach (AccountSummary item in Reports)
             {
@@ -318,11 +318,11 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetItemParameters(string accountId)
+        internal SortedList<string, string> ListWebProperties(string accountId)
         {
             SortedList<string, string> jsonResults = new SortedList<string, string>();
-            // This relies on Reports having been filled by an earlier call to BuildHitGroups or
-            // GetHitParameters. It returns an empty list when no account matches.
+            // This relies on Reports having been filled by an earlier call to LoadAccounts or
+            // ListAccounts. It returns an empty list when no account matches.
             foreach (AccountSummary item in Reports)
             {
                 if (accountId == item.Id)
@@ -347,7 +347,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string FindGroupValue(string key)
+        internal string FindAccountIdOfProfile(string profileId)
         {
             foreach (AccountSummary item in Reports)
             {
@@ -355,7 +355,7 @@ namespace caldeRa
                 {
                     foreach (ProfileSummary item3 in item2.Profiles)
                     {
-                        if (key == item3.Id)
+                        if (profileId == item3.Id)
                         {
                             return item.Id;
                         }
@@ -366,7 +366,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal string FindItemValue(string key)
+        internal string FindPropertyIdOfProfile(string profileId)
         {
             foreach (AccountSummary item in Reports)
             {
@@ -374,7 +374,7 @@ namespace caldeRa
                 {
                     foreach (ProfileSummary item3 in item2.Profiles)
                     {
-                        if (key == item3.Id)
+                        if (profileId == item3.Id)
                         {
                             return item2.Id;
                         }
@@ -385,7 +385,7 @@ namespace caldeRa
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal SortedList<string, string> GetParameterMap(string accountId, string webPropertyId)
+        internal SortedList<string, string> ListProfiles(string accountId, string webPropertyId)
         {
             SortedList<string, string> jsonResults = new SortedList<string, string>();
             foreach (AccountSummary item in Reports)

@@ -11,13 +11,13 @@ namespace caldeRa
         /// array when the file cannot be read after re-exporting, and whatever was built so far if
         /// any later step throws.
         /// </summary>
-        internal HitDetails[] BuildRows()
+        internal HitDetails[] LoadFieldList()
         {
             List<HitDetails> hits = new List<HitDetails>();
             HitDetails extraHit;
             bool alreadyPresent;
 
-            string data;
+            string path;
             int attemptCount;
             List<List<string>> lines;
             int columnsFirst;
@@ -27,21 +27,21 @@ namespace caldeRa
 
             try
             {
-                data = GetBaseDirectory(GetCurrentDomain()) + StorageName + GetString(12742);
+                path = GetBaseDirectory(GetCurrentDomain()) + StorageName + GetString(12742);
 
                 attemptCount = 0;
                 lines = new List<List<string>>();
                 columnsFirst = 0;
                 parseError = false;
 
-                // At most two failed reads. Each failure triggers RunHitExport before the next
+                // At most two failed reads. Each failure triggers ExportFieldList before the next
                 // try, so after two failures the export has run twice and the method gives up.
                 while (attemptCount < 2)
                 {
                     // Check if data is present, else export it again
                     parseError = false;
 
-                    if (!File.Exists(data))
+                    if (!File.Exists(path))
                     {
                         parseError = true;
                     }
@@ -49,7 +49,7 @@ namespace caldeRa
                     {
                         // Each inner list is one line of the file. Column 0 holds the attribute
                         // key and columns 1 onward hold one field each.
-                        lines = ColumnTable.ReadCsv(data, GetString(1332), GetString(10862), false, false);
+                        lines = ColumnTable.ReadCsv(path, GetString(1332), GetString(10862), false, false);
 
                         // Fewer than 10 lines counts as a malformed export, as does a null result.
                         if ((lines == null) || (lines.Count() < 10))
@@ -85,7 +85,7 @@ namespace caldeRa
                     if (parseError)
                     {
                         attemptCount++;
-                        RunHitExport();
+                        ExportFieldList();
                     }
                 }
 
