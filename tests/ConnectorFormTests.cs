@@ -126,7 +126,7 @@ public class ConnectorFormTests
     };
 
     [Fact]
-    public void BuildTagOutputWritesTheChosenOptionsAndTheClosingLine()
+    public void BuildFunctionWritesTheChosenOptionsAndTheClosingLine()
     {
         var connector = NewConnector("alpha");
         var result = (List<string>)Reports(connector, new List<string> { S(53496) }, new List<string>(), form =>

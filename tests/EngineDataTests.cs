@@ -108,7 +108,7 @@ public class EngineDataTests : IDisposable
     }
 
     [Fact]
-    public void BuildRowsMapsEachKeyLineOntoTheFieldsOfHitDetails()
+    public void LoadFieldListMapsEachKeyLineOntoTheFieldsOfHitDetails()
     {
         string s = "<string1332>";
         File.WriteAllLines(fieldList, new[]
@@ -134,7 +134,7 @@ public class EngineDataTests : IDisposable
     }
 
     [Fact]
-    public void BuildRowsPassesOverABlankLineInTheFieldList()
+    public void LoadFieldListPassesOverABlankLineInTheFieldList()
     {
         string s = "<string1332>";
         File.WriteAllLines(fieldList, new[]
@@ -147,7 +147,7 @@ public class EngineDataTests : IDisposable
     }
 
     [Fact]
-    public void BuildRowsDropsTheCopiesOfATemplateWithAnExcludedStatus()
+    public void LoadFieldListDropsTheCopiesOfATemplateWithAnExcludedStatus()
     {
         string s = "<string1332>";
         File.WriteAllLines(fieldList, new[]

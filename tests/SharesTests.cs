@@ -108,7 +108,7 @@ public class SharesTests
         var connector = NewConnector();
         connector.AddSheetTextColumn("Sheet1", "Name", new[] { "a", "b" });
         connector.AddSheetNumericColumn("Sheet1", "Count", new double?[] { 1, null, 3 });
-        var objects = connector.sheetColumns["Sheet1"].objects();
+        var objects = connector.sheetColumns["Sheet1"].ToArray();
         var captions = (Dictionary<int, string>)objects[1];
         Assert.Equal(new[] { "Name", "Count" }, captions.Values);
         Assert.Equal(3, connector.sheetColumns["Sheet1"].GetRowCount());

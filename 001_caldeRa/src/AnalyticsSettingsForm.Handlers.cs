@@ -23,9 +23,9 @@ namespace caldeRa
             ColumnTable table = new ColumnTable();
             string[] values = new string[1];
             values[0] = err;
-            table.addColumn(values, "Error");
+            table.AddColumn(values, "Error");
             // The result is a single column headed "Error" whose one row is the message.
-            return (object[])table.objects();
+            return table.ToArray();
         }
 
         /// <summary>

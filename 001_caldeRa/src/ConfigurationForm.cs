@@ -630,8 +630,8 @@ namespace caldeRa
 		private object[] CreateErrorTable(string err)
 		{
 			ColumnTable table = new ColumnTable();
-			table.addColumn(new string[1] { err }, "border=\"1\" cellpadding=\"2\" success=\"0\" cellspacing=\"0\"");
-			return (object[])table.objects();
+			table.AddColumn(new string[1] { err }, "border=\"1\" cellpadding=\"2\" success=\"0\" cellspacing=\"0\"");
+			return table.ToArray();
 		}
 
 		private static string LookupString(int id)

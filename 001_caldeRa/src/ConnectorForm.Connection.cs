@@ -89,8 +89,8 @@ namespace caldeRa
 			ColumnTable table = new ColumnTable();
 			// Errors are reported as a single one-cell row so the caller can return them like
 			// normal table data.
-			table.addColumn(new string[] {err}, "");
-			return (object[]) table.objects();
+			table.AddColumn(new string[] {err}, "");
+			return table.ToArray();
 		}
 
 		private void OnNoOpEvent (object sender, System.EventArgs e)

@@ -74,11 +74,11 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddResultColumn(object table, object values, object header)
-            => ((ColumnTable)table).addColumn((string[])values, (string)header);
+            => ((ColumnTable)table).AddColumn((string[])values, (string)header);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetResultObjects(object table)
-            => ((ColumnTable)table).objects();
+            => ((ColumnTable)table).ToArray();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CheckHasData(object connector)

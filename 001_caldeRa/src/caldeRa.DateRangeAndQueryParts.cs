@@ -185,8 +185,8 @@ namespace caldeRa
             ColumnTable table = new ColumnTable();
             string[] values = new string[1];
             values[0] = err;
-            table.addColumn(values, GetString(1302));
-            return (object[])table.objects();
+            table.AddColumn(values, GetString(1302));
+            return table.ToArray();
         }
 
         // Append the value of a variable to the query

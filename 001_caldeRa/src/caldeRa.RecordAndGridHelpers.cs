@@ -242,7 +242,7 @@ namespace caldeRa {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object MergeGrid(object table, object other) {
-            return ((ColumnTable)table).Clone((ColumnTable)other);
+            return ((ColumnTable)table).Merge((ColumnTable)other);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WaitForFinalizers() {

@@ -76,7 +76,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  void AddStringColumn(object table, object values, object name)
         {
-            ((ColumnTable)table).addColumn((string[])values, (string)name);
+            ((ColumnTable)table).AddColumn((string[])values, (string)name);
         }
         /// <summary>
         /// Nullable doubles let empty report cells stay null instead of zero.
@@ -84,7 +84,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  void AddDoubleColumn(object table, object values, object name)
         {
-            ((ColumnTable)table).addColumn((double? [])values, (string)name);
+            ((ColumnTable)table).AddColumn((double? [])values, (string)name);
         }
         /// <summary>
         /// Nullable dates let missing dates stay null.
@@ -92,7 +92,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  void AddDateColumn(object table, object values, object name)
         {
-            ((ColumnTable)table).addColumn((DateTime? [])values, (string)name);
+            ((ColumnTable)table).AddColumn((DateTime? [])values, (string)name);
         }
         /// <summary>
         /// Valid only after MoveNext has returned true.
@@ -586,7 +586,7 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  object GetObjects(object table)
         {
-            return ((ColumnTable)table).objects();
+            return ((ColumnTable)table).ToArray();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static  object AppendObject(object builder, object value)

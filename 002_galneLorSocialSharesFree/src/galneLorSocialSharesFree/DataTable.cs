@@ -85,15 +85,15 @@ namespace galneLorSocialSharesFree
 
                 if (numbers)
                 {
-                    this.addColumn(number, caption);
+                    this.AddColumn(number, caption);
                 }
                 else if (dates)
                 {
-                    this.addColumn(date, caption);
+                    this.AddColumn(date, caption);
                 }
                 else
                 {
-                    this.addColumn(text, caption);
+                    this.AddColumn(text, caption);
                 }
             }
         }
@@ -242,7 +242,7 @@ namespace galneLorSocialSharesFree
         /// Exposes the live dictionaries without copying; index order is kinds, captions, text,
         /// numbers, dates.
         /// </summary>
-        internal object[] objects()
+        internal object[] ToArray()
         {
             object[] objArray = new object[5];
             objArray[0] = this.ColumnKinds;
@@ -447,7 +447,7 @@ namespace galneLorSocialSharesFree
         /// matching columns by caption. When the other table has no rows, this same instance is
         /// returned rather than the new one, so callers may receive a shared reference.
         /// </summary>
-        internal DataTable Clone(DataTable other)
+        internal DataTable Merge(DataTable other)
         {
             DataTable result = new DataTable();
             int otherRowCount = other.rowCount;
@@ -649,7 +649,7 @@ namespace galneLorSocialSharesFree
         /// Appends a text column at the next index. The row count grows to the longest column
         /// added; shorter arrays are not padded, so later reads past their end would throw.
         /// </summary>
-        internal void addColumn(string[] values, string caption)
+        internal void AddColumn(string[] values, string caption)
         {
             this.TextColumns.Add(this.columnCount, values);
             this.Captions.Add(this.columnCount, caption);
@@ -665,7 +665,7 @@ namespace galneLorSocialSharesFree
         /// <summary>
         /// Appends a number column under the same row-count rule as the text overload.
         /// </summary>
-        internal void addColumn(double?[] values, string caption)
+        internal void AddColumn(double?[] values, string caption)
         {
             this.NumberColumns.Add(this.columnCount, values);
             this.Captions.Add(this.columnCount, caption);
@@ -681,7 +681,7 @@ namespace galneLorSocialSharesFree
         /// <summary>
         /// Appends a date column under the same row-count rule as the text overload.
         /// </summary>
-        internal void addColumn(DateTime?[] values, string caption)
+        internal void AddColumn(DateTime?[] values, string caption)
         {
             this.DateColumns.Add(this.columnCount, values);
             this.Captions.Add(this.columnCount, caption);
@@ -737,17 +737,17 @@ namespace galneLorSocialSharesFree
         /// </summary>
         internal static void InvokeAddTextColumn(object table, object values, object caption)
         {
-            ((DataTable)table).addColumn((string[])values, (string)caption);
+            ((DataTable)table).AddColumn((string[])values, (string)caption);
         }
 
         internal static void InvokeAddNumberColumn(object table, object values, object caption)
         {
-            ((DataTable)table).addColumn((double?[])values, (string)caption);
+            ((DataTable)table).AddColumn((double?[])values, (string)caption);
         }
 
         internal static void InvokeAddDateColumn(object table, object values, object caption)
         {
-            ((DataTable)table).addColumn((DateTime?[])values, (string)caption);
+            ((DataTable)table).AddColumn((DateTime?[])values, (string)caption);
         }
 
         internal static void InvokeAddBlankColumn(object table, object caption)

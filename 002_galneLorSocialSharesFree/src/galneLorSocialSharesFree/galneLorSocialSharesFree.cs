@@ -125,7 +125,7 @@ namespace galneLorSocialSharesFree
             }
             else table = sheetColumns[headerText];
 
-            table.addColumn(values, columnpath);
+            table.AddColumn(values, columnpath);
         }
 
         public void AddSheetNumericColumn(string headerText, string columnpath, double?[] values)
@@ -140,7 +140,7 @@ namespace galneLorSocialSharesFree
             }
             else table = sheetColumns[headerText];
 
-            table.addColumn(values, columnpath);
+            table.AddColumn(values, columnpath);
 
         }
 
@@ -156,7 +156,7 @@ namespace galneLorSocialSharesFree
             }
             else table = sheetColumns[headerText];
 
-            table.addColumn(values, columnpath);
+            table.AddColumn(values, columnpath);
 
         }
 
@@ -236,9 +236,9 @@ namespace galneLorSocialSharesFree
             DataTable table = new DataTable();
             string[] temp = new string[1];
             temp[0] = err;
-            table.addColumn(temp, StringTable.Get(5066));
+            table.AddColumn(temp, StringTable.Get(5066));
 
-            return table.objects();
+            return table.ToArray();
         }
 
 
