@@ -19,7 +19,7 @@ public class ConnectorFormRulesTests
     static T Field<T>(object form, string name) => (T)Member(name).GetValue(form);
 
     static HitDetails Hit(string id, string type, string group = "G1", string category = null)
-        => new HitDetails { HostName = id, PagePath = type, Referrer = group, Language = category ?? S(13346), ScreenResolution = id.ToUpper() };
+        => new HitDetails { Id = id, Type = type, Group = group, Category = category ?? S(13346), Name = id.ToUpper() };
 
     /// <summary>
     /// Builds the form as RunWizardCoreReports does, for one connection and a saved function (so
@@ -75,7 +75,7 @@ public class ConnectorFormRulesTests
         Field<TabControl>(form, "tabControl").SelectedTab = Field<TabPage>(form, "tabPage1");
         var list = Field<ListBox>(form, "resultTarget");
         list.Items.Clear();
-        foreach (var hit in fields) list.Items.Add(new KeyValuePair<string, string>(hit.HostName, hit.ScreenResolution));
+        foreach (var hit in fields) list.Items.Add(new KeyValuePair<string, string>(hit.Id, hit.Name));
         for (int i = 0; i < list.Items.Count; i++) list.SetSelected(i, true);
     }
 
@@ -94,8 +94,8 @@ public class ConnectorFormRulesTests
             included = Keys(Field<ListBox>(form, "includeList"));
             grouped = Keys(Field<ListBox>(form, "accountList"));
         });
-        Assert.Equal(metrics.Take(7).Select(h => h.HostName), included);
-        Assert.Equal(dimensions.Take(10).Select(h => h.HostName), grouped);
+        Assert.Equal(metrics.Take(7).Select(h => h.Id), included);
+        Assert.Equal(dimensions.Take(10).Select(h => h.Id), grouped);
         Assert.Equal(new[] { "Maximum number of metrics reached.|Limit reached", "Maximum number of groups reached.|Limit reached" }, messages);
     }
 

@@ -129,8 +129,8 @@ public class EngineDataTests : IDisposable
         Assert.Equal(2, hits.Length);
         var first = hits[0];
         Assert.Equal(new[] { "p1", "t", "d", "g", "c", "Name one", "desc", "calc", "ok" },
-            new[] { first.HostName, first.PagePath, first.QueryString, first.Referrer, first.Language, first.ScreenResolution, first.ColorDepth, first.UserAgent, first.Platform });
-        Assert.Equal("p2", hits[1].ScreenResolution);
+            new[] { first.Id, first.Type, first.DataType, first.Group, first.Category, first.Name, first.Description, first.UserAgent, first.Status });
+        Assert.Equal("p2", hits[1].Name);
     }
 
     [Fact]
@@ -143,7 +143,7 @@ public class EngineDataTests : IDisposable
             "x<string12830>" + s + "g", "x<string12844>" + s + "c", "x<string12860>" + s + "Name",
             "x<string12876>" + s, "x<string12902>" + s, "x<string12940>" + s,
         });
-        Assert.Equal("Name", Assert.Single(NewConnector().LoadFieldList()).ScreenResolution);
+        Assert.Equal("Name", Assert.Single(NewConnector().LoadFieldList()).Name);
     }
 
     [Fact]
@@ -157,6 +157,6 @@ public class EngineDataTests : IDisposable
             "x<string12844>" + s + "c" + s + "c", "x<string12860>" + s + s, "x<string12876>" + s + s,
             "x<string12902>" + s + s, "x<string12940>" + s + s + "<string13188>", "x<string12978>" + s + s + "2",
         });
-        Assert.Equal(new[] { "p1" }, NewConnector().LoadFieldList().Select(h => h.HostName));
+        Assert.Equal(new[] { "p1" }, NewConnector().LoadFieldList().Select(h => h.Id));
     }
 }

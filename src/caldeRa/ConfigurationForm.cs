@@ -430,9 +430,9 @@ namespace caldeRa
 						{
 							foreach (HitDetails row in hitRows)
 							{
-								if (host.Substring(1) == row.HostName)
+								if (host.Substring(1) == row.Id)
 								{
-									columns.Add(LookupString(47610) + row.ScreenResolution);
+									columns.Add(LookupString(47610) + row.Name);
 									success = true;
 									break;
 								}
@@ -442,9 +442,9 @@ namespace caldeRa
 						{
 							foreach (HitDetails row in hitRows)
 							{
-								if (host == row.HostName)
+								if (host == row.Id)
 								{
-									columns.Add(LookupString(47646) + row.ScreenResolution);
+									columns.Add(LookupString(47646) + row.Name);
 									success = true;
 									break;
 								}

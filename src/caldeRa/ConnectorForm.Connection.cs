@@ -16,15 +16,15 @@ namespace caldeRa
 			HitDetails[] details = (HitDetails[]) cachedArray;
 			for (int index = 0; index < details.Length; index++) {
 				HitDetails detail = details[index];
-				if (detail.Language == LiteralTable.StringResources.GetString(13346) || detail.Language == LiteralTable.StringResources.GetString(13074)) {
-					if (!keys.Contains(detail.Referrer)) {
-						keys.Add(detail.Referrer);
+				if (detail.Category == LiteralTable.StringResources.GetString(13346) || detail.Category == LiteralTable.StringResources.GetString(13074)) {
+					if (!keys.Contains(detail.Group)) {
+						keys.Add(detail.Group);
 					}
 					// Empty values are not stored. Name and Key may differ, so the combo lists
 					// names while the dictionary is keyed by Key.
 					if (!string.IsNullOrEmpty(detail.UserAgent)) {
 						// Dictionary.Add throws if the same Key appears twice in the hit details.
-						sortedParameters.Add(detail.HostName, detail.UserAgent);
+						sortedParameters.Add(detail.Id, detail.UserAgent);
 					}
 				}
 			}

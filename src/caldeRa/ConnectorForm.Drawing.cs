@@ -125,11 +125,11 @@ namespace caldeRa
                 // background and focus rectangle.
                 foreach (HitDetails detail in cachedArray)
                 {
-                    if (detail.HostName != pair.Key)
+                    if (detail.Id != pair.Key)
                     {
                         continue;
                     }
-                    if (detail.PagePath == LookupString(54874))
+                    if (detail.Type == LookupString(54874))
                     {
                         e.Graphics.DrawString(text, e.Font, Brushes.Green, e.Bounds, StringFormat.GenericDefault);
                     }
@@ -197,9 +197,9 @@ namespace caldeRa
                 HitDetails[] details = cachedArray;
                 for (int i = 0; i < details.Length; i++)
                 {
-                    if (details[i].HostName == row.Key)
+                    if (details[i].Id == row.Key)
                     {
-                        Brush brush = details[i].PagePath == LookupString(54874) ? Brushes.Green : Brushes.Black;
+                        Brush brush = details[i].Type == LookupString(54874) ? Brushes.Green : Brushes.Black;
                         e.Graphics.DrawString(caption, e.Font, brush, e.Bounds, StringFormat.GenericDefault);
                         break;
                     }

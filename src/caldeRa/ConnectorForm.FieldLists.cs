@@ -146,12 +146,12 @@ namespace caldeRa
                 HitDetails detail = details[i];
                 // Only entries with the first status pass, plus entries with the second status
                 // when the checkbox is ticked.
-                if (detail.Language != GetString(13346)
-                    && !(detail.Language == GetString(13074) && ((CheckBox)enabledFlag).Checked))
+                if (detail.Category != GetString(13346)
+                    && !(detail.Category == GetString(13074) && ((CheckBox)enabledFlag).Checked))
                 {
                     continue;
                 }
-                if (!allGroups && group != detail.Referrer)
+                if (!allGroups && group != detail.Group)
                 {
                     continue;
                 }
@@ -159,9 +159,9 @@ namespace caldeRa
                 bool hideFirstKind = ((CheckBox)firstInput).Checked;
                 bool hideSecondKind = ((CheckBox)secondInput).Checked;
                 string label;
-                if (detail.PagePath == GetString(54874) && !hideSecondKind && settings.Parameters.ContainsKey(detail.HostName))
+                if (detail.Type == GetString(54874) && !hideSecondKind && settings.Parameters.ContainsKey(detail.Id))
                 {
-                    string parameter = settings.Parameters[detail.HostName];
+                    string parameter = settings.Parameters[detail.Id];
                     // Only the text before the last occurrence of the marker string is kept. Text
                     // without the marker is used whole.
                     if (parameter.Contains(GetString(1332)))
@@ -169,26 +169,26 @@ namespace caldeRa
                         parameter = parameter.Substring(0, parameter.LastIndexOf(GetString(1332)));
                     }
                     StringBuilder builder = new StringBuilder();
-                    builder.Append(detail.ScreenResolution).Append(GetString(55202));
+                    builder.Append(detail.Name).Append(GetString(55202));
                     builder.Append(parameter).Append(GetString(37650));
                     label = builder.ToString();
                 }
-                else if (detail.PagePath == GetString(13280) && !hideFirstKind && settings.Aliases.ContainsKey(detail.HostName))
+                else if (detail.Type == GetString(13280) && !hideFirstKind && settings.Aliases.ContainsKey(detail.Id))
                 {
-                    string alias = settings.Aliases[detail.HostName];
+                    string alias = settings.Aliases[detail.Id];
                     if (alias.Contains(GetString(1332)))
                     {
                         alias = alias.Substring(0, alias.LastIndexOf(GetString(1332)));
                     }
                     StringBuilder builder = new StringBuilder();
-                    builder.Append(detail.ScreenResolution).Append(GetString(55202));
+                    builder.Append(detail.Name).Append(GetString(55202));
                     builder.Append(alias).Append(GetString(37650));
                     label = builder.ToString();
                 }
-                else if ((detail.PagePath == GetString(54874) && !hideSecondKind)
-                    || (detail.PagePath == GetString(13280) && !hideFirstKind))
+                else if ((detail.Type == GetString(54874) && !hideSecondKind)
+                    || (detail.Type == GetString(13280) && !hideFirstKind))
                 {
-                    label = detail.ScreenResolution;
+                    label = detail.Name;
                 }
                 else
                 {
@@ -197,11 +197,11 @@ namespace caldeRa
 
                 // The filter is case-insensitive and matches either the id or the name.
                 if (string.IsNullOrEmpty(filter)
-                    || detail.HostName.ToLower().Contains(filter)
-                    || detail.ScreenResolution.ToLower().Contains(filter))
+                    || detail.Id.ToLower().Contains(filter)
+                    || detail.Name.ToLower().Contains(filter))
                 {
                     // Two entries with the same label share one line, the later one's id.
-                    entries[label] = detail.HostName;
+                    entries[label] = detail.Id;
                 }
             }
 
@@ -232,26 +232,26 @@ namespace caldeRa
             caldeRa settings = (caldeRa)connector;
             foreach (HitDetails detail in cachedArray)
             {
-                if (detail.Language != GetString(13346)
-                    && !(detail.Language == GetString(13074) && thirdOption.Checked))
+                if (detail.Category != GetString(13346)
+                    && !(detail.Category == GetString(13074) && thirdOption.Checked))
                 {
                     continue;
                 }
-                if (!allGroups && group != detail.Referrer)
+                if (!allGroups && group != detail.Group)
                 {
                     continue;
                 }
-                bool isSecondKind = detail.PagePath == GetString(54874) && !secondOption.Checked;
-                bool isFirstKind = detail.PagePath == GetString(13280) && !firstOption.Checked;
+                bool isSecondKind = detail.Type == GetString(54874) && !secondOption.Checked;
+                bool isFirstKind = detail.Type == GetString(13280) && !firstOption.Checked;
                 if (!isSecondKind && !isFirstKind)
                 {
                     continue;
                 }
-                string label = detail.ScreenResolution;
+                string label = detail.Name;
                 Dictionary<string, string> names = isSecondKind ? settings.Parameters : settings.Aliases;
-                if (names.ContainsKey(detail.HostName))
+                if (names.ContainsKey(detail.Id))
                 {
-                    string name = names[detail.HostName];
+                    string name = names[detail.Id];
                     if (name.Contains(GetString(1332)))
                     {
                         name = name.Substring(0, name.LastIndexOf(GetString(1332)));
@@ -259,10 +259,10 @@ namespace caldeRa
                     label = label + GetString(55202) + name + GetString(37650);
                 }
                 if (string.IsNullOrEmpty(filter)
-                    || detail.HostName.ToLower().Contains(filter)
-                    || detail.ScreenResolution.ToLower().Contains(filter))
+                    || detail.Id.ToLower().Contains(filter)
+                    || detail.Name.ToLower().Contains(filter))
                 {
-                    entries[label] = detail.HostName;
+                    entries[label] = detail.Id;
                 }
             }
 

@@ -53,12 +53,12 @@ namespace caldeRa
             => ((caldeRa)connector).LoadFieldList();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordTitle(object hit)
-            => ((HitDetails)hit).Language;
+        internal static object GetRecordCategory(object hit)
+            => ((HitDetails)hit).Category;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRecordUrl(object hit)
-            => ((HitDetails)hit).Referrer;
+        internal static object GetRecordGroup(object hit)
+            => ((HitDetails)hit).Group;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRecordLabel(object hit)
@@ -288,7 +288,7 @@ namespace caldeRa
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRecordDescription(object hit)
-            => ((HitDetails)hit).ColorDepth;
+            => ((HitDetails)hit).Description;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color GetTransparentColor()

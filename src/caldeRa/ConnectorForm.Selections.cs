@@ -39,9 +39,9 @@ namespace caldeRa
                 // twice in the array adds the group twice.
                 foreach (HitDetails hit in (HitDetails[])cachedArray)
                 {
-                    if (hit.HostName == groupKey)
+                    if (hit.Id == groupKey)
                     {
-                        if (hit.PagePath == "Metric")
+                        if (hit.Type == "Metric")
                         {
                             // This caps the metrics list at 7 entries. An eighth selection shows
                             // the message and the item is skipped, but the loop goes on to the

@@ -3,142 +3,122 @@ namespace caldeRa
     internal partial class HitDetails
     {
         // Fields
-        private string hostName;
-        private string pagePath;
-        /// <summary>
-        /// The query string is kept apart from the page path; joining them back needs the separator
-        /// added by the caller.
-        /// </summary>
-        private string queryString;
-        /// <summary>
-        /// The referrer is stored as given and may be empty for direct visits; nothing here checks
-        /// its form.
-        /// </summary>
-        private string referrer;
-        private string language;
-        /// <summary>
-        /// Screen resolution is one string, not separate width and height, so sorting or comparing
-        /// sizes needs splitting it first.
-        /// </summary>
-        private string screenResolution;
-        /// <summary>
-        /// Colour depth is a string rather than a number, so values such as a bit count are
-        /// compared as text and need parsing before any arithmetic.
-        /// </summary>
-        private string colorDepth;
-        /// <summary>
-        /// The user agent is kept as raw text with no parsing, so platform and browser are not
-        /// derived from it here; Platform is set on its own.
-        /// </summary>
+        private string id;
+        private string type;
+        private string dataType;
+        private string group;
+        private string category;
+        private string name;
+        private string description;
         private string userAgent;
-        private string platform;
         /// <summary>
-        /// Region is free text with no check against any list of valid regions.
+        /// LoadFieldList drops a field whose status is the excluded one.
         /// </summary>
-        private string region;
+        private string status;
         /// <summary>
-        /// Campaign is one string here, while CampaignInfo splits source, medium, term and content
-        /// into separate fields; the two forms are not linked by any code in this record.
+        /// Text of the number of copies a template field is expanded into; the premium count takes
+        /// its place when logged in and given.
         /// </summary>
-        private string campaign;
+        private string copyCount;
+        private string premiumCopyCount;
 
         // Properties
-        internal string HostName
+        internal string Id
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.hostName;
+                return this.id;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.hostName = value;
+                this.id = value;
             }
         }
-        internal string PagePath
+        internal string Type
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.pagePath;
+                return this.type;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.pagePath = value;
+                this.type = value;
             }
         }
-        internal string QueryString
+        internal string DataType
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.queryString;
+                return this.dataType;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.queryString = value;
+                this.dataType = value;
             }
         }
-        internal string Referrer
+        internal string Group
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.referrer;
+                return this.group;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.referrer = value;
+                this.group = value;
             }
         }
-        internal string Language
+        internal string Category
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.language;
+                return this.category;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.language = value;
+                this.category = value;
             }
         }
-        internal string ScreenResolution
+        internal string Name
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.screenResolution;
+                return this.name;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.screenResolution = value;
+                this.name = value;
             }
         }
-        internal string ColorDepth
+        internal string Description
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.colorDepth;
+                return this.description;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.colorDepth = value;
+                this.description = value;
             }
         }
         internal string UserAgent
@@ -155,46 +135,46 @@ namespace caldeRa
                 this.userAgent = value;
             }
         }
-        internal string Platform
+        internal string Status
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.platform;
+                return this.status;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.platform = value;
+                this.status = value;
             }
         }
-        internal string Region
+        internal string CopyCount
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.region;
+                return this.copyCount;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.region = value;
+                this.copyCount = value;
             }
         }
-        internal string Campaign
+        internal string PremiumCopyCount
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.campaign;
+                return this.premiumCopyCount;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.campaign = value;
+                this.premiumCopyCount = value;
             }
         }
 

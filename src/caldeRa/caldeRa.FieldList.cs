@@ -110,49 +110,49 @@ namespace caldeRa
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].HostName = line[column];
+                            hits[column - 1].Id = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12624)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].PagePath = line[column];
+                            hits[column - 1].Type = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(10796)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].QueryString = line[column];
+                            hits[column - 1].DataType = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12830)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Referrer = line[column];
+                            hits[column - 1].Group = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12844)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Language = line[column];
+                            hits[column - 1].Category = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12860)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].ScreenResolution = line[column];
+                            hits[column - 1].Name = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12876)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].ColorDepth = line[column];
+                            hits[column - 1].Description = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12902)))
@@ -166,21 +166,21 @@ namespace caldeRa
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Platform = line[column];
+                            hits[column - 1].Status = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(12978)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Region = line[column];
+                            hits[column - 1].CopyCount = line[column];
                         }
                     }
                     else if (key.EndsWith(GetString(13014)))
                     {
                         for (int column = 1; column < columnsFirst; column++)
                         {
-                            hits[column - 1].Campaign = line[column];
+                            hits[column - 1].PremiumCopyCount = line[column];
                         }
                     }
                 }
@@ -190,29 +190,29 @@ namespace caldeRa
 
                 for (int column = 1; column < columnsFirst; column++)
                 {
-                    if (string.IsNullOrEmpty(hits[column - 1].ScreenResolution))
+                    if (string.IsNullOrEmpty(hits[column - 1].Name))
                     {
-                        string name = hits[column - 1].HostName;
+                        string name = hits[column - 1].Id;
                         // Drops the first three characters when the Id carries this prefix.
                         if (name.StartsWith(GetString(13064)))
                         {
                             name = name.Substring(3);
                         }
-                        hits[column - 1].ScreenResolution = name;
+                        hits[column - 1].Name = name;
                     }
 
                     // Entries in this category are moved to a fixed group and get a one-character
                     // marker appended to their name.
-                    if (hits[column - 1].Language == GetString(13074))
+                    if (hits[column - 1].Category == GetString(13074))
                     {
-                        hits[column - 1].Referrer = GetString(13098);
+                        hits[column - 1].Group = GetString(13098);
                         HitDetails marked = hits[column - 1];
-                        marked.ScreenResolution = marked.ScreenResolution + GetString(654);
+                        marked.Name = marked.Name + GetString(654);
                     }
 
-                    if (columns.Contains(hits[column - 1].ScreenResolution))
+                    if (columns.Contains(hits[column - 1].Name))
                     {
-                        string candidate = hits[column - 1].ScreenResolution;
+                        string candidate = hits[column - 1].Name;
                         // Tries suffixes 2 to 99 and keeps the first unused one. If all are taken,
                         // the duplicate name stays as it is.
                         for (int suffix = 2; suffix < 100; suffix++)
@@ -223,16 +223,16 @@ namespace caldeRa
                             // "Sales2" plus marker.
                             if (candidate.EndsWith(GetString(654)))
                             {
-                                candidate = hits[column - 1].ScreenResolution.Substring(0, hits[column - 1].ScreenResolution.Length - 1) + suffix.ToString() + GetString(654);
+                                candidate = hits[column - 1].Name.Substring(0, hits[column - 1].Name.Length - 1) + suffix.ToString() + GetString(654);
                             }
                             else
                             {
-                                candidate = hits[column - 1].ScreenResolution + suffix.ToString();
+                                candidate = hits[column - 1].Name + suffix.ToString();
                             }
 
                             if (!columns.Contains(candidate))
                             {
-                                hits[column - 1].ScreenResolution = candidate;
+                                hits[column - 1].Name = candidate;
                                 break;
                             }
                         }
@@ -240,15 +240,15 @@ namespace caldeRa
 
                     // Names are checked only against earlier entries, so the first occurrence
                     // keeps its name.
-                    columns.Add(hits[column - 1].ScreenResolution);
+                    columns.Add(hits[column - 1].Name);
                 }
 
                 // Expand templated entries and remove entries that are incomplete or not available
                 for (int index = columnsFirst - 1; index >= 1; index--)
                 {
                     List<HitDetails> copies = new List<HitDetails>();
-                    string countText = hits[index - 1].Region;
-                    string premiumCountText = hits[index - 1].Campaign;
+                    string countText = hits[index - 1].CopyCount;
+                    string premiumCountText = hits[index - 1].PremiumCopyCount;
 
                     // Logged-in users get the premium count when one is given.
                     if (IsLoggedIn && !string.IsNullOrEmpty(premiumCountText))
@@ -291,36 +291,36 @@ namespace caldeRa
                                 HitDetails copy = new HitDetails();
                                 // The Id always uses the plain number, while the name and
                                 // description use the prefixed form.
-                                copy.HostName = source.HostName.Replace(GetString(13140), number.ToString());
-                                copy.PagePath = source.PagePath;
-                                copy.QueryString = source.QueryString;
-                                copy.Referrer = source.Referrer;
-                                copy.Language = source.Language;
+                                copy.Id = source.Id.Replace(GetString(13140), number.ToString());
+                                copy.Type = source.Type;
+                                copy.DataType = source.DataType;
+                                copy.Group = source.Group;
+                                copy.Category = source.Category;
 
-                                if (string.IsNullOrEmpty(source.ScreenResolution))
+                                if (string.IsNullOrEmpty(source.Name))
                                 {
-                                    copy.ScreenResolution = copy.HostName;
+                                    copy.Name = copy.Id;
                                 }
-                                else if (source.ScreenResolution.Contains(GetString(13140)))
+                                else if (source.Name.Contains(GetString(13140)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13140), numberText);
+                                    copy.Name = source.Name.Replace(GetString(13140), numberText);
                                 }
-                                else if (source.ScreenResolution.Contains(GetString(13148)))
+                                else if (source.Name.Contains(GetString(13148)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13148), numberText);
+                                    copy.Name = source.Name.Replace(GetString(13148), numberText);
                                 }
-                                else if (source.ScreenResolution.Contains(GetString(13156)))
+                                else if (source.Name.Contains(GetString(13156)))
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution.Replace(GetString(13156), numberText);
+                                    copy.Name = source.Name.Replace(GetString(13156), numberText);
                                 }
                                 else
                                 {
-                                    copy.ScreenResolution = source.ScreenResolution + GetString(608) + numberText;
+                                    copy.Name = source.Name + GetString(608) + numberText;
                                 }
 
-                                copy.ColorDepth = source.ColorDepth.Replace(GetString(13140), numberText);
+                                copy.Description = source.Description.Replace(GetString(13140), numberText);
                                 copy.UserAgent = source.UserAgent;
-                                copy.Platform = source.Platform;
+                                copy.Status = source.Status;
                                 copies.Add(copy);
                             }
                         }
@@ -330,27 +330,27 @@ namespace caldeRa
                     // group has this prefix are dropped when not logged in, and entries with this
                     // status are dropped always. A template is checked before its copies, which
                     // share these fields, take its place.
-                    if (string.IsNullOrEmpty(hits[index - 1].HostName))
+                    if (string.IsNullOrEmpty(hits[index - 1].Id))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].PagePath))
+                    else if (string.IsNullOrEmpty(hits[index - 1].Type))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].QueryString))
+                    else if (string.IsNullOrEmpty(hits[index - 1].DataType))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (string.IsNullOrEmpty(hits[index - 1].Referrer))
+                    else if (string.IsNullOrEmpty(hits[index - 1].Group))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (!IsLoggedIn && hits[index - 1].Referrer.StartsWith(GetString(13162)))
+                    else if (!IsLoggedIn && hits[index - 1].Group.StartsWith(GetString(13162)))
                     {
                         hits.RemoveAt(index - 1);
                     }
-                    else if (hits[index - 1].Platform == GetString(13188))
+                    else if (hits[index - 1].Status == GetString(13188))
                     {
                         hits.RemoveAt(index - 1);
                     }
@@ -373,14 +373,14 @@ namespace caldeRa
 
             foreach (HitDetails hit in hits)
             {
-                if (hit.HostName == GetString(13194))
+                if (hit.Id == GetString(13194))
                 {
-                    if (hit.Language == GetString(13074))
+                    if (hit.Category == GetString(13074))
                     {
                         FoundMatch = true;
                     }
                 }
-                else if (hit.HostName == GetString(13228))
+                else if (hit.Id == GetString(13228))
                 {
                     alreadyPresent = true;
                 }
@@ -392,13 +392,13 @@ namespace caldeRa
             if (FoundMatch && !alreadyPresent)
             {
                 extraHit = new HitDetails();
-                extraHit.HostName = GetString(13228);
-                extraHit.PagePath = GetString(13280);
-                extraHit.QueryString = GetString(13296);
-                extraHit.Referrer = GetString(13314);
-                extraHit.Language = GetString(13346);
-                extraHit.ScreenResolution = GetString(13362);
-                extraHit.ColorDepth = GetString(13392);
+                extraHit.Id = GetString(13228);
+                extraHit.Type = GetString(13280);
+                extraHit.DataType = GetString(13296);
+                extraHit.Group = GetString(13314);
+                extraHit.Category = GetString(13346);
+                extraHit.Name = GetString(13362);
+                extraHit.Description = GetString(13392);
                 hits.Add(extraHit);
             }
 

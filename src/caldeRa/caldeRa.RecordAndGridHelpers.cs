@@ -35,12 +35,12 @@ namespace caldeRa {
             ((List<string>)list).RemoveAt(index);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitHostName(object record, object value) {
-            ((HitDetails)record).HostName = (string)value;
+        internal static void SetHitId(object record, object value) {
+            ((HitDetails)record).Id = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitScreenResolution(object record, object value) {
-            ((HitDetails)record).ScreenResolution = (string)value;
+        internal static void SetHitName(object record, object value) {
+            ((HitDetails)record).Name = (string)value;
         }
         /// <summary>
         /// The array is separate from the list, so later RemoveRecordAt calls do not shorten it.
@@ -74,12 +74,12 @@ namespace caldeRa {
             return left < right;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitScreenResolution(object record) {
-            return ((HitDetails)record).ScreenResolution;
+        internal static object GetHitName(object record) {
+            return ((HitDetails)record).Name;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitHostName(object record) {
-            return ((HitDetails)record).HostName;
+        internal static object GetHitId(object record) {
+            return ((HitDetails)record).Id;
         }
         /// <summary>
         /// The index must be below the builder's current Length.
@@ -378,68 +378,68 @@ namespace caldeRa {
             ((CampaignInfo)campaign).Content = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitPagePath(object record, object value) {
-            ((HitDetails)record).PagePath = (string)value;
+        internal static void SetHitType(object record, object value) {
+            ((HitDetails)record).Type = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitQueryString(object record, object value) {
-            ((HitDetails)record).QueryString = (string)value;
+        internal static void SetHitDataType(object record, object value) {
+            ((HitDetails)record).DataType = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitReferrer(object record, object value) {
-            ((HitDetails)record).Referrer = (string)value;
+        internal static void SetHitGroup(object record, object value) {
+            ((HitDetails)record).Group = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitLanguage(object record, object value) {
-            ((HitDetails)record).Language = (string)value;
+        internal static void SetHitCategory(object record, object value) {
+            ((HitDetails)record).Category = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitColorDepth(object record, object value) {
-            ((HitDetails)record).ColorDepth = (string)value;
+        internal static void SetHitDescription(object record, object value) {
+            ((HitDetails)record).Description = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetHitUserAgent(object record, object value) {
             ((HitDetails)record).UserAgent = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitPlatform(object record, object value) {
-            ((HitDetails)record).Platform = (string)value;
+        internal static void SetHitStatus(object record, object value) {
+            ((HitDetails)record).Status = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitRegion(object record, object value) {
-            ((HitDetails)record).Region = (string)value;
+        internal static void SetHitCopyCount(object record, object value) {
+            ((HitDetails)record).CopyCount = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetHitCampaign(object record, object value) {
-            ((HitDetails)record).Campaign = (string)value;
+        internal static void SetHitPremiumCopyCount(object record, object value) {
+            ((HitDetails)record).PremiumCopyCount = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitLanguage(object record) {
-            return ((HitDetails)record).Language;
+        internal static object GetHitCategory(object record) {
+            return ((HitDetails)record).Category;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitPagePath(object record) {
-            return ((HitDetails)record).PagePath;
+        internal static object GetHitType(object record) {
+            return ((HitDetails)record).Type;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitRegion(object record) {
-            return ((HitDetails)record).Region;
+        internal static object GetHitCopyCount(object record) {
+            return ((HitDetails)record).CopyCount;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitCampaign(object record) {
-            return ((HitDetails)record).Campaign;
+        internal static object GetHitPremiumCopyCount(object record) {
+            return ((HitDetails)record).PremiumCopyCount;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitQueryString(object record) {
-            return ((HitDetails)record).QueryString;
+        internal static object GetHitDataType(object record) {
+            return ((HitDetails)record).DataType;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitReferrer(object record) {
-            return ((HitDetails)record).Referrer;
+        internal static object GetHitGroup(object record) {
+            return ((HitDetails)record).Group;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitColorDepth(object record) {
-            return ((HitDetails)record).ColorDepth;
+        internal static object GetHitDescription(object record) {
+            return ((HitDetails)record).Description;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetHitUserAgent(object record) {
@@ -450,8 +450,8 @@ namespace caldeRa {
             ((List<HitDetails>)list).RemoveAt(index);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHitPlatform(object record) {
-            return ((HitDetails)record).Platform;
+        internal static object GetHitStatus(object record) {
+            return ((HitDetails)record).Status;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WriteText(object writer, object text) {
