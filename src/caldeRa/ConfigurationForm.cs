@@ -420,17 +420,17 @@ namespace caldeRa
 				}
 				else if (pair[0] == LookupString(47598))
 				{
-					// Hosts are comma separated. A host with the marked first character is
+					// Field ids are comma separated. An id with the marked first character is
 					// compared without that character and adds a different column prefix than a
-					// plain host.
-					foreach (string host in pair[1].Split(new char[] { ',' }))
+					// plain id.
+					foreach (string fieldId in pair[1].Split(new char[] { ',' }))
 					{
 						success = false;
-						if (host.StartsWith(LookupString(3312)))
+						if (fieldId.StartsWith(LookupString(3312)))
 						{
 							foreach (HitDetails row in hitRows)
 							{
-								if (host.Substring(1) == row.Id)
+								if (fieldId.Substring(1) == row.Id)
 								{
 									columns.Add(LookupString(47610) + row.Name);
 									success = true;
@@ -442,7 +442,7 @@ namespace caldeRa
 						{
 							foreach (HitDetails row in hitRows)
 							{
-								if (host == row.Id)
+								if (fieldId == row.Id)
 								{
 									columns.Add(LookupString(47646) + row.Name);
 									success = true;
@@ -451,8 +451,8 @@ namespace caldeRa
 							}
 						}
 
-						// The first host with no matching hit row stops the host loop with success
-						// false. Hosts before it have already added their columns.
+						// The first id with no matching hit row stops the id loop with success
+						// false. Ids before it have already added their columns.
 						if (!success)
 						{
 							this.statusLabel.Text = this.statusLabel.Text + LookupString(47714) + System.Environment.NewLine;
