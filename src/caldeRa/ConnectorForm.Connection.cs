@@ -20,10 +20,10 @@ namespace caldeRa
 					if (!keys.Contains(detail.Group)) {
 						keys.Add(detail.Group);
 					}
-					// Empty values are not stored. Name and Key may differ, so the combo lists
-					// names while the dictionary is keyed by Key.
+					// Empty values are not stored. The combos list groups, while the sorted list
+					// is keyed by Id.
 					if (!string.IsNullOrEmpty(detail.UserAgent)) {
-						// Dictionary.Add throws if the same Key appears twice in the hit details.
+						// SortedList.Add throws if the same Id appears twice in the hit details.
 						sortedParameters.Add(detail.Id, detail.UserAgent);
 					}
 				}

@@ -144,7 +144,7 @@ namespace caldeRa
             for (int i = 0; i < details.Length; i++)
             {
                 HitDetails detail = details[i];
-                // Only entries with the first status pass, plus entries with the second status
+                // Only entries in the first category pass, plus entries in the second category
                 // when the checkbox is ticked.
                 if (detail.Category != GetString(13346)
                     && !(detail.Category == GetString(13074) && ((CheckBox)enabledFlag).Checked))
