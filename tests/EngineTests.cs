@@ -188,7 +188,7 @@ public class EngineTests : IDisposable
         var date = new DateTime(2024, 5, 6);
         c.AddDateValue("d", new DateTimePicker { Value = date });
         c.AddDateValueIfChecked("e", new CheckBox { Checked = true }, new DateTimePicker { Value = date });
-        Assert.Equal(new[] { "$d=\"2024-05-06", "$e=\"2024-05-06" }, c.Columns2);
+        Assert.Equal(new[] { "$d=\"2024-05-06", "$e=\"2024-05-06" }, c.FunctionLines);
     }
 
     [Fact]

@@ -223,7 +223,7 @@ public class SettingsFormsTests
     {
         var connector = NewConnector(WorkbookWithTextAboveActiveCell("Report galneLor for Google Analytics ?a=1&b=2"));
         AddConnections(connector, "alpha");
-        connector.Columns2 = new List<string> { "earlier" };
+        connector.FunctionLines = new List<string> { "earlier" };
         var result = Convert(connector, form => When(form, () => Field<ComboBox>(form, "configComboBox").SelectedIndex >= 0 && !form.UseWaitCursor, () =>
         {
             Field<Button>(form, "runButton").PerformClick();

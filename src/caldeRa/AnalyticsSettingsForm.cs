@@ -210,17 +210,17 @@ namespace caldeRa
         }
 
         /// <summary>
-        /// Returns a new list holding the owner's Columns2 entries in their original order, so
+        /// Returns a new list holding the owner's FunctionLines entries in their original order, so
         /// callers can add, remove or sort without changing the add-in's own collection. The
-        /// strings themselves are shared, not copied. If Columns2 is empty the result is an empty
+        /// strings themselves are shared, not copied. If FunctionLines is empty the result is an empty
         /// list, never null.
         /// </summary>
         internal List<String> GetFunction()
         {
             List<String> ret = new List<String>();
-            // Reads Columns2 at call time, so later changes to the add-in's list are not reflected
+            // Reads FunctionLines at call time, so later changes to the add-in's list are not reflected
             // in a list already returned. Each call takes a fresh snapshot.
-            foreach(String s in owner.Columns2 ) ret.Add(s);
+            foreach(String s in owner.FunctionLines ) ret.Add(s);
             return ret;
         }
 

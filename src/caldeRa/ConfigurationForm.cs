@@ -177,12 +177,12 @@ namespace caldeRa
 
 		/// <summary>
 		/// Returns a copy, so callers can change the list without touching the connector's
-		/// Columns2.
+		/// FunctionLines.
 		/// </summary>
 		internal List<string> GetFunction()
 		{
 			List<string> result = new List<string>();
-			foreach (string column in this.connector.Columns2)
+			foreach (string column in this.connector.FunctionLines)
 			{
 				result.Add(column);
 			}
@@ -297,7 +297,7 @@ namespace caldeRa
 						if (success) {break;}
 					}
 					// If no triple matches, the remaining parameters are not processed and success
-					// stays false, so Columns2 is left unchanged.
+					// stays false, so FunctionLines is left unchanged.
 					if (!success)
 					{
 						this.statusLabel.Text = this.statusLabel.Text + LookupString(46840) + System.Environment.NewLine;
@@ -564,7 +564,7 @@ namespace caldeRa
 				}
 			}
 
-			// Columns2 is replaced only on success, and always with the trailing columns appended.
+			// FunctionLines is replaced only on success, and always with the trailing columns appended.
 			// A failed apply keeps the previous list.
 			if (success)
 			{
@@ -572,7 +572,7 @@ namespace caldeRa
 				columns.Add(LookupString(49334));
 				columns.Add(LookupString(49380));
 				columns.Add(LookupString(49432));
-				this.connector.Columns2 = columns;
+				this.connector.FunctionLines = columns;
 				this.statusLabel.Text = this.statusLabel.Text + System.Environment.NewLine + LookupString(49508);
 			}
 			else

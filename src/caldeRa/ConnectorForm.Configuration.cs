@@ -20,7 +20,7 @@ namespace caldeRa {
         /// </summary>
         private void ApplyConfiguration()
         {
-            foreach (string line in connector.Columns2)
+            foreach (string line in connector.FunctionLines)
             {
                 // The three shapes written by caldeRa's writers: "$name=\"value" (AddAllListItems),
                 // "\"name\":value" (AddCheckBoxStatement) and "A" + name + "B" + value (CollectControls).
@@ -80,7 +80,7 @@ namespace caldeRa {
             connector.ApplyToControls(GetString(3180), rangeStartFive, rangeEndShared);
         }
 
-        // The Save* helpers write one control's value into Columns2 through caldeRa's writers.
+        // The Save* helpers write one control's value into FunctionLines through caldeRa's writers.
         private static void SaveOption(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveFlag(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveText(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);

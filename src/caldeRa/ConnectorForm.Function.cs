@@ -10,22 +10,22 @@ internal partial class ConnectorForm : Form
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BuildFunction(string tag)
     {
-        // Columns2 is rebuilt from scratch on every call, so lines from an earlier attempt never
+        // FunctionLines is rebuilt from scratch on every call, so lines from an earlier attempt never
         // leak into this one.
-        connector.Columns2.Clear();
-        connector.Columns2.Add(GetString(53496));
+        connector.FunctionLines.Clear();
+        connector.FunctionLines.Add(GetString(53496));
 
         if (caldeRa.IsNullOrEmpty(caldeRa.GetControlText(itemKeys)))
         {
             if (caldeRa.StringEquals(caldeRa.GetControlText(comboBox), GetString(654)))
-                connector.Columns2.Add(GetString(53596));
+                connector.FunctionLines.Add(GetString(53596));
             else
-                connector.Columns2.Add(GetString(46570) + connector.AccountId);
+                connector.FunctionLines.Add(GetString(46570) + connector.AccountId);
         }
         else
         {
-            connector.Columns2.Add(GetString(53540));
-            connector.Columns2.Add(GetString(46570) + CallGetItemByName(connector, caldeRa.GetControlText(itemKeys)));
+            connector.FunctionLines.Add(GetString(53540));
+            connector.FunctionLines.Add(GetString(46570) + CallGetItemByName(connector, caldeRa.GetControlText(itemKeys)));
         }
 
         if (!caldeRa.IsNullOrEmpty(caldeRa.GetControlText(keyNames)))
@@ -36,41 +36,41 @@ internal partial class ConnectorForm : Form
             if (caldeRa.StringEquals(keyName, GetString(13064)))
                 keyName = keyName.Substring(3);
 
-            connector.Columns2.Add(GetString(53626));
-            connector.Columns2.Add(GetString(46742) + keyName);
-            connector.Columns2.Add(GetString(53676) + sectionType);
+            connector.FunctionLines.Add(GetString(53626));
+            connector.FunctionLines.Add(GetString(46742) + keyName);
+            connector.FunctionLines.Add(GetString(53676) + sectionType);
         }
         else
         {
             if (caldeRa.StringEquals(firstPart, GetString(654)))
             {
-                connector.Columns2.Add(GetString(53724));
+                connector.FunctionLines.Add(GetString(53724));
             }
             else
             {
-                connector.Columns2.Add(GetString(53766) + groupLabel);
-                connector.Columns2.Add(GetString(46660) + firstPart);
+                connector.FunctionLines.Add(GetString(53766) + groupLabel);
+                connector.FunctionLines.Add(GetString(46660) + firstPart);
             }
 
             if (caldeRa.StringEquals(secondPart, GetString(654)))
             {
-                connector.Columns2.Add(GetString(53810));
+                connector.FunctionLines.Add(GetString(53810));
             }
             else
             {
-                connector.Columns2.Add(GetString(53854) + sectionLabel);
-                connector.Columns2.Add(GetString(46700) + secondPart);
-                connector.Columns2.Add(GetString(53676) + sectionType);
+                connector.FunctionLines.Add(GetString(53854) + sectionLabel);
+                connector.FunctionLines.Add(GetString(46700) + secondPart);
+                connector.FunctionLines.Add(GetString(53676) + sectionType);
             }
 
             if (caldeRa.StringEquals(accountSettings, GetString(654)))
             {
-                connector.Columns2.Add(GetString(53900));
+                connector.FunctionLines.Add(GetString(53900));
             }
             else
             {
-                connector.Columns2.Add(GetString(53936) + itemValue);
-                connector.Columns2.Add(GetString(46742) + accountSettings);
+                connector.FunctionLines.Add(GetString(53936) + itemValue);
+                connector.FunctionLines.Add(GetString(46742) + accountSettings);
             }
         }
 
@@ -88,24 +88,24 @@ internal partial class ConnectorForm : Form
 
         if (caldeRa.StringEquals(skipKey, GetString(654)))
         {
-            connector.Columns2.Add(GetString(53974));
+            connector.FunctionLines.Add(GetString(53974));
         }
         else if (GetSelectedIndex(pendingQueue) != 1)
         {
-            connector.Columns2.Add(GetString(47128) + skipKey);
+            connector.FunctionLines.Add(GetString(47128) + skipKey);
         }
         else
         {
-            connector.Columns2.Add(GetString(54016));
+            connector.FunctionLines.Add(GetString(54016));
             foreach (string line in outputLines)
-                connector.Columns2.Add(line);
+                connector.FunctionLines.Add(line);
         }
 
         StringBuilder aliasKeys = new StringBuilder();
         StringBuilder parameterKeys = new StringBuilder();
         List<string> knownValues = new List<string>();
 
-        // A non-pair item in the include list ends the method at once, leaving Columns2 half built
+        // A non-pair item in the include list ends the method at once, leaving FunctionLines half built
         // and DialogResult unset, so the dialog stays open.
         foreach (object item in GetItems(includeList))
         {
@@ -141,18 +141,18 @@ internal partial class ConnectorForm : Form
                     // knownValues collects every value written here and in the alias loop below;
                     // the extra-list check further down depends on both loops running first.
                     knownValues.Add(parameterValue);
-                    connector.Columns2.Add(GetString(54078) + GetName(detail) + GetString(1332) + parameterValue);
+                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + parameterValue);
                 }
                 else
                 {
                     knownValues.Add((string)GetValue(detail));
-                    connector.Columns2.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
+                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
                 }
             }
         }
 
         if (parameterKeys.Length > 0)
-            connector.Columns2.Add(GetString(46942) + parameterKeys.ToString());
+            connector.FunctionLines.Add(GetString(46942) + parameterKeys.ToString());
 
         // Same shape as the include loop, but it matches the other group and reads the alias
         // store; a non-pair item again returns before OK is set.
@@ -181,12 +181,12 @@ internal partial class ConnectorForm : Form
                     if (aliasValue.Contains(GetString(1332)))
                         aliasValue = aliasValue.Substring(0, aliasValue.IndexOf(GetString(1332)));
                     knownValues.Add(aliasValue);
-                    connector.Columns2.Add(GetString(54078) + GetName(detail) + GetString(1332) + aliasValue);
+                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + aliasValue);
                 }
                 else
                 {
                     knownValues.Add((string)GetValue(detail));
-                    connector.Columns2.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
+                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
                 }
             }
         }
@@ -194,15 +194,15 @@ internal partial class ConnectorForm : Form
         if (PRO && GetSelectedIndex(filterList) > 0)
         {
             KeyValuePair<string, string> filterEntry = (KeyValuePair<string, string>)GetSelectedItem(filterList);
-            connector.Columns2.Add(GetString(54108) + filterEntry.Key);
+            connector.FunctionLines.Add(GetString(54108) + filterEntry.Key);
         }
 
         // Unlike the parameter line, this line is always added, even when no alias key matched and
         // the list after it is empty.
-        connector.Columns2.Add(GetString(47032) + aliasKeys.ToString());
+        connector.FunctionLines.Add(GetString(47032) + aliasKeys.ToString());
 
         if (caldeRa.IsCheckBoxChecked(viewCheckBox))
-            connector.Columns2.Add(GetString(54136) + caldeRa.GetControlText(segmentBox));
+            connector.FunctionLines.Add(GetString(54136) + caldeRa.GetControlText(segmentBox));
 
         if (caldeRa.IsCheckBoxChecked(eventCheckBox))
         {
@@ -237,7 +237,7 @@ internal partial class ConnectorForm : Form
         else
         {
             string pendingName = (string)CallGetItemByName(connector, caldeRa.GetControlText(pendingQueue2));
-            connector.Columns2.Add(GetString(54162) + pendingName);
+            connector.FunctionLines.Add(GetString(54162) + pendingName);
         }
 
         // Only the text after the first marker is compared, so an entry of "label" + marker +
@@ -249,7 +249,7 @@ internal partial class ConnectorForm : Form
                 listItem = listItem.Substring(listItem.IndexOf(GetString(608)) + 1);
 
             // An entry with no matching known value shows a message and returns before
-            // DialogResult is set, so the dialog stays open and Columns2 stays partial.
+            // DialogResult is set, so the dialog stays open and FunctionLines stays partial.
             if (!knownValues.Contains(listItem))
             {
                 caldeRa.ShowMessage(GetString(54208) + listItem, "");
@@ -261,7 +261,7 @@ internal partial class ConnectorForm : Form
         SaveList(connector, GetString(2970), extraList);
 
         if (caldeRa.IsStringNotEqual(caldeRa.GetControlText(limitBox), GetString(13134)))
-            connector.Columns2.Add(GetString(48216) + caldeRa.GetControlText(limitBox));
+            connector.FunctionLines.Add(GetString(48216) + caldeRa.GetControlText(limitBox));
 
         SavePair(connector, GetString(2986), rangeStartSeven, rangeEndSeven);
         SavePair(connector, GetString(3020), rangeStartTwo, rangeEndTwo);
@@ -278,12 +278,12 @@ internal partial class ConnectorForm : Form
         // The closing line differs between PRO and free builds; every earlier line must already be
         // in place when it is added.
         if (PRO)
-            connector.Columns2.Add(GetString(54306));
+            connector.FunctionLines.Add(GetString(54306));
         else
-            connector.Columns2.Add(GetString(49432));
+            connector.FunctionLines.Add(GetString(49432));
 
         // OK is reached only when every item was a pair and every extra entry matched, so closing
-        // with OK means Columns2 is complete.
+        // with OK means FunctionLines is complete.
         DialogResult = DialogResult.OK;
     }
 }

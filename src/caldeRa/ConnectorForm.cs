@@ -208,15 +208,15 @@ namespace caldeRa
             InitializeComponent();
             // When columns are passed in, the connector keeps that same list, so GetFunction later
             // hands back these entries. A null argument is replaced with an empty list, which
-            // means Columns2 is never null once this constructor returns.
+            // means FunctionLines is never null once this constructor returns.
             if (columns != null)
             {
-                ((caldeRa)connector).Columns2 = columns;
+                ((caldeRa)connector).FunctionLines = columns;
                 // Returning early here stops the empty-list assignment below from overwriting the
                 // columns that were just supplied.
                 return;
             }
-            ((caldeRa)connector).Columns2 = new List<string>();
+            ((caldeRa)connector).FunctionLines = new List<string>();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
@@ -327,7 +327,7 @@ namespace caldeRa
             }
             // When the form was opened with existing columns, the saved configuration is applied
             // and committed at once. In that case the default combo selection below is skipped.
-            if (((caldeRa)connector).Columns2 != null && caldeRa.GetListCount(((caldeRa)connector).Columns2) > 0)
+            if (((caldeRa)connector).FunctionLines != null && caldeRa.GetListCount(((caldeRa)connector).FunctionLines) > 0)
             {
                 ApplyConfiguration();
                 CommitSettings();
@@ -378,9 +378,9 @@ namespace caldeRa
         internal List<string> GetFunction()
         {
             List<string> functions = new List<string>();
-            if (((caldeRa)connector).Columns2 != null && ((caldeRa)connector).Columns2.Count > 0)
+            if (((caldeRa)connector).FunctionLines != null && ((caldeRa)connector).FunctionLines.Count > 0)
             {
-                foreach (string c in ((caldeRa)connector).Columns2)
+                foreach (string c in ((caldeRa)connector).FunctionLines)
                 {
                     functions.Add(c);
                 }

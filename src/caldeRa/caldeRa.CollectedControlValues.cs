@@ -134,7 +134,7 @@ namespace caldeRa
         {
             if (cb.Checked)
             {
-                Columns2.Add(string.Concat("A", p, "B", tb.Text));
+                FunctionLines.Add(string.Concat("A", p, "B", tb.Text));
             }
         }
 
@@ -142,7 +142,7 @@ namespace caldeRa
         {
             if (cb.Checked)
             {
-                Columns2.Add(string.Concat("A", p, "B", tb.Value.ToString("UC")));
+                FunctionLines.Add(string.Concat("A", p, "B", tb.Value.ToString("UC")));
             }
         }
 
@@ -153,7 +153,7 @@ namespace caldeRa
                 // Delimiters are replaced before the value is added, so the text cannot break the
                 // line format. Unlike AddTextValue, an empty result is still added here.
                 string value = ReplaceDelimiters(tb.Text);
-                Columns2.Add(string.Concat("A", p, "B", value));
+                FunctionLines.Add(string.Concat("A", p, "B", value));
             }
         }
 
@@ -169,11 +169,11 @@ namespace caldeRa
             }
             if (rb1.Checked)
             {
-                Columns2.Add(string.Concat("A", p, "UB"));
+                FunctionLines.Add(string.Concat("A", p, "UB"));
             }
             else if (rb2.Checked)
             {
-                Columns2.Add(string.Concat("A", p, "UD"));
+                FunctionLines.Add(string.Concat("A", p, "UD"));
             }
         }
 
@@ -182,7 +182,7 @@ namespace caldeRa
         /// </summary>
         internal bool AddDate(string p, DateTimePicker tb)
         {
-            Columns2.Add(string.Concat("A", p, "B", tb.Value.ToString("UC")));
+            FunctionLines.Add(string.Concat("A", p, "B", tb.Value.ToString("UC")));
             return true;
         }
 
@@ -199,7 +199,7 @@ namespace caldeRa
             // Adds one line per selected item, in selection order, all using the same p.
             for (int i = 0; i < lb.SelectedItems.Count; i++)
             {
-                Columns2.Add(string.Concat("A", p, "B", lb.SelectedItems[i].ToString()));
+                FunctionLines.Add(string.Concat("A", p, "B", lb.SelectedItems[i].ToString()));
             }
             return true;
         }
@@ -211,7 +211,7 @@ namespace caldeRa
             {
                 return false;
             }
-            Columns2.Add(string.Concat("A", p, "B", cb.Text));
+            FunctionLines.Add(string.Concat("A", p, "B", cb.Text));
             return true;
         }
 
@@ -222,7 +222,7 @@ namespace caldeRa
         {
             if (rb1.Checked)
             {
-                Columns2.Add(string.Concat("A", p, "UB"));
+                FunctionLines.Add(string.Concat("A", p, "UB"));
             }
         }
 
@@ -233,7 +233,7 @@ namespace caldeRa
                 return;
             }
             string value = ReplaceDelimiters(tb.Text);
-            Columns2.Add(string.Concat("A", p, "B", value));
+            FunctionLines.Add(string.Concat("A", p, "B", value));
         }
 
         internal bool AddTextValue(string p, TextBox tb)
@@ -245,7 +245,7 @@ namespace caldeRa
             {
                 return false;
             }
-            Columns2.Add(string.Concat("A", p, "B", value));
+            FunctionLines.Add(string.Concat("A", p, "B", value));
             return true;
         }
     }

@@ -226,7 +226,7 @@ namespace caldeRa
             string cryptoKey;
             string cryptoIv;
             this.Columns = new Dictionary<string, ColumnTable>();
-            this.Columns2 = new List<string>();
+            this.FunctionLines = new List<string>();
             this.ExcelApp = (Microsoft.Office.Interop.Excel.Application) ExcelDnaUtil.Application;
             this.LastRefresh = DateTime.Now;
             this.ResponseDecoder = new ConnectorOptions();

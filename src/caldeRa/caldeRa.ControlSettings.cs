@@ -291,7 +291,7 @@ namespace caldeRa
             if (cb.Checked == true)
             {
                 // This produces text such as "p":true with the key quoted and the value bare.
-                Columns2.Add("\"" + p + "\":" + "true");
+                FunctionLines.Add("\"" + p + "\":" + "true");
             }
         }
         internal void AddComboBoxStatement(string p, ComboBox cb)
@@ -299,13 +299,13 @@ namespace caldeRa
             // The combo text is appended without quotes or escaping, so a selection such as abc
             // gives "p":abc. An empty selection still adds a statement with nothing after the
             // colon.
-            Columns2.Add("\"" + p + "\":" + cb.Text);
+            FunctionLines.Add("\"" + p + "\":" + cb.Text);
         }
         internal void AddComboBoxStatementFromArray(string p, ComboBox cb)
         {
             // SelectedValue is null when nothing is selected or no ValueMember applies, which
             // leaves the value empty after the colon.
-            Columns2.Add("\"" + p + "\":" + cb.SelectedValue);
+            FunctionLines.Add("\"" + p + "\":" + cb.SelectedValue);
         }
         internal void AddComboBoxTextStatement(string p, ComboBox cb, TextBox tb)
         {
@@ -318,7 +318,7 @@ namespace caldeRa
             {
                 // The output has two pairs, for example "p":eq,"value":x, with only the first key
                 // quoted.
-                Columns2.Add("\"" + p + "\":" + cb.Text + ",\"value\":" + tid);
+                FunctionLines.Add("\"" + p + "\":" + cb.Text + ",\"value\":" + tid);
             }
         }
     }

@@ -28,7 +28,7 @@ namespace caldeRa
       // first "|" only. Empty typed text skips the entry entirely, whatever the combo shows.
       string value = ReplaceDelimiters(tb.Text);
       if (!string.IsNullOrEmpty(value))
-        Columns2.Add("$"+name+"=\"" + cb.Text.Replace(ValueSeparator, EscapedSeparator) + ValueSeparator + value);
+        FunctionLines.Add("$"+name+"=\"" + cb.Text.Replace(ValueSeparator, EscapedSeparator) + ValueSeparator + value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -39,7 +39,7 @@ namespace caldeRa
       string[] values = tb.Text.Split(new char[] { ',' });
       for (int index = 0; index < values.Length; index++)
       {
-        Columns2.Add("$"+name+"=\"" + values[index]);
+        FunctionLines.Add("$"+name+"=\"" + values[index]);
       }
     }
 
@@ -47,7 +47,7 @@ namespace caldeRa
     internal void AddDateValue(string name, DateTimePicker tb)
     {
       // Saved as yyyy-MM-dd, the layout ApplyToControls reads a date picker back from.
-      Columns2.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
+      FunctionLines.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace caldeRa
     {
       for(int index = 0; index < lb.Items.Count; index++)
       {
-        Columns2.Add("$"+name+"=\""+ lb.Items[index].ToString());
+        FunctionLines.Add("$"+name+"=\""+ lb.Items[index].ToString());
       }
     }
 
@@ -65,7 +65,7 @@ namespace caldeRa
       int index;
       for(index = 0; index < lb.SelectedItems.Count; index++)
       {
-        Columns2.Add("$"+name+"=\""+ lb.SelectedItems[index].ToString());
+        FunctionLines.Add("$"+name+"=\""+ lb.SelectedItems[index].ToString());
       }
     }
 
@@ -74,7 +74,7 @@ namespace caldeRa
     {
       // Only the true case is written; falseButton is never read here, so a missing entry stands
       // for the other choice.
-      if (trueButton.Checked) Columns2.Add("$"+name+"=\""+ "TRUE" +"\"" );
+      if (trueButton.Checked) FunctionLines.Add("$"+name+"=\""+ "TRUE" +"\"" );
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -82,25 +82,25 @@ namespace caldeRa
     {
       string value = ReplaceDelimiters(tb.Text);
       if (!string.IsNullOrEmpty(value))
-        Columns2.Add("$"+name+"=\""+value);
+        FunctionLines.Add("$"+name+"=\""+value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddComboValueIfChecked(string name, CheckBox cb, ComboBox tb)
     {
-      if (cb.Checked) Columns2.Add("$"+name+"=\""+ tb.Text);
+      if (cb.Checked) FunctionLines.Add("$"+name+"=\""+ tb.Text);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddDateValueIfChecked(string name, CheckBox cb, DateTimePicker tb)
     {
-      if (cb.Checked) Columns2.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
+      if (cb.Checked) FunctionLines.Add("$"+name+"=\""+ tb.Value.ToString("yyyy-MM-dd"));
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddListValueIfChecked(string name, CheckBox cb, ListBox lb)
     {
-      if (cb.Checked) Columns2.Add("$"+name+"=\""+ lb.Text);
+      if (cb.Checked) FunctionLines.Add("$"+name+"=\""+ lb.Text);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -108,14 +108,14 @@ namespace caldeRa
     {
       // Nothing is saved when the box is unchecked, nor when neither radio button is checked.
       if (!cb.Checked) return;
-      if (rb1.Checked) Columns2.Add("$"+name+"=\""+ "TRUE" +"\"");
-      else { if (rb2.Checked) Columns2.Add("$"+name+"=\""+ "FALSE" +"\""); }
+      if (rb1.Checked) FunctionLines.Add("$"+name+"=\""+ "TRUE" +"\"");
+      else { if (rb2.Checked) FunctionLines.Add("$"+name+"=\""+ "FALSE" +"\""); }
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal void AddRadioTextValue(string name, CheckBox cb, RadioButton rb, TextBox tb )
     {
-      if (cb.Checked) { if (rb.Checked)   Columns2.Add("$"+name+"=\""+ tb.Text );  }
+      if (cb.Checked) { if (rb.Checked)   FunctionLines.Add("$"+name+"=\""+ tb.Text );  }
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -124,7 +124,7 @@ namespace caldeRa
       if (cb.Checked)
       {
         string value = ReplaceDelimiters(tb.Text);
-        Columns2.Add("$"+name+"=\""+value);
+        FunctionLines.Add("$"+name+"=\""+value);
       }
     }
 
@@ -134,7 +134,7 @@ namespace caldeRa
       if (rb.Checked)
       {
         string value = ReplaceDelimiters(tb.Text);
-        Columns2.Add("$"+name+"=\""+value);
+        FunctionLines.Add("$"+name+"=\""+value);
       }
     }
 

@@ -12,7 +12,7 @@ namespace caldeRa
     {
 		internal Dictionary<string, ColumnTable> Columns;
 		internal bool ProMode;
-		internal List<string> Columns2;
+		internal List<string> FunctionLines;
 		internal static string CommentPrefix;
 		internal static string DefaultSheet2;
 		internal static string SheetListKey;
