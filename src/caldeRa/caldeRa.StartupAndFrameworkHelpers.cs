@@ -41,7 +41,7 @@ namespace caldeRa
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
             RunStartup();
             CommentPrefix = (string)LoadString(33136);
-            DefaultSheet2 = (string)LoadString(33142);
+            DefaultSheet = (string)LoadString(33142);
             SheetListKey = (string)LoadString(33176);
             ExecutingAssemblyName = new AssemblyName((string)GetAssemblyFullName(GetExecutingAssembly()));
             ProVersionKey = (string)LoadString(33212);

@@ -14,7 +14,7 @@ namespace caldeRa
 		internal bool ProMode;
 		internal List<string> FunctionLines;
 		internal static string CommentPrefix;
-		internal static string DefaultSheet2;
+		internal static string DefaultSheet;
 		internal static string SheetListKey;
 		internal Microsoft.Office.Interop.Excel.Application ExcelApp;
 		private string accountId;
@@ -161,12 +161,12 @@ namespace caldeRa
 			List<string> list = new List<string>();
 			// An empty list, not an error, when no columns have been added for the default sheet
 			// yet.
-			if (!this.Columns.ContainsKey(caldeRa.DefaultSheet2))
+			if (!this.Columns.ContainsKey(caldeRa.DefaultSheet))
 			{
 				return list;
 			}
 			// Header names come out in the dictionary's enumeration order.
-			foreach (string current in this.Columns[caldeRa.DefaultSheet2].GetHeaders().Values)
+			foreach (string current in this.Columns[caldeRa.DefaultSheet].GetHeaders().Values)
 			{
 				list.Add(current);
 			}
