@@ -19,9 +19,9 @@ namespace caldeRa {
                 SetProxy(request, GetSystemProxy());
                 SetCredentials(GetProxy(request), GetDefaultCredentials());
                 try {
-                    System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(request)));
+                    System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream((System.Net.HttpWebResponse)GetResponse(request)));
                     try {
-                        result = (string)ReadToEnd2(reader);
+                        result = (string)ReadToEnd(reader);
                     } finally {
                         if (reader != null) {
                             DisposeObject(reader);
@@ -51,7 +51,7 @@ namespace caldeRa {
                 AddHeader(GetHeaders(postRequest), ConcatThree(name, StringById(36416), GetNamedValue(headers, name)));
             }
             SetContentType(postRequest, StringById(36424));
-            byte[] bytes = (byte[])GetBytes2(GetUtf8Encoding(), body.ToString());
+            byte[] bytes = (byte[])GetBytes(GetUtf8Encoding(), body.ToString());
             // ContentLength must be the UTF-8 byte count, not the character count, or multi-byte
             // text would be cut short.
             SetContentLength(postRequest, bytes.Length);
@@ -63,9 +63,9 @@ namespace caldeRa {
                 WriteBytes(requestStream, bytes, 0, bytes.Length);
             }
             try {
-                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(postRequest)));
+                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream((System.Net.HttpWebResponse)GetResponse(postRequest)));
                 try {
-                    result = (string)ReadToEnd2(reader);
+                    result = (string)ReadToEnd(reader);
                 } finally {
                     if (reader != null) {
                         DisposeObject(reader);
@@ -132,7 +132,7 @@ namespace caldeRa {
                 // Only requests that send a body get the 60-second timeout; GET and the other
                 // method keep the default.
                 SetTimeout(request, 60000);
-                bytes = (byte[])GetBytes2(GetUtf8Encoding(), data.ToString());
+                bytes = (byte[])GetBytes(GetUtf8Encoding(), data.ToString());
                 SetContentLength(request, bytes.Length);
             } else if (StringEquals(method, StringById(36700))) {
                 SetMethod(request, StringById(36700));
@@ -148,7 +148,7 @@ namespace caldeRa {
                         WriteBytes(requestStream, bytes, 0, bytes.Length);
                     }
                 }
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)GetResponse2(request);
+                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)GetResponse(request);
                 statusCode = (int)GetStatusCode(response);
                 // Any status above 204 that still arrives as a normal response is reported through
                 // the status table rather than read as a body.
@@ -156,9 +156,9 @@ namespace caldeRa {
                     DisposeObject(response);
                     return (string)Concatenate(StringById(36382), DescribeStatus(statusCode));
                 }
-                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2(response));
+                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream(response));
                 try {
-                    result = (string)ReadToEnd2(reader);
+                    result = (string)ReadToEnd(reader);
                 } finally {
                     if (reader != null) {
                         DisposeObject(reader);
@@ -173,11 +173,11 @@ namespace caldeRa {
                 }
                 statusCode = (int)GetStatusCode(errorResponse);
                 string errorText = "";
-                System.IO.Stream stream = (System.IO.Stream)GetResponseStream2(errorResponse);
+                System.IO.Stream stream = (System.IO.Stream)GetResponseStream(errorResponse);
                 try {
                     // The error body is read as UTF-8 regardless of the response's declared
                     // charset.
-                    errorText = (string)ReadToEnd2(new System.IO.StreamReader(stream, (System.Text.Encoding)GetUtf8Encoding()));
+                    errorText = (string)ReadToEnd(new System.IO.StreamReader(stream, (System.Text.Encoding)GetUtf8Encoding()));
                 } finally {
                     if (stream != null) {
                         DisposeObject(stream);
@@ -211,7 +211,7 @@ namespace caldeRa {
             AddHeaders(GetHeaders(request), headers);
             SetContentType(request, StringById(36664));
             SetTimeout(request, 60000);
-            byte[] bytes = (byte[])GetBytes2(GetUtf8Encoding(), data.ToString());
+            byte[] bytes = (byte[])GetBytes(GetUtf8Encoding(), data.ToString());
             SetContentLength(request, bytes.Length);
             SetProxy(request, GetSystemProxy());
             SetCredentials(GetProxy(request), GetDefaultCredentials());
@@ -219,9 +219,9 @@ namespace caldeRa {
                 using (System.IO.Stream requestStream = (System.IO.Stream)GetRequestStream(request)) {
                     WriteBytes(requestStream, bytes, 0, bytes.Length);
                 }
-                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream2((System.Net.HttpWebResponse)GetResponse2(request)));
+                System.IO.StreamReader reader = new System.IO.StreamReader((System.IO.Stream)GetResponseStream((System.Net.HttpWebResponse)GetResponse(request)));
                 try {
-                    result = (string)ReadToEnd2(reader);
+                    result = (string)ReadToEnd(reader);
                 } finally {
                     if (reader != null) {
                         DisposeObject(reader);
@@ -470,15 +470,15 @@ namespace caldeRa {
             ((System.Net.IWebProxy)proxy).Credentials = (System.Net.ICredentials)credentials;
         }
 
-        internal static object GetResponse2(object request) {
+        internal static object GetResponse(object request) {
             return ((System.Net.WebRequest)request).GetResponse();
         }
 
-        internal static object GetResponseStream2(object response) {
+        internal static object GetResponseStream(object response) {
             return ((System.Net.WebResponse)response).GetResponseStream();
         }
 
-        internal static object ReadToEnd2(object reader) {
+        internal static object ReadToEnd(object reader) {
             return ((System.IO.TextReader)reader).ReadToEnd();
         }
 
@@ -534,7 +534,7 @@ namespace caldeRa {
             return System.Text.Encoding.UTF8;
         }
 
-        internal static object GetBytes2(object encoding, object text) {
+        internal static object GetBytes(object encoding, object text) {
             return ((System.Text.Encoding)encoding).GetBytes((string)text);
         }
 
