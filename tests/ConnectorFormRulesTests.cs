@@ -55,7 +55,7 @@ public class ConnectorFormRulesTests
             var wait = new Timer { Interval = 50 };
             wait.Tick += (s, e) =>
             {
-                if (form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
+                if (form.UseWaitCursor || Field<bool>(form, "isLoading")) return;
                 wait.Stop();
                 Member("cachedArray").SetValue(form, fields);
                 try { act(form); }

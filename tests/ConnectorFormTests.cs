@@ -35,7 +35,7 @@ public class ConnectorFormTests
                     messages.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box) + "|" + box.Text);
                     box.Close();
                 }
-                if (acted || !form.Visible || form.UseWaitCursor || Field<bool>(form, "isLoaded")) return;
+                if (acted || !form.Visible || form.UseWaitCursor || Field<bool>(form, "isLoading")) return;
                 acted = true;
                 try { act(form); }
                 catch (Exception ex) { failure = ex; }

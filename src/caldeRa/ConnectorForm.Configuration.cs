@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace caldeRa {
     internal partial class ConnectorForm : System.Windows.Forms.Form {
         /// <summary>
-        /// Runs from Load while isLoaded is set. The limit box starts at the value BuildFunction
+        /// Runs from Load while isLoading is set. The limit box starts at the value BuildFunction
         /// treats as untouched, so no limit line is written unless the user changes it.
         /// </summary>
         private void Connect(object connector)

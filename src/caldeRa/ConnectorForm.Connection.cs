@@ -47,9 +47,9 @@ namespace caldeRa
 
 		private void PopulateProfileCombo (List <string> items)
 		{
-			// isLoaded suppresses OnSelectionChanged while the combo is rebuilt. Setting
+			// isLoading suppresses OnSelectionChanged while the combo is rebuilt. Setting
 			// SelectedIndex would otherwise re-enter it.
-			isLoaded = true;
+			isLoading = true;
 			comboBox.Items.Clear();
 			comboBox.Items.Add (selectedItem);
 
@@ -81,7 +81,7 @@ namespace caldeRa
 					connector.AccountId = selectedItem;
 				}
 			}
-			isLoaded = false;
+			isLoading = false;
 		}
 
 		private object[] CreateErrorResult (string err)
@@ -106,7 +106,7 @@ namespace caldeRa
 
 			// This skips handling of programmatic selection changes made while lists are being
 			// filled.
-			if (isLoaded == true) {
+			if (isLoading == true) {
 				return;
 			}
 
@@ -279,7 +279,7 @@ namespace caldeRa
 			// The preferences are only re-read and the session restarted when the workbook
 			// selection has changed since the last load.
 			if (lastSelection != connector.AccountId) {
-				isLoaded = true;
+				isLoading = true;
 
 				MessageDialog dialog = new MessageDialog();
 				dialog.Text = "";
@@ -297,8 +297,8 @@ namespace caldeRa
 				currentSession = connector.LoadCampaigns();
 				dialog.Close();
 
-				// isLoaded is cleared here and again at the end. This holds whichever branch runs.
-				isLoaded = false;
+				// isLoading is cleared here and again at the end. This holds whichever branch runs.
+				isLoading = false;
 				UseWaitCursor = false;
 				Application.DoEvents();
 			}
@@ -307,7 +307,7 @@ namespace caldeRa
 			RefreshPropertyList();
 			FillPendingQueue();
 
-			isLoaded = false;
+			isLoading = false;
 		}
 
 	}

@@ -10,16 +10,16 @@ namespace caldeRa
     {
         /// <summary>
         /// Rebuilds the pick-list of saved items: two fixed entries, then the items of each of two
-        /// kinds, each kind preceded by a header entry and sorted by name. The isLoaded flag guards
+        /// kinds, each kind preceded by a header entry and sorted by name. The isLoading flag guards
         /// against re-entry while the list is being changed.
         /// </summary>
         private void FillPendingQueue()
         {
-            if (isLoaded)
+            if (isLoading)
             {
                 return;
             }
-            isLoaded = true;
+            isLoading = true;
             ComboBox queue = (ComboBox)pendingQueue;
             queue.Items.Clear();
             queue.Items.Add(new KeyValuePair<string, string>(GetString(654), GetString(54772)));
@@ -28,7 +28,7 @@ namespace caldeRa
             // later call can run again.
             if (currentSession == null)
             {
-                isLoaded = false;
+                isLoading = false;
                 return;
             }
             queue.Items.Add(new KeyValuePair<string, string>(GetString(654), GetString(55626)));
@@ -128,7 +128,7 @@ namespace caldeRa
                 status.Enabled = true;
                 status.Text = text.ToString();
             }
-            isLoaded = false;
+            isLoading = false;
         }
 
         private void RefreshFieldList()

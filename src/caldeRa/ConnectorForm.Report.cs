@@ -152,7 +152,7 @@ namespace caldeRa
         /// </summary>
         private void RefreshPageList(object sender, EventArgs e)
         {
-            if (isLoaded)
+            if (isLoading)
             {
                 return;
             }

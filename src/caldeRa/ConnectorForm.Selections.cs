@@ -262,7 +262,7 @@ namespace caldeRa
 
         private void OnEventFlagChanged(object sender, EventArgs e)
         {
-            if (!isLoaded)
+            if (!isLoading)
             {
                 eventFlagRadio.Visible = true;
                 eventCheckBox.Checked = true;
@@ -289,7 +289,7 @@ namespace caldeRa
 
         private void OnPageFlagChanged(object sender, EventArgs e)
         {
-            if (!isLoaded)
+            if (!isLoading)
             {
                 pageFlagRadio.Visible = true;
                 pageCheckBox.Checked = true;
@@ -308,7 +308,7 @@ namespace caldeRa
 
         private void OnSegmentTextChanged(object sender, EventArgs e)
         {
-            if (!isLoaded)
+            if (!isLoading)
             {
                 viewCheckBox.Checked = true;
             }

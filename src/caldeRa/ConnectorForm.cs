@@ -27,7 +27,7 @@ namespace caldeRa
         private string itemValue;
         private string selectedItem;
         private string skipKey;
-        private bool isLoaded;
+        private bool isLoading;
         private string lastSelection;
         private HitDetails[] cachedArray;
         private CampaignInfo[] currentSession;
@@ -221,15 +221,15 @@ namespace caldeRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
         {
-            // isLoaded stays true only while Connect runs, which gives handlers fired during the
+            // isLoading stays true only while Connect runs, which gives handlers fired during the
             // load a flag to check. It is cleared right after Connect returns.
-            isLoaded = true;
+            isLoading = true;
             caldeRa.SetControlText(flagValueOne, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(trackTextBox, LiteralTable.StringResources.GetString(1226));
             caldeRa.SetControlText(flagValueTwo, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(segmentBox, LiteralTable.StringResources.GetString(3612));
             Connect(connector);
-            isLoaded = false;
+            isLoading = false;
             // The filter controls are enabled only when PRO is set, so a free session sees them
             // disabled after connecting.
             galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterList, PRO);
