@@ -51,7 +51,7 @@ namespace caldeRa
 
         internal ConfigItem()
         {
-            PrepareState();
+            EnsureResourceLoader();
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace caldeRa
         /// </summary>
         internal ConfigItem(string key, object value, object tag)
         {
-            PrepareState();
+            EnsureResourceLoader();
             Key = key;
             Value = value;
             Tag = tag;
@@ -68,15 +68,15 @@ namespace caldeRa
 
         static ConfigItem()
         {
-            InitializeLookup();
+            InitializeStatics();
         }
 
-        internal static void PrepareState()
+        internal static void EnsureResourceLoader()
         {
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
 
-        internal static void InitializeLookup()
+        internal static void InitializeStatics()
         {
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }

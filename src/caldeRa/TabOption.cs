@@ -57,7 +57,7 @@ namespace caldeRa
 
         internal TabOption()
         {
-            PrepareBase();
+            EnsureResourceLoader();
         }
 
         /// <summary>
@@ -73,15 +73,15 @@ namespace caldeRa
 
         static TabOption()
         {
-            InitializeTypes();
+            InitializeStatics();
         }
 
-        internal static void PrepareBase()
+        internal static void EnsureResourceLoader()
         {
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
 
-        internal static void InitializeTypes()
+        internal static void InitializeStatics()
         {
             ResourceAssemblyLoading.EmbeddedResourceLoader.EnsureInitialized();
         }
