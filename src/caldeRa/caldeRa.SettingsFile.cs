@@ -21,22 +21,22 @@ namespace caldeRa
                 return 0;
             }
 
-            object b = _variables[name];
+            object value = _variables[name];
 
-            if (b.GetType() == typeof(System.String))
+            if (value.GetType() == typeof(System.String))
             {
-                int c = 0;
-                if (int.TryParse((string)b, out c))
+                int number = 0;
+                if (int.TryParse((string)value, out number))
                 {
-                    return c;
+                    return number;
                 }
                 return 0;
             }
 
             // For a list, the first item that parses wins, so { "x", "7", "9" } gives 7.
-            if (b.GetType() == typeof(System.Collections.Generic.List<string>))
+            if (value.GetType() == typeof(System.Collections.Generic.List<string>))
             {
-                foreach (string key in (List<string>)b)
+                foreach (string key in (List<string>)value)
                 {
                     int n = 0;
                     if (int.TryParse(key, out n))
@@ -47,9 +47,9 @@ namespace caldeRa
                 return 0;
             }
 
-            if (b.GetType() == typeof(System.Int32))
+            if (value.GetType() == typeof(System.Int32))
             {
-                return (int)b;
+                return (int)value;
             }
 
             return 0;
@@ -224,17 +224,17 @@ namespace caldeRa
                 return "";
             }
 
-            string[] b = File.ReadAllLines(FilePath, Encoding.UTF8);
+            string[] lines = File.ReadAllLines(FilePath, Encoding.UTF8);
 
-            for (int d = 0; d < b.Length; d++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                string f = b[d];
-                if (f.StartsWith(LiteralTable.StringResources.GetString(654)))
+                string line = lines[index];
+                if (line.StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
                     // Returns the text between the one-character marker and the first separator,
                     // which is the name of the selected entry. This assumes the marked line
                     // contains a separator.
-                    return f.Substring(1, f.IndexOf(LiteralTable.StringResources.GetString(468)) - 1);
+                    return line.Substring(1, line.IndexOf(LiteralTable.StringResources.GetString(468)) - 1);
                 }
             }
 
