@@ -246,7 +246,7 @@ namespace caldeRa
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal List<string> ListKeys()
         {
-            List<string> b = new List<string>();
+            List<string> keys = new List<string>();
             if (File.Exists(FilePath))
             {
                 foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
@@ -257,11 +257,11 @@ namespace caldeRa
                         listed = false;
                     }
 
-                    foreach (string z in ExcludedKeys)
+                    foreach (string excluded in ExcludedKeys)
                     {
                         // Contains is used rather than StartsWith, so an excluded key followed by
                         // the separator anywhere in the line drops that line.
-                        if (line.Contains(z + LiteralTable.StringResources.GetString(468)))
+                        if (line.Contains(excluded + LiteralTable.StringResources.GetString(468)))
                         {
                             listed = false;
                         }
@@ -273,12 +273,12 @@ namespace caldeRa
                         {
                             // A marked line keeps its marker character in the returned key.
                             var found = line.Substring(0, line.IndexOf(LiteralTable.StringResources.GetString(468)));
-                            b.Add(found);
+                            keys.Add(found);
                         }
                     }
                 }
             }
-            return b;
+            return keys;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] internal void SetValue(string key, string value)
