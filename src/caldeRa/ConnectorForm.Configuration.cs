@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace caldeRa {
     internal partial class ConnectorForm : System.Windows.Forms.Form {
         /// <summary>
-        /// Runs from Load while isLoaded is set. The limit box starts at the value BuildFunction
+        /// Runs from Load while isLoading is set. The limit box starts at the value BuildFunction
         /// treats as untouched, so no limit line is written unless the user changes it.
         /// </summary>
         private void Connect(object connector)
@@ -20,7 +20,7 @@ namespace caldeRa {
         /// </summary>
         private void ApplyConfiguration()
         {
-            foreach (string line in connector.Columns2)
+            foreach (string line in connector.FunctionLines)
             {
                 // The three shapes written by caldeRa's writers: "$name=\"value" (AddAllListItems),
                 // "\"name\":value" (AddCheckBoxStatement) and "A" + name + "B" + value (CollectControls).
@@ -80,7 +80,7 @@ namespace caldeRa {
             connector.ApplyToControls(GetString(3180), rangeStartFive, rangeEndShared);
         }
 
-        // The Save* helpers write one control's value into Columns2 through caldeRa's writers.
+        // The Save* helpers write one control's value into FunctionLines through caldeRa's writers.
         private static void SaveOption(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveFlag(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);
         private static void SaveText(object connector, object name, object control) => ((caldeRa)connector).CollectControls((string)name, null, control);

@@ -27,7 +27,7 @@ namespace caldeRa
         private string itemValue;
         private string selectedItem;
         private string skipKey;
-        private bool isLoaded;
+        private bool isLoading;
         private string lastSelection;
         private HitDetails[] cachedArray;
         private CampaignInfo[] currentSession;
@@ -208,28 +208,28 @@ namespace caldeRa
             InitializeComponent();
             // When columns are passed in, the connector keeps that same list, so GetFunction later
             // hands back these entries. A null argument is replaced with an empty list, which
-            // means Columns2 is never null once this constructor returns.
+            // means FunctionLines is never null once this constructor returns.
             if (columns != null)
             {
-                ((caldeRa)connector).Columns2 = columns;
+                ((caldeRa)connector).FunctionLines = columns;
                 // Returning early here stops the empty-list assignment below from overwriting the
                 // columns that were just supplied.
                 return;
             }
-            ((caldeRa)connector).Columns2 = new List<string>();
+            ((caldeRa)connector).FunctionLines = new List<string>();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
         {
-            // isLoaded stays true only while Connect runs, which gives handlers fired during the
+            // isLoading stays true only while Connect runs, which gives handlers fired during the
             // load a flag to check. It is cleared right after Connect returns.
-            isLoaded = true;
+            isLoading = true;
             caldeRa.SetControlText(flagValueOne, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(trackTextBox, LiteralTable.StringResources.GetString(1226));
             caldeRa.SetControlText(flagValueTwo, LiteralTable.StringResources.GetString(714));
             caldeRa.SetControlText(segmentBox, LiteralTable.StringResources.GetString(3612));
             Connect(connector);
-            isLoaded = false;
+            isLoading = false;
             // The filter controls are enabled only when PRO is set, so a free session sees them
             // disabled after connecting.
             galneLorSocialSharesFree.StatusForm.SetControlEnabled(filterList, PRO);
@@ -327,7 +327,7 @@ namespace caldeRa
             }
             // When the form was opened with existing columns, the saved configuration is applied
             // and committed at once. In that case the default combo selection below is skipped.
-            if (((caldeRa)connector).Columns2 != null && caldeRa.GetListCount(((caldeRa)connector).Columns2) > 0)
+            if (((caldeRa)connector).FunctionLines != null && caldeRa.GetListCount(((caldeRa)connector).FunctionLines) > 0)
             {
                 ApplyConfiguration();
                 CommitSettings();
@@ -378,9 +378,9 @@ namespace caldeRa
         internal List<string> GetFunction()
         {
             List<string> functions = new List<string>();
-            if (((caldeRa)connector).Columns2 != null && ((caldeRa)connector).Columns2.Count > 0)
+            if (((caldeRa)connector).FunctionLines != null && ((caldeRa)connector).FunctionLines.Count > 0)
             {
-                foreach (string c in ((caldeRa)connector).Columns2)
+                foreach (string c in ((caldeRa)connector).FunctionLines)
                 {
                     functions.Add(c);
                 }

@@ -21,22 +21,22 @@ namespace caldeRa
                 return 0;
             }
 
-            object b = _variables[name];
+            object value = _variables[name];
 
-            if (b.GetType() == typeof(System.String))
+            if (value.GetType() == typeof(System.String))
             {
-                int c = 0;
-                if (int.TryParse((string)b, out c))
+                int number = 0;
+                if (int.TryParse((string)value, out number))
                 {
-                    return c;
+                    return number;
                 }
                 return 0;
             }
 
             // For a list, the first item that parses wins, so { "x", "7", "9" } gives 7.
-            if (b.GetType() == typeof(System.Collections.Generic.List<string>))
+            if (value.GetType() == typeof(System.Collections.Generic.List<string>))
             {
-                foreach (string key in (List<string>)b)
+                foreach (string key in (List<string>)value)
                 {
                     int n = 0;
                     if (int.TryParse(key, out n))
@@ -47,9 +47,9 @@ namespace caldeRa
                 return 0;
             }
 
-            if (b.GetType() == typeof(System.Int32))
+            if (value.GetType() == typeof(System.Int32))
             {
-                return (int)b;
+                return (int)value;
             }
 
             return 0;
@@ -224,17 +224,17 @@ namespace caldeRa
                 return "";
             }
 
-            string[] b = File.ReadAllLines(FilePath, Encoding.UTF8);
+            string[] lines = File.ReadAllLines(FilePath, Encoding.UTF8);
 
-            for (int d = 0; d < b.Length; d++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                string f = b[d];
-                if (f.StartsWith(LiteralTable.StringResources.GetString(654)))
+                string line = lines[index];
+                if (line.StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
                     // Returns the text between the one-character marker and the first separator,
                     // which is the name of the selected entry. This assumes the marked line
                     // contains a separator.
-                    return f.Substring(1, f.IndexOf(LiteralTable.StringResources.GetString(468)) - 1);
+                    return line.Substring(1, line.IndexOf(LiteralTable.StringResources.GetString(468)) - 1);
                 }
             }
 
@@ -246,7 +246,7 @@ namespace caldeRa
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal List<string> ListKeys()
         {
-            List<string> b = new List<string>();
+            List<string> keys = new List<string>();
             if (File.Exists(FilePath))
             {
                 foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
@@ -257,11 +257,11 @@ namespace caldeRa
                         listed = false;
                     }
 
-                    foreach (string z in ExcludedKeys)
+                    foreach (string excluded in ExcludedKeys)
                     {
                         // Contains is used rather than StartsWith, so an excluded key followed by
                         // the separator anywhere in the line drops that line.
-                        if (line.Contains(z + LiteralTable.StringResources.GetString(468)))
+                        if (line.Contains(excluded + LiteralTable.StringResources.GetString(468)))
                         {
                             listed = false;
                         }
@@ -273,12 +273,12 @@ namespace caldeRa
                         {
                             // A marked line keeps its marker character in the returned key.
                             var found = line.Substring(0, line.IndexOf(LiteralTable.StringResources.GetString(468)));
-                            b.Add(found);
+                            keys.Add(found);
                         }
                     }
                 }
             }
-            return b;
+            return keys;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] internal void SetValue(string key, string value)
