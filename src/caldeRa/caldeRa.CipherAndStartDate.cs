@@ -16,29 +16,29 @@ namespace caldeRa
     {
      return;
     }
-    System.Collections.Generic.List<String> lst = new System.Collections.Generic.List<String>();
-    String[] ary = File.ReadAllLines(path, Encoding.UTF8);
-    String itm;
-    for (int loop = 0; loop < ary.Length; loop += 1)
+    System.Collections.Generic.List<String> kept = new System.Collections.Generic.List<String>();
+    String[] lines = File.ReadAllLines(path, Encoding.UTF8);
+    String line;
+    for (int index = 0; index < lines.Length; index += 1)
     {
-     itm = ary[loop];
+     line = lines[index];
      // Lines are written as key + separator + value, the selected one behind the marker
      // (SetValueInFile), so the key is matched the same way.
-     if ((itm.StartsWith(LiteralTable.StringResources.GetString(654)) ? itm.Substring(1) : itm).StartsWith(key + LiteralTable.StringResources.GetString(468)))
+     if ((line.StartsWith(LiteralTable.StringResources.GetString(654)) ? line.Substring(1) : line).StartsWith(key + LiteralTable.StringResources.GetString(468)))
      {
       removed = true;
       continue;
      }
-     if (String.Equals(itm, "[" + key + "]"))
+     if (String.Equals(line, "[" + key + "]"))
      {
       removed = true;
       continue;
      }
-     lst.Add(ary[loop]);
+     kept.Add(lines[index]);
     }
     if (removed)
     {
-     File.WriteAllLines(path, lst, Encoding.UTF8);
+     File.WriteAllLines(path, kept, Encoding.UTF8);
     }
    }
    internal string Decrypt(string text)

@@ -148,41 +148,41 @@ namespace caldeRa
             return GetValueFromFile(key, FilePath);
         }
         /// <summary>
-        /// A leading marker (resource 654) flags the selected entry. It is one character wide, so p
+        /// A leading marker (resource 654) flags the selected entry. It is one character wide, so offset
         /// skips exactly that character before the key is compared.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal string GetValueFromFile(string key, string path)
         {
-            string b = string.Empty;
+            string value = string.Empty;
             if (!File.Exists(path))
             {
-                return b;
+                return value;
             }
 
-            string[] d = File.ReadAllLines(path, Encoding.UTF8);
+            string[] lines = File.ReadAllLines(path, Encoding.UTF8);
 
-            for (int f = 0; f < d.Length; f++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                string o = d[f];
-                int p = 0;
-                if (o.StartsWith(LiteralTable.StringResources.GetString(654)))
+                string line = lines[index];
+                int offset = 0;
+                if (line.StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
-                    p = 1;
+                    offset = 1;
                 }
 
                 // A key that starts with the marker matches any marked line. The value of the
                 // selected entry is returned whatever its name is.
-                if ((p == 1 && key.StartsWith(LiteralTable.StringResources.GetString(654)))
-                    || o.Substring(p).StartsWith(key + LiteralTable.StringResources.GetString(468)))
+                if ((offset == 1 && key.StartsWith(LiteralTable.StringResources.GetString(654)))
+                    || line.Substring(offset).StartsWith(key + LiteralTable.StringResources.GetString(468)))
                 {
                     // Only the first matching line counts, so duplicate keys later in the file are
                     // ignored.
-                    b = Decrypt(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
-                    return b;
+                    value = Decrypt(line.Substring(line.IndexOf(LiteralTable.StringResources.GetString(468)) + 1));
+                    return value;
                 }
             }
 
-            return b;
+            return value;
         }
         /// <summary>
         /// Matches lines exactly as GetValueFromFile does, but transforms the value with the
@@ -190,32 +190,32 @@ namespace caldeRa
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal string GetValueFromFileWithKeyAndIv(string key, string path, string cryptoKey, string cryptoIv)
         {
-            string b = string.Empty;
+            string value = string.Empty;
             if (!File.Exists(path))
             {
-                return b;
+                return value;
             }
 
-            string[] d = File.ReadAllLines(path, Encoding.UTF8);
+            string[] lines = File.ReadAllLines(path, Encoding.UTF8);
 
-            for (int f = 0; f < d.Length; f++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                string o = d[f];
-                int p = 0;
-                if (o.StartsWith(LiteralTable.StringResources.GetString(654)))
+                string line = lines[index];
+                int offset = 0;
+                if (line.StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
-                    p = 1;
+                    offset = 1;
                 }
 
-                if ((p == 1 && key.StartsWith(LiteralTable.StringResources.GetString(654)))
-                    || o.Substring(p).StartsWith(key + LiteralTable.StringResources.GetString(468)))
+                if ((offset == 1 && key.StartsWith(LiteralTable.StringResources.GetString(654)))
+                    || line.Substring(offset).StartsWith(key + LiteralTable.StringResources.GetString(468)))
                 {
-                    b = DecryptWithKeyAndIv(o.Substring(o.IndexOf(LiteralTable.StringResources.GetString(468)) + 1), cryptoKey, cryptoIv);
-                    return b;
+                    value = DecryptWithKeyAndIv(line.Substring(line.IndexOf(LiteralTable.StringResources.GetString(468)) + 1), cryptoKey, cryptoIv);
+                    return value;
                 }
             }
 
-            return b;
+            return value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal string ReadEntry()
         {
@@ -291,52 +291,52 @@ namespace caldeRa
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal void SetValueInFile(string key, string value, string path)
         {
-            bool b = false;
-            string c = Encrypt(value);
+            bool found = false;
+            string stored = Encrypt(value);
 
             if (!File.Exists(path))
             {
-                File.AppendAllText(path, key + LiteralTable.StringResources.GetString(468) + c + Environment.NewLine, Encoding.UTF8);
+                File.AppendAllText(path, key + LiteralTable.StringResources.GetString(468) + stored + Environment.NewLine, Encoding.UTF8);
                 return;
             }
 
-            List<string> e = new List<string>();
-            string[] o = File.ReadAllLines(path, Encoding.UTF8);
+            List<string> updated = new List<string>();
+            string[] lines = File.ReadAllLines(path, Encoding.UTF8);
 
-            for (int p = 0; p < o.Length; p++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                bool q = false;
-                string r = o[p];
-                if (r.StartsWith(LiteralTable.StringResources.GetString(654)))
+                bool marked = false;
+                string line = lines[index];
+                if (line.StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
-                    r = r.Substring(1);
-                    q = true;
+                    line = line.Substring(1);
+                    marked = true;
                 }
 
-                // The marker has already been stripped from r, so marked and unmarked lines match
+                // The marker has already been stripped from line, so marked and unmarked lines match
                 // the same key.
-                if (r.StartsWith(key + LiteralTable.StringResources.GetString(468)))
+                if (line.StartsWith(key + LiteralTable.StringResources.GetString(468)))
                 {
-                    b = true;
-                    if (q)
+                    found = true;
+                    if (marked)
                     {
                         key = LiteralTable.StringResources.GetString(654) + key;
                     }
-                    e.Add(key + LiteralTable.StringResources.GetString(468) + c);
+                    updated.Add(key + LiteralTable.StringResources.GetString(468) + stored);
                 }
                 else
                 {
-                    e.Add(o[p]);
+                    updated.Add(lines[index]);
                 }
             }
 
-            if (!b)
+            if (!found)
             {
-                File.AppendAllText(path, key + LiteralTable.StringResources.GetString(468) + c + Environment.NewLine, Encoding.UTF8);
+                File.AppendAllText(path, key + LiteralTable.StringResources.GetString(468) + stored + Environment.NewLine, Encoding.UTF8);
                 return;
             }
 
-            File.WriteAllLines(path, e, Encoding.UTF8);
+            File.WriteAllLines(path, updated, Encoding.UTF8);
         }
         /// <summary>
         /// Moves the selected marker: the line for key gets the marker and
@@ -351,41 +351,41 @@ namespace caldeRa
                 return;
             }
 
-            bool b = false;
+            bool found = false;
             if (!File.Exists(FilePath))
             {
                 return;
             }
 
-            List<string> c = new List<string>();
-            string[] e = File.ReadAllLines(FilePath, Encoding.UTF8);
+            List<string> updated = new List<string>();
+            string[] lines = File.ReadAllLines(FilePath, Encoding.UTF8);
 
-            for (int p = 0; p < e.Length; p++)
+            for (int index = 0; index < lines.Length; index++)
             {
-                string q = e[p];
-                if (q.StartsWith(key + LiteralTable.StringResources.GetString(468)))
+                string line = lines[index];
+                if (line.StartsWith(key + LiteralTable.StringResources.GetString(468)))
                 {
-                    b = true;
-                    c.Add(LiteralTable.StringResources.GetString(654) + q);
+                    found = true;
+                    updated.Add(LiteralTable.StringResources.GetString(654) + line);
                 }
-                else if (e[p].StartsWith(LiteralTable.StringResources.GetString(654)))
+                else if (lines[index].StartsWith(LiteralTable.StringResources.GetString(654)))
                 {
-                    c.Add(e[p].Substring(1));
+                    updated.Add(lines[index].Substring(1));
                 }
                 else
                 {
-                    c.Add(e[p]);
+                    updated.Add(lines[index]);
                 }
             }
 
             // When the key is not found, nothing is written and the current selection stays as it
             // is.
-            if (!b)
+            if (!found)
             {
                 return;
             }
 
-            File.WriteAllLines(FilePath, c, Encoding.UTF8);
+            File.WriteAllLines(FilePath, updated, Encoding.UTF8);
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal void DeleteValue(string key)
         {
