@@ -190,7 +190,7 @@ namespace caldeRa {
                 // When the second detail field is missing, the message is built from the lead and
                 // fallback fields; otherwise from the lead and both detail fields.
                 if (IsNullOrEmpty(secondDetail)) {
-                    result = (string)Concat4(StringById(13802), leadValue, StringById(608), fallbackValue);
+                    result = (string)ConcatFour(StringById(13802), leadValue, StringById(608), fallbackValue);
                 } else {
                     result = (string)ConcatArray(new string[] { (string)StringById(13802), leadValue, (string)StringById(608), firstDetail, (string)StringById(608), secondDetail });
                 }
@@ -570,7 +570,7 @@ namespace caldeRa {
             return string.IsNullOrEmpty((string)text);
         }
 
-        internal static object Concat4(object first, object second, object third, object fourth) {
+        internal static object ConcatFour(object first, object second, object third, object fourth) {
             return string.Concat((string)first, (string)second, (string)third, (string)fourth);
         }
 
