@@ -240,7 +240,7 @@ namespace caldeRa
     private NameValueCollection AddToNameValues(NameValueCollection nvc, string key)
     {
       string value = "";
-      string value2 = "";
+      string firstItem = "";
 
       while (_variables.ContainsKey(key))
       {
@@ -255,9 +255,9 @@ namespace caldeRa
 
         while (_variables[key].GetType() == typeof(List<string>) && ((List<string>)_variables[key]).Count > 0)
         {
-          value2 = ((List<string>)_variables[key])[0];
+          firstItem = ((List<string>)_variables[key])[0];
 
-          nvc.Add(key, value2);
+          nvc.Add(key, firstItem);
 
           break;
         }
@@ -454,24 +454,24 @@ namespace caldeRa
         {
           while (_variables[nameKey].GetType() == typeof(List<string>) && _variables[valueKey].GetType() == typeof(List<string>))
           {
-            List<string> li = (List<string>)_variables[nameKey];
-            List<string> li2 = (List<string>)_variables[valueKey];
+            List<string> names = (List<string>)_variables[nameKey];
+            List<string> values = (List<string>)_variables[valueKey];
 
-            for (int i = 0; i < li.Count && i < li2.Count; i++)
+            for (int i = 0; i < names.Count && i < values.Count; i++)
             {
               // Positions where either the name or the value is null or empty are skipped.
-              while (!string.IsNullOrEmpty(li[i]) && !string.IsNullOrEmpty(li2[i]))
+              while (!string.IsNullOrEmpty(names[i]) && !string.IsNullOrEmpty(values[i]))
               {
                 if (i < items.Count)
                 {
                   if (items[i].Length > 0)
                     items[i].Append(";");
 
-                  items[i].Append("filters02=").Append(li[i]).Append("==").Append(li2[i]).Append(";");
+                  items[i].Append("filters02=").Append(names[i]).Append("==").Append(values[i]).Append(";");
                 }
                 else
                 {
-                  items.Add(new StringBuilder("filters02=").Append(li[i]).Append("==").Append(li2[i]).Append(";"));
+                  items.Add(new StringBuilder("filters02=").Append(names[i]).Append("==").Append(values[i]).Append(";"));
                 }
                 break;
               }
@@ -481,21 +481,21 @@ namespace caldeRa
           // Mixed string and list types under the two keys produce nothing.
           while (_variables[nameKey].GetType() == typeof(string) && _variables[valueKey].GetType() == typeof(string))
           {
-            string value = (string)_variables[nameKey];
-            string value2 = (string)_variables[valueKey];
+            string name = (string)_variables[nameKey];
+            string value = (string)_variables[valueKey];
 
-            while (!string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(value2))
+            while (!string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(value))
             {
               if (0 < items.Count)
               {
                 if (items[0].Length > 0)
                   items[0].Append(";");
 
-                items[0].Append("filters02=").Append(value).Append("==").Append(value2).Append(";");
+                items[0].Append("filters02=").Append(name).Append("==").Append(value).Append(";");
               }
               else
               {
-                items.Add(new StringBuilder("filters02=").Append(value).Append("==").Append(value2).Append(";"));
+                items.Add(new StringBuilder("filters02=").Append(name).Append("==").Append(value).Append(";"));
               }
               break;
             }
