@@ -92,9 +92,9 @@ namespace caldeRa {
         private string GetHintText() => reportOutput.Text;
 
         // HitDetails under the names LoadFieldList gives them: Id, Type, Name.
-        private static object GetName(object hit) => ((HitDetails)hit).Id;
+        private static object GetFieldId(object hit) => ((HitDetails)hit).Id;
         private static object GetFieldType(object hit) => ((HitDetails)hit).Type;
-        private static object GetValue(object hit) => ((HitDetails)hit).Name;
+        private static object GetFieldName(object hit) => ((HitDetails)hit).Name;
 
         private static IList GetItems(object listBox) => ((ListBox)listBox).Items;
         private static object GetEnumerator(object items) => ((IEnumerable)items).GetEnumerator();

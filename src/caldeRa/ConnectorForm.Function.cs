@@ -119,7 +119,7 @@ internal partial class ConnectorForm : Form
             for (int index = 0; index < details.Length; index++)
             {
                 HitDetails detail = details[index];
-                if (!caldeRa.StringEquals(GetName(detail), entry.Key))
+                if (!caldeRa.StringEquals(GetFieldId(detail), entry.Key))
                     continue;
                 if (!caldeRa.StringEquals(GetFieldType(detail), GetString(54072)))
                     continue;
@@ -133,20 +133,20 @@ internal partial class ConnectorForm : Form
                 // In PRO mode a stored parameter wins over the detail's own value, and only the
                 // text before its first separator is kept, so a stored "x" + separator + "y"
                 // yields "x".
-                if (PRO && connector.Parameters.ContainsKey((string)GetName(detail)))
+                if (PRO && connector.Parameters.ContainsKey((string)GetFieldId(detail)))
                 {
-                    string parameterValue = connector.Parameters[(string)GetName(detail)];
+                    string parameterValue = connector.Parameters[(string)GetFieldId(detail)];
                     if (parameterValue.Contains(GetString(1332)))
                         parameterValue = parameterValue.Substring(0, parameterValue.IndexOf(GetString(1332)));
                     // knownValues collects every value written here and in the alias loop below;
                     // the extra-list check further down depends on both loops running first.
                     knownValues.Add(parameterValue);
-                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + parameterValue);
+                    connector.FunctionLines.Add(GetString(54078) + GetFieldId(detail) + GetString(1332) + parameterValue);
                 }
                 else
                 {
-                    knownValues.Add((string)GetValue(detail));
-                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
+                    knownValues.Add((string)GetFieldName(detail));
+                    connector.FunctionLines.Add(GetString(54078) + GetFieldId(detail) + GetString(1332) + GetFieldName(detail));
                 }
             }
         }
@@ -166,7 +166,7 @@ internal partial class ConnectorForm : Form
             for (int index = 0; index < details.Length; index++)
             {
                 HitDetails detail = details[index];
-                if (!caldeRa.StringEquals(GetName(detail), entry.Key))
+                if (!caldeRa.StringEquals(GetFieldId(detail), entry.Key))
                     continue;
                 if (!caldeRa.StringEquals(GetFieldType(detail), GetString(1214)))
                     continue;
@@ -175,18 +175,18 @@ internal partial class ConnectorForm : Form
                     aliasKeys.Append(GetString(1332));
                 aliasKeys.Append(entry.Key);
 
-                if (PRO && connector.Aliases.ContainsKey((string)GetName(detail)))
+                if (PRO && connector.Aliases.ContainsKey((string)GetFieldId(detail)))
                 {
-                    string aliasValue = connector.Aliases[(string)GetName(detail)];
+                    string aliasValue = connector.Aliases[(string)GetFieldId(detail)];
                     if (aliasValue.Contains(GetString(1332)))
                         aliasValue = aliasValue.Substring(0, aliasValue.IndexOf(GetString(1332)));
                     knownValues.Add(aliasValue);
-                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + aliasValue);
+                    connector.FunctionLines.Add(GetString(54078) + GetFieldId(detail) + GetString(1332) + aliasValue);
                 }
                 else
                 {
-                    knownValues.Add((string)GetValue(detail));
-                    connector.FunctionLines.Add(GetString(54078) + GetName(detail) + GetString(1332) + GetValue(detail));
+                    knownValues.Add((string)GetFieldName(detail));
+                    connector.FunctionLines.Add(GetString(54078) + GetFieldId(detail) + GetString(1332) + GetFieldName(detail));
                 }
             }
         }
