@@ -30,16 +30,16 @@ namespace caldeRa
 
         private void OnAddFields(object sender, EventArgs e)
         {
-            //- for each selected group
+            //- for each selected field
             foreach (KeyValuePair<string, string> selected in resultTarget.SelectedItems)
             {
-                string groupKey = selected.Key;
+                string fieldId = selected.Key;
 
                 // Every selected key is matched against every cached hit, so a name that appears
-                // twice in the array adds the group twice.
+                // twice in the array adds the field twice.
                 foreach (HitDetails hit in (HitDetails[])cachedArray)
                 {
-                    if (hit.Id == groupKey)
+                    if (hit.Id == fieldId)
                     {
                         if (hit.Type == "Metric")
                         {
@@ -48,7 +48,7 @@ namespace caldeRa
                             // next selection.
                             if (includeList.Items.Count < 7)
                             {
-                                //--- append the group
+                                //--- append the metric
                                 includeList.Items.Add(selected);
                             }
                             else
