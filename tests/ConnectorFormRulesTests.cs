@@ -192,7 +192,7 @@ public class ConnectorFormRulesTests
     [Fact]
     public void ChoosingTheNoteLinesAtTheEndOfTheAccountListKeepsTheAccount()
     {
-        string account = null;
+        string profileId = null;
         int selected = -1, last = 0;
         Open(new HitDetails[0], form =>
         {
@@ -202,10 +202,10 @@ public class ConnectorFormRulesTests
             last = list.Items.Count - 1;
             list.SelectedIndex = last - 2;
             selected = list.SelectedIndex;
-            account = Field<string>(form, "accountSettings");
+            profileId = Field<string>(form, "selectedProfileId");
         });
         Assert.Equal(last, selected);
-        Assert.Equal("", account);
+        Assert.Equal("", profileId);
     }
 
     [Fact]

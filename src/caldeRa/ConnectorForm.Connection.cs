@@ -124,7 +124,7 @@ namespace caldeRa
 
 				firstPart = string.Empty;
 				secondPart = string.Empty;
-				accountSettings = string.Empty;
+				selectedProfileId = string.Empty;
 
 				setting = connector.GetValue(profile + "/_WebServiceReport_UserCount.html");
 				if (setting.Contains(LiteralTable.StringResources.GetString(2656))) {
@@ -134,7 +134,7 @@ namespace caldeRa
 					if (parts.Length == 3) {
 						firstPart = parts[0];
 						secondPart = parts[1];
-						accountSettings = parts[2];
+						selectedProfileId = parts[2];
 					}
 				}
 

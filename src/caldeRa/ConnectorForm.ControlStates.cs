@@ -10,7 +10,7 @@ namespace caldeRa
     {
       bool canSave;
       // Incomplete settings or an empty account list rule out saving, whatever is selected.
-      if (caldeRa.IsNullOrEmpty(this.accountSettings) || caldeRa.GetObjectCount(caldeRa.GetListBoxItems(this.accountList)) == 0)
+      if (caldeRa.IsNullOrEmpty(this.selectedProfileId) || caldeRa.GetObjectCount(caldeRa.GetListBoxItems(this.accountList)) == 0)
         canSave = false;
       else if (caldeRa.IsCheckBoxChecked(this.viewCheckBox))
         canSave = true;

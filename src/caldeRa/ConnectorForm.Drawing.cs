@@ -232,19 +232,19 @@ namespace caldeRa
             }
             // Takes the text after the first separator; if the separator is missing IndexOf gives
             // -1 and the whole line is kept.
-            accountSettings = selected.Substring(selected.IndexOf(LookupString(608)) + 1);
-            trackingLabel.Text = LookupString(56322) + accountSettings;
+            selectedProfileId = selected.Substring(selected.IndexOf(LookupString(608)) + 1);
+            trackingLabel.Text = LookupString(56322) + selectedProfileId;
             // The report is rebuilt before control states are updated so they reflect the newly
-            // chosen account.
+            // chosen profile.
             BuildReport();
             UpdateControlStates();
         }
 
         private void ResetCurrentPath(object sender, EventArgs e)
         {
-            // Clearing the account before refreshing makes the property list load with no account
+            // Clearing the profile before refreshing makes the property list load with no profile
             // chosen.
-            accountSettings = string.Empty;
+            selectedProfileId = string.Empty;
             RefreshPropertyList();
         }
     }

@@ -63,14 +63,14 @@ internal partial class ConnectorForm : Form
                 connector.FunctionLines.Add(GetString(53676) + sectionType);
             }
 
-            if (caldeRa.StringEquals(accountSettings, GetString(654)))
+            if (caldeRa.StringEquals(selectedProfileId, GetString(654)))
             {
                 connector.FunctionLines.Add(GetString(53900));
             }
             else
             {
                 connector.FunctionLines.Add(GetString(53936) + itemValue);
-                connector.FunctionLines.Add(GetString(46742) + accountSettings);
+                connector.FunctionLines.Add(GetString(46742) + selectedProfileId);
             }
         }
 

@@ -8,7 +8,7 @@ namespace caldeRa
     internal partial class ConnectorForm : Form
     {
         /// <summary>
-        /// Finds the profile whose Id equals accountSettings, copies its account, property and
+        /// Finds the profile whose Id equals selectedProfileId, copies its account, property and
         /// profile details into fields and fills reportOutput. It stops at the first match. If
         /// nothing matches, reportOutput stays empty and the fields keep their earlier values.
         /// </summary>
@@ -26,7 +26,7 @@ namespace caldeRa
                 {
                     foreach (ProfileSummary profile in property.Profiles)
                     {
-                        if (accountSettings != profile.Id)
+                        if (selectedProfileId != profile.Id)
                         {
                             continue;
                         }
@@ -157,7 +157,7 @@ namespace caldeRa
                 return;
             }
 
-            if (string.IsNullOrEmpty(accountSettings))
+            if (string.IsNullOrEmpty(selectedProfileId))
             {
                 return;
             }
@@ -167,29 +167,29 @@ namespace caldeRa
                 return;
             }
 
-            // accountSettings is checked again after loading because LoadInitialState can leave it
+            // selectedProfileId is checked again after loading because LoadInitialState can leave it
             // empty.
             LoadInitialState();
-            if (string.IsNullOrEmpty(accountSettings))
+            if (string.IsNullOrEmpty(selectedProfileId))
             {
                 return;
             }
 
-            bool found = accountSettings.Contains(GetString(654));
+            bool found = selectedProfileId.Contains(GetString(654));
             if (string.IsNullOrEmpty(keyNames.Text))
             {
                 if (counter.Items.Count > 0)
                 {
                     if (string.IsNullOrEmpty(itemValue))
                     {
-                        itemValue = string.Concat(accountSettings, GetString(3382), accountSettings);
+                        itemValue = string.Concat(selectedProfileId, GetString(3382), selectedProfileId);
                     }
 
                     for (int index = 0; index < counter.Items.Count; index++)
                     {
                         // Matches on the item text ending with the separator followed by the id.
                         // This avoids selecting an item whose id merely ends with the same digits.
-                        if (counter.Items[index].ToString().EndsWith(string.Concat(GetString(608), accountSettings)))
+                        if (counter.Items[index].ToString().EndsWith(string.Concat(GetString(608), selectedProfileId)))
                         {
                             counter.SelectedIndex = index;
                             found = true;
@@ -202,15 +202,15 @@ namespace caldeRa
             {
                 string displayName = connector.GetDisplayName(keyNames.Text);
                 // The id is resolved from the typed key before the report is rebuilt, because
-                // BuildReport searches by accountSettings. A key that does not resolve becomes an
+                // BuildReport searches by selectedProfileId. A key that does not resolve becomes an
                 // empty string rather than null.
-                accountSettings = connector.ResolveVariable(keyNames.Text) ?? string.Empty;
+                selectedProfileId = connector.ResolveVariable(keyNames.Text) ?? string.Empty;
                 BuildReport();
                 if (counter.Items.Count > 0)
                 {
                     for (int index = 0; index < counter.Items.Count; index++)
                     {
-                        if (counter.Items[index].ToString().EndsWith(string.Concat(GetString(608), accountSettings)))
+                        if (counter.Items[index].ToString().EndsWith(string.Concat(GetString(608), selectedProfileId)))
                         {
                             counter.SelectedIndex = index;
                             found = true;
@@ -226,7 +226,7 @@ namespace caldeRa
             // Warns only when the list has items and none matched. An empty list gives no message.
             if (counter.Items.Count > 0 && !found)
             {
-                MessageBox.Show(string.Concat(GetString(56478), accountSettings), GetString(2310));
+                MessageBox.Show(string.Concat(GetString(56478), selectedProfileId), GetString(2310));
                 comboBox.SelectedIndex = 0;
             }
         }
@@ -319,7 +319,7 @@ namespace caldeRa
                     configuration.Enabled = false;
                 }
 
-                accountSettings = resolved;
+                selectedProfileId = resolved;
                 BuildReport();
             }
 

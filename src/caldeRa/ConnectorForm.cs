@@ -20,7 +20,7 @@ namespace caldeRa
         private bool hasPendingChanges;
         private string firstPart;
         private string secondPart;
-        private string accountSettings;
+        private string selectedProfileId;
         private string groupLabel;
         private string sectionLabel;
         private string sectionType;
@@ -196,7 +196,7 @@ namespace caldeRa
             outputLines = new List<string>();
             firstPart = LiteralTable.StringResources.GetString(654);
             secondPart = LiteralTable.StringResources.GetString(654);
-            accountSettings = LiteralTable.StringResources.GetString(654);
+            selectedProfileId = LiteralTable.StringResources.GetString(654);
             groupLabel = "";
             sectionLabel = "";
             sectionType = "";
@@ -363,7 +363,7 @@ namespace caldeRa
             outputLines = new List<string>();
             firstPart = LiteralTable.StringResources.GetString(654);
             secondPart = LiteralTable.StringResources.GetString(654);
-            accountSettings = LiteralTable.StringResources.GetString(654);
+            selectedProfileId = LiteralTable.StringResources.GetString(654);
             groupLabel = "";
             sectionLabel = "";
             sectionType = "";
