@@ -122,8 +122,8 @@ namespace caldeRa
 				connector.AccountId = profile;
 				connector.LoadAccounts();
 
-				firstPart = string.Empty;
-				secondPart = string.Empty;
+				selectedAccountId = string.Empty;
+				selectedPropertyId = string.Empty;
 				selectedProfileId = string.Empty;
 
 				setting = connector.GetValue(profile + "/_WebServiceReport_UserCount.html");
@@ -132,8 +132,8 @@ namespace caldeRa
 					// The setting is only accepted when it splits into exactly three dot-separated
 					// parts. Any other shape leaves all three fields empty.
 					if (parts.Length == 3) {
-						firstPart = parts[0];
-						secondPart = parts[1];
+						selectedAccountId = parts[0];
+						selectedPropertyId = parts[1];
 						selectedProfileId = parts[2];
 					}
 				}

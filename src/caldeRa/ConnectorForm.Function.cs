@@ -38,29 +38,29 @@ internal partial class ConnectorForm : Form
 
             connector.FunctionLines.Add(GetString(53626));
             connector.FunctionLines.Add(GetString(46742) + keyName);
-            connector.FunctionLines.Add(GetString(53676) + sectionType);
+            connector.FunctionLines.Add(GetString(53676) + selectedPropertyLevel);
         }
         else
         {
-            if (caldeRa.StringEquals(firstPart, GetString(654)))
+            if (caldeRa.StringEquals(selectedAccountId, GetString(654)))
             {
                 connector.FunctionLines.Add(GetString(53724));
             }
             else
             {
-                connector.FunctionLines.Add(GetString(53766) + groupLabel);
-                connector.FunctionLines.Add(GetString(46660) + firstPart);
+                connector.FunctionLines.Add(GetString(53766) + selectedAccountName);
+                connector.FunctionLines.Add(GetString(46660) + selectedAccountId);
             }
 
-            if (caldeRa.StringEquals(secondPart, GetString(654)))
+            if (caldeRa.StringEquals(selectedPropertyId, GetString(654)))
             {
                 connector.FunctionLines.Add(GetString(53810));
             }
             else
             {
-                connector.FunctionLines.Add(GetString(53854) + sectionLabel);
-                connector.FunctionLines.Add(GetString(46700) + secondPart);
-                connector.FunctionLines.Add(GetString(53676) + sectionType);
+                connector.FunctionLines.Add(GetString(53854) + selectedPropertyName);
+                connector.FunctionLines.Add(GetString(46700) + selectedPropertyId);
+                connector.FunctionLines.Add(GetString(53676) + selectedPropertyLevel);
             }
 
             if (caldeRa.StringEquals(selectedProfileId, GetString(654)))
@@ -69,7 +69,7 @@ internal partial class ConnectorForm : Form
             }
             else
             {
-                connector.FunctionLines.Add(GetString(53936) + itemValue);
+                connector.FunctionLines.Add(GetString(53936) + selectedProfileName);
                 connector.FunctionLines.Add(GetString(46742) + selectedProfileId);
             }
         }

@@ -31,26 +31,26 @@ namespace caldeRa
                             continue;
                         }
 
-                        firstPart = account.Id;
-                        groupLabel = account.Name;
-                        secondPart = property.Id;
-                        sectionLabel = property.Name;
-                        sectionType = property.Level;
-                        itemValue = profile.Name;
+                        selectedAccountId = account.Id;
+                        selectedAccountName = account.Name;
+                        selectedPropertyId = property.Id;
+                        selectedPropertyName = property.Name;
+                        selectedPropertyLevel = property.Level;
+                        selectedProfileName = profile.Name;
 
                         // This is set for each matched profile and never restored afterwards. A
                         // later call with a profile that fails the check will turn it off again.
-                        connector.IsLoggedIn = PRO && (sectionType == GetString(54696) || secondPart == GetString(56336));
+                        connector.IsLoggedIn = PRO && (selectedPropertyLevel == GetString(54696) || selectedPropertyId == GetString(56336));
 
                         StringBuilder report = new StringBuilder();
                         report.AppendLine(GetString(56364));
-                        report.Append(GetString(608)).AppendLine(groupLabel);
+                        report.Append(GetString(608)).AppendLine(selectedAccountName);
                         report.AppendLine();
                         report.AppendLine(GetString(56384));
-                        report.Append(GetString(608)).AppendLine(sectionLabel);
+                        report.Append(GetString(608)).AppendLine(selectedPropertyName);
                         report.Append(GetString(608)).AppendLine(property.WebsiteUrl);
-                        report.Append(GetString(608)).Append(secondPart);
-                        if (PRO && sectionType == GetString(54696))
+                        report.Append(GetString(608)).Append(selectedPropertyId);
+                        if (PRO && selectedPropertyLevel == GetString(54696))
                         {
                             report.Append(GetString(56406));
                         }
@@ -180,9 +180,9 @@ namespace caldeRa
             {
                 if (counter.Items.Count > 0)
                 {
-                    if (string.IsNullOrEmpty(itemValue))
+                    if (string.IsNullOrEmpty(selectedProfileName))
                     {
-                        itemValue = string.Concat(selectedProfileId, GetString(3382), selectedProfileId);
+                        selectedProfileName = string.Concat(selectedProfileId, GetString(3382), selectedProfileId);
                     }
 
                     for (int index = 0; index < counter.Items.Count; index++)
