@@ -83,14 +83,14 @@ namespace caldeRa
 
             // An empty stored selection is replaced with the value used as Key by the header
             // entries, so the first header (index 0) is matched.
-            if (string.IsNullOrEmpty((string)skipKey))
+            if (string.IsNullOrEmpty(selectedQueueKey))
             {
-                skipKey = GetString(654);
+                selectedQueueKey = GetString(654);
             }
             for (int index = 0; index < queue.Items.Count; index++)
             {
                 KeyValuePair<string, string> item = (KeyValuePair<string, string>)queue.Items[index];
-                if (item.Key == (string)skipKey)
+                if (item.Key == selectedQueueKey)
                 {
                     queue.SelectedIndex = index;
                     break;

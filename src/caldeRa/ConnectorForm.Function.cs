@@ -74,25 +74,25 @@ internal partial class ConnectorForm : Form
             }
         }
 
-        // With nothing selected, skipKey falls back to the same string the other branches compare
+        // With nothing selected, selectedQueueKey falls back to the same string the other branches compare
         // against, so the first branch below handles that case.
         if (GetSelectedIndex(pendingQueue) <= -1)
         {
-            skipKey = GetString(654);
+            selectedQueueKey = GetString(654);
         }
         else
         {
             KeyValuePair<string, string> selectedEntry = (KeyValuePair<string, string>)GetSelectedItem(pendingQueue);
-            skipKey = selectedEntry.Key;
+            selectedQueueKey = selectedEntry.Key;
         }
 
-        if (caldeRa.StringEquals(skipKey, GetString(654)))
+        if (caldeRa.StringEquals(selectedQueueKey, GetString(654)))
         {
             connector.FunctionLines.Add(GetString(53974));
         }
         else if (GetSelectedIndex(pendingQueue) != 1)
         {
-            connector.FunctionLines.Add(GetString(47128) + skipKey);
+            connector.FunctionLines.Add(GetString(47128) + selectedQueueKey);
         }
         else
         {

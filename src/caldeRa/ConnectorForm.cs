@@ -26,7 +26,7 @@ namespace caldeRa
         private string selectedPropertyLevel;
         private string selectedProfileName;
         private string selectedItem;
-        private string skipKey;
+        private string selectedQueueKey;
         private bool isLoading;
         private string lastSelection;
         private HitDetails[] cachedArray;
@@ -202,7 +202,7 @@ namespace caldeRa
             selectedPropertyLevel = "";
             selectedProfileName = "";
             selectedItem = LiteralTable.StringResources.GetString(53198);
-            skipKey = LiteralTable.StringResources.GetString(654);
+            selectedQueueKey = LiteralTable.StringResources.GetString(654);
             lastSelection = string.Empty;
             connector = altevel;
             InitializeComponent();
@@ -369,7 +369,7 @@ namespace caldeRa
             selectedPropertyLevel = "";
             selectedProfileName = "";
             selectedItem = LiteralTable.StringResources.GetString(53198);
-            skipKey = LiteralTable.StringResources.GetString(654);
+            selectedQueueKey = LiteralTable.StringResources.GetString(654);
             lastSelection = string.Empty;
             InitializeComponent();
             CloseWindow(this);
