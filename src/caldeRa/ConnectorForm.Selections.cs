@@ -35,7 +35,7 @@ namespace caldeRa
             {
                 string fieldId = selected.Key;
 
-                // Every selected key is matched against every cached hit, so a name that appears
+                // Every selected key is matched against every cached hit, so an Id that appears
                 // twice in the array adds the field twice.
                 foreach (HitDetails hit in (HitDetails[])cachedArray)
                 {
